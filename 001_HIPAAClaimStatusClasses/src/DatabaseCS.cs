@@ -3,9 +3,6 @@ using System.Data;
 using System;
 using DynamicArrayNamespace;
 using HIPAABase;
-using HIPAABase.Database;
-using HIPAABase.fieldNums;
-using HIPAABase.pop;
 using HIPAAUtilities;
 using HIPAAUtilities.Database;
 

@@ -13,6 +13,13 @@ namespace HIPAAClaimStatus.Classes
     internal class SqlFieldsCS 
     {
         /// <summary>
+        /// Column names of the STC charge fields, built as strings in the trees below.
+        /// </summary>
+        public const string ReceiverSTC1TotalSubmittedCharges = nameof(ReceiverSTC1TotalSubmittedCharges);
+        public const string ReceiverSTC2TotalSubmittedCharges = nameof(ReceiverSTC2TotalSubmittedCharges);
+        public const string ProviderSTC1TotalSubmittedCharges = nameof(ProviderSTC1TotalSubmittedCharges);
+        public const string ProviderSTC2TotalSubmittedCharges = nameof(ProviderSTC2TotalSubmittedCharges);
+        /// <summary>
         /// Read only in ColorFields.
         /// </summary>
         private readonly bool _showResponseInDifferentColor;

@@ -266,11 +266,11 @@ namespace HIPAAClaimStatusResponder
             {
                 switch (sendStatus)
                 {
-                    case ResponseStatus.Error:
+                    case ResponseStatus.ErrorsInRecord:
                         cell.Value = Properties.Resources.no;
                         cell.ToolTipText = "Record has errors";
                         break;
-                    case ResponseStatus.Ready:
+                    case ResponseStatus.ReadyToSend:
                         cell.Value = Properties.Resources.yes;
                         cell.ToolTipText = "Record is ready to be sent";
                         break;
@@ -282,7 +282,7 @@ namespace HIPAAClaimStatusResponder
                         cell.Value = Properties.Resources.SentFail;
                         cell.ToolTipText = "Sent fail";
                         break;
-                    case ResponseStatus.Accepted:
+                    case ResponseStatus.Received999:
                         cell.Value = Properties.Resources.Accepted;
                         cell.ToolTipText = "999 received and accepted";
                         break;
@@ -860,7 +860,7 @@ namespace HIPAAClaimStatusResponder
                     export.UpdateSQLCSRecord(item, item.ItemID);
                     export.WriteSQLClaimRecord(newResponseItem, "", HandlerCS.version, EDI_Exchange.Classes.EdiExchange.EdiExchangeIsUsed);
                     //manual response, without EDI
-                    export.UpdateResponseInfoInRequest((string)item.Field(12), RequestStatus.Responded, export.ClaimID);
+                    export.UpdateResponseInfoInRequest((string)item.Field(12), RequestStatus.ResponseReceived, export.ClaimID);
                     export.WriteResponseInClaimRecord(newResponseItem, item.ItemID, 1);
                 }
                 else //update data in array

@@ -11,9 +11,7 @@ using HIPAAUtilities;
 using HIPAAUtilities.Database;
 using RegistryUtil = HIPAAUtilities.RegistryUtil;
 using OdbcApiUtil = HIPAAUtilities.OdbcApiUtil;
-using HIPAAClaimStatus.Database;
 using HIPAAUtilities.Database.Wizard;
-using HIPAAClaimStatus.Database.Wizard;
 
 using HIPAABase;
 using static HIPAAUtilities.LogUtil;

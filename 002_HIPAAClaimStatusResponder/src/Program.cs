@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using EDI_Exchange.Classes;
 using HIPAABase.License;
 using HIPAAClaimStatus.Classes;
-using HIPAAClaimStatus.Tables;
 using HIPAAClaimStatusResponder.Classes;
 using HIPAAUtilities;
 using HIPAAUtilities.Database;
@@ -48,7 +47,6 @@ namespace HIPAAClaimStatusResponder
                     HandlingPBKDF2.MigrateIfNecessary();
                 }
                 LogUtil.FormIsVisible = args.Length == 0;
-                ExcelPackage.LicenseContext = LicenseContext.NonCommercial;
                 if (!LogUtil.FormIsVisible)
                 {
                     // Arguments are joined with spaces and then split on commas, so "soap, a.edi,
@@ -259,8 +257,7 @@ namespace HIPAAClaimStatusResponder
                     return;
                 }
                 LogCS.Instance.LogEvent(Environment.NewLine + "Processing of '" + args[0] + "' started at " + DateTime.Now.ToString());
-                // This local shadows the static cmd field.
-                Command276 cmd = new Command276();
+                cmd = new Command276();
                 if (args[0].ToLower() == "auto")
                 {
                     DatabaseSettings dSettings = DatabaseSettings.GetCommonDatabaseSettings();

@@ -146,7 +146,7 @@ namespace HIPAAClaimStatusResponder
                 txtMovedFileDir.Text = txtMovedFileDir.Text.Trim();
                 if (optMove.Checked && string.IsNullOrEmpty(txtMovedFileDir.Text))
                 {
-                    Messages.HIPAAMessageBox.ShowWarning("Please select the directory to write move processed files",
+                    HIPAABase.Messages.HIPAAMessageBox.ShowWarning("Please select the directory to write move processed files",
                         "");
                     return;
                 }
@@ -181,12 +181,12 @@ namespace HIPAAClaimStatusResponder
                     _reg["ReplaceSubscriberPatientInfo"] = chkReplaceSubscriberAndPatientInfo.Checked;
                     _reg["ReplaceClaimServiceDates"] = chkReplaceClaimServiceDates.Checked;
                     _reg["NeverCheckForUpdate"] = chkUpdate.Checked;
-                    Messages.HIPAAMessageBox.ShowInformation("Records Saved Successfully", "");
+                    HIPAABase.Messages.HIPAAMessageBox.ShowInformation("Records Saved Successfully", "");
                     Close();
                 }
                 else
                 {
-                    Messages.HIPAAMessageBox.ShowWarning(
+                    HIPAABase.Messages.HIPAAMessageBox.ShowWarning(
                         "Please select the directories to write response, move processed files and for new files", "");
                 }
             }

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using EDI_Exchange.Classes;
 using EDI_Exchange.Integration;
-using EDI_Exchange.UI;
 using HIPAABase;
 
 using HIPAAClaimStatus.Classes;
@@ -310,6 +309,12 @@ namespace HIPAAClaimStatusResponder.Classes
             {
                 _hndl.Stop = true;
             }
+        }
+
+        private void Hndl_MaxClaimQuantityExceeded(object sender, EventArgs e)
+        {
+            LogCS.Instance.LogEvent("\tThe maximum number of claims (" + MaxClaimsQuantity + ") was reached. Processing of the file stopped.");
+            _hndl.Stop = true;
         }
 
         private void Hndl_FinishParsing(object sender, EventArgs e)

@@ -1,0 +1,204 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using EDI_Exchange;
+using HIPAABase;
+using HIPAAClaimStatus.Classes;
+using HIPAAClaimStatusResponder.Classes;
+using HIPAAClaimStatusResponder.DataImport;
+using HIPAAUtilities;
+
+namespace HIPAAClaimStatusResponder
+{
+    /// <summary>
+    /// Main window: opens a 276 file, runs it with the checked actions and shows the requests in
+    /// the grid control.
+    /// </summary>
+    public partial class Frm276 : Form
+    {
+        private readonly Registry276 _reg;
+        private readonly CtrlManualProcessCSR _ctrl;
+
+        public static string FileName { get; private set; } = "";
+        public static string ShortFileName { get; private set; } = "";
+        /// <summary>
+        /// This program offers automatic responses from the source tables.
+        /// </summary>
+        public static bool ShowAutoresponse { get; } = true;
+
+        public Frm276()
+        {
+            InitializeComponent();
+            _reg = Registry276.GetRegistryWrapper();
+            Help276.SetHelp();
+            new DictionariesCS(mnuCodeSets);
+            _ctrl = new CtrlManualProcessCSR(ShowCompanySetup, btnRun) { Dock = DockStyle.Fill };
+            pnlGrid.Controls.Add(_ctrl);
+            LoadOutputMode();
+        }
+
+        internal CtrlManualProcessCSR Grid
+        {
+            get { return _ctrl; }
+        }
+
+        #region Output mode
+        private CheckBox[] OutputBoxes
+        {
+            get { return new[] { chkShowOnScreen, chkPrintForms, chkCreateImages, chkExportToDb, chkCreateResponse }; }
+        }
+
+        /// <summary>
+        /// OutputMode keeps one character per action, in the order of OutputBoxes ("1" checked).
+        /// </summary>
+        private void LoadOutputMode()
+        {
+            string mode = _reg.RegistryValue("OutputMode");
+            if (mode == "") mode = "1";
+            for (int i = 0; i < OutputBoxes.Length; i++)
+            {
+                OutputBoxes[i].Checked = i < mode.Length && mode[i] == '1';
+            }
+        }
+
+        private void SaveOutputMode()
+        {
+            string mode = "";
+            foreach (CheckBox box in OutputBoxes)
+            {
+                mode += box.Checked ? "1" : "0";
+            }
+            _reg["OutputMode"] = mode;
+        }
+        #endregion
+
+        #region File
+        private void mnuOpen_Click(object sender, EventArgs e)
+        {
+            using (var dlg = new OpenFileDialog())
+            {
+                dlg.Filter = "EDI files (*.276;*.edi;*.txt;*.x12)|*.276;*.edi;*.txt;*.x12|All files (*.*)|*.*";
+                dlg.InitialDirectory = _reg.RegistryValue("LastDirectory");
+                if (dlg.ShowDialog(this) != DialogResult.OK) return;
+                SetFile(dlg.FileName);
+            }
+        }
+
+        internal void SetFile(string fileName)
+        {
+            FileName = fileName;
+            ShortFileName = Path.GetFileName(fileName);
+            _reg["LastDirectory"] = Path.GetDirectoryName(fileName);
+            txtFile.Text = fileName;
+        }
+
+        private void btnRun_Click(object sender, EventArgs e)
+        {
+            SaveOutputMode();
+            RunFile();
+        }
+
+        /// <summary>
+        /// Runs the opened file with the checked actions; with "show on screen" the grid lists the
+        /// requests when the file is ready.
+        /// </summary>
+        internal void RunFile()
+        {
+            var cmd = new Command276
+            {
+                Path = FileName,
+                NeedToShowOnScreen = chkShowOnScreen.Checked,
+                NeedToPrintForm = chkPrintForms.Checked,
+                NeedToCreateImage = chkCreateImages.Checked,
+                NeedToExportToDb = chkExportToDb.Checked,
+                NeedToCreateResponse = chkCreateResponse.Checked
+            };
+            Cursor = Cursors.WaitCursor;
+            try
+            {
+                if (cmd.Initialize())
+                {
+                    cmd.Execute();
+                }
+                if (cmd.NeedToShowOnScreen)
+                {
+                    _ctrl.ShowRequests();
+                    _ctrl.EnableButtonAtStart();
+                }
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
+        }
+
+        private void mnuExit_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+        #endregion
+
+        #region Setup, import and help
+        private void mnuOptions_Click(object sender, EventArgs e)
+        {
+            using (var frm = new frmSetup())
+            {
+                frm.ShowDialog(this);
+            }
+        }
+
+        private void mnuDatabase_Click(object sender, EventArgs e)
+        {
+            using (var frm = new Frm276SQLSetup())
+            {
+                frm.ShowDialog(this);
+            }
+            _ctrl.SetVisibleControls();
+        }
+
+        private void ShowCompanySetup()
+        {
+            mnuDatabase_Click(this, EventArgs.Empty);
+        }
+
+        private void mnuCompany_Click(object sender, EventArgs e)
+        {
+            ShowCompanySetup();
+        }
+
+        private void mnuExchange_Click(object sender, EventArgs e)
+        {
+            using (var frm = new FrmExchangeSetup(false))
+            {
+                frm.ShowDialog(this);
+            }
+        }
+
+        private void mnuExcelImportSetup_Click(object sender, EventArgs e)
+        {
+            using (var frm = new Frm276ExcelImportSetup())
+            {
+                frm.ShowDialog(this);
+            }
+        }
+
+        private void mnuExcelImport_Click(object sender, EventArgs e)
+        {
+            using (var frm = new Frm276ExcelImport())
+            {
+                frm.ShowDialog(this);
+            }
+        }
+
+        private void mnuHelp_Click(object sender, EventArgs e)
+        {
+            HelpBase.ShowHelp(this, "main_window.htm");
+        }
+
+        private void Frm276_HelpRequested(object sender, HelpEventArgs hlpevent)
+        {
+            mnuHelp_Click(sender, EventArgs.Empty);
+        }
+        #endregion
+    }
+}
