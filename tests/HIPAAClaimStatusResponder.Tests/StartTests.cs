@@ -9,7 +9,6 @@ using Xunit;
 
 namespace HIPAAClaimStatusResponder.Tests
 {
-    [Collection("Program")]
     public class StartTests
     {
         [Fact]
@@ -38,7 +37,7 @@ namespace HIPAAClaimStatusResponder.Tests
         [Fact]
         public void MainWindowOpensBehindTheLicense()
         {
-            Program.License = new ProgramLicense(true);
+            TestSupport.Licensed();
             using (var frm = new Frm276())
             {
                 Assert.NotNull(frm.Grid);
