@@ -82,7 +82,7 @@ namespace HIPAAUtilities
             {
                 if (LogFile != null) return;
                 Directory.CreateDirectory(Path.GetDirectoryName(logFilePath));
-                LogFile = new StreamWriter(logFilePath, true, Encoding.UTF8);
+                LogFile = new StreamWriter(logFilePath, true, new UTF8Encoding(false));
                 FileIsOpen = true;
             }
         }
