@@ -68,7 +68,7 @@ namespace HIPAAClaimStatusResponder
                         {
                             LogUtil.DebugMode = lastElement.EndsWith("True", StringComparison.CurrentCultureIgnoreCase) ? true : false;
                             var argsTmp = argsList.ToList();
-                            argsTmp.Remove(lastElement);
+                            argsTmp.RemoveAt(argsTmp.Count - 1);
                             argsList = argsTmp.ToArray();
                         }
                         try
@@ -239,7 +239,7 @@ namespace HIPAAClaimStatusResponder
             {
                 LogUtil.DebugMode = lastElement.EndsWith("True", StringComparison.CurrentCultureIgnoreCase) ? true : false;
                 var argsTmp = args.ToList();
-                argsTmp.Remove(lastElement);
+                argsTmp.RemoveAt(argsTmp.Count - 1);
                 args = argsTmp.ToArray();
             }
             if (args.Length < 1)

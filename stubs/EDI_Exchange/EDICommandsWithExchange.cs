@@ -137,7 +137,7 @@ namespace EDI_Exchange.Integration
                     _log.LogEvent("\tFile '" + ShortFileName + "' was deleted.");
                     break;
                 case EdiCommands.ProcessedFilesAction.Move:
-                    string dir = EdiExchange.EdiExchangeIsUsed ? EdiExchange.GetProcessedFileDir() : Reg.RegistryValue("ProcessedFilesDir");
+                    string dir = EdiExchange.EdiExchangeIsUsed ? EdiExchange.GetProcessedFileDirForTP(tradingPartnerId, transactionType, null, payloadId) : Reg.RegistryValue("ProcessedFilesDir");
                     if (string.IsNullOrEmpty(dir))
                     {
                         _log.ErrorMessage("The folder for processed files is not set. File '" + ShortFileName + "' was not moved.");

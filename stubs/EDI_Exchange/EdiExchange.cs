@@ -1,14 +1,23 @@
 // Stand-in for the maker's EDI exchange (EDI_Exchange.Classes.EdiExchange and its helpers), another
-// program that moves files between the user and the trading partners. It is not rebuilt here.
+// program that moves files between the user and the trading partners. It is not rebuilt here: its
+// settings are kept in the registry, its inbox, outbox and processed folders are folders on disk
+// (one sub-folder per trading partner where a partner is named), its data (trading partners and
+// TRANS_LOG) is in the program's database, and "sending" a file copies it into the trading
+// partner's sent folder.
 using System;
+using System.IO;
 using EDI_Exchange.Integration;
 using HIPAAUtilities;
+using HIPAAUtilities.Wrappers.Logging;
 
 namespace EDI_Exchange.Classes
 {
     public static class EdiExchange
     {
-        private const string UsedKey = "EdiExchangeIsUsed";
+        internal const string UsedKey = "EdiExchangeIsUsed";
+        internal const string InboxKey = "ExchangeInbox";
+        internal const string OutboxKey = "ExchangeOutbox";
+        internal const string ProcessedKey = "ExchangeProcessed";
 
         /// <summary>Off by default; switched in FrmExchangeSetup.</summary>
         public static bool EdiExchangeIsUsed
@@ -16,13 +25,94 @@ namespace EDI_Exchange.Classes
             get { return RegistryUtil.GetRegistryWrapper()?.BooleanValue(UsedKey) ?? false; }
         }
 
-        public static string GetInboxDir() { throw new NotImplementedException(); }
-        public static string GetProcessedFileDir() { throw new NotImplementedException(); }
-        public static string GetProcessedFileDirForTP(string tradingPartnerId, string fileType, TradingPartnerUtility tp, string payloadId) { throw new NotImplementedException(); }
-
-        public static string WriteToFileResponse(string dir, string shortFileName, string fileType, string text, string interchangeId, CompanySetup company, TradingPartnerUtility tp, LogUtil log, out string x)
+        internal static string Setting(string key)
         {
-            throw new NotImplementedException();
+            return RegistryUtil.GetRegistryWrapper()?.RegistryValue(key) ?? "";
+        }
+
+        /// <summary>The inbox; received files wait in one sub-folder per transaction type (e.g. "276").</summary>
+        public static string GetInboxDir()
+        {
+            return Setting(InboxKey);
+        }
+
+        public static string GetProcessedFileDir()
+        {
+            return Setting(ProcessedKey);
+        }
+
+        /// <summary>The processed folder's sub-folder of the trading partner (the partner's id when tp is null).</summary>
+        public static string GetProcessedFileDirForTP(string tradingPartnerId, string fileType, TradingPartnerUtility tp, string payloadId)
+        {
+            string root = GetProcessedFileDir();
+            string id = tp != null ? tp.TradingPartnerID : (tradingPartnerId ?? "").Trim();
+            return root == "" || id == "" ? root : Path.Combine(root, id);
+        }
+
+        /// <summary>
+        /// Writes the response to the request file shortFileName into dir, named like the request
+        /// with the response's type as extension (req.276 gives req.277; when that name is taken the
+        /// interchange id is added: req_123456789.277). Returns the full path, or "" when the file
+        /// could not be written; fileName gets the short name.
+        /// </summary>
+        public static string WriteToFileResponse(string dir, string shortFileName, string fileType, string text, string interchangeId, CompanySetup company, TradingPartnerUtility tp, LogUtil log, out string fileName)
+        {
+            fileName = "";
+            try
+            {
+                Directory.CreateDirectory(dir);
+                string name = Path.GetFileNameWithoutExtension(shortFileName);
+                fileName = name + "." + fileType;
+                if (File.Exists(Path.Combine(dir, fileName))) fileName = name + "_" + interchangeId + "." + fileType;
+                string path = Path.Combine(dir, fileName);
+                File.WriteAllText(path, text);
+                log?.LogEvent("File is saved: " + path);
+                return path;
+            }
+            catch (Exception ex)
+            {
+                log?.ErrorMessage(ex);
+                return "";
+            }
+        }
+
+        /// <summary>
+        /// Sends a file to the trading partner: the file is copied into the partner's sent folder,
+        /// which the exchange's TRADING_PARTNERS table gives.
+        /// </summary>
+        internal static bool SendToTradingPartner(string tradingPartnerId, string fileType, string fileName, string isaQualifier, string gs02)
+        {
+            LogUtil log = LogUtil.Current;
+            try
+            {
+                TradingPartnerUtility tp;
+                var db = new SqlToArrayExchange();
+                try
+                {
+                    tp = db.ReadTradingPartnerSQLEx(tradingPartnerId, isaQualifier, gs02);
+                }
+                finally
+                {
+                    db.CloseConnection();
+                }
+                string reason = tp == null ? "trading partner '" + tradingPartnerId + "' is not set up in the EDI exchange"
+                    : tp.SentDir == "" ? "no sent folder is set for trading partner '" + tradingPartnerId + "'"
+                    : !File.Exists(fileName) ? "the file does not exist" : "";
+                if (reason != "")
+                {
+                    log?.ErrorMessage("File '" + fileName + "' was not sent: " + reason + ".");
+                    return false;
+                }
+                Directory.CreateDirectory(tp.SentDir);
+                File.Copy(fileName, Path.Combine(tp.SentDir, Path.GetFileName(fileName)), true);
+                LogExchange.Open().LogEvent(fileType + " file '" + fileName + "' sent to trading partner '" + tp.TradingPartnerID + "' (" + tp.SentDir + ").");
+                return true;
+            }
+            catch (Exception ex)
+            {
+                log?.ErrorMessage(ex);
+                return false;
+            }
         }
 
         public static void StopProcess(EDICommandsWithExchange command)
@@ -36,29 +126,29 @@ namespace EDI_Exchange.Classes
             return false;
         }
 
-        public static void AutoprocessInbox(DatabaseSettings settings, EDICommandsWithExchange command) { throw new NotImplementedException(); }
-        public static void AutoprocessFile(EDICommandsWithExchange command, string path, string payloadId = "", bool flag = false) { throw new NotImplementedException(); }
-    }
-
-    public class ComplianceCheck : IDisposable
-    {
-        public bool ProcessOutgoingFile(string fileName, out bool errorHappened) { throw new NotImplementedException(); }
-
-        public void Dispose()
+        /// <summary>Runs the command on the inbox's 276 folder with the autoprocess settings.</summary>
+        public static void AutoprocessInbox(DatabaseSettings settings, EDICommandsWithExchange command)
         {
+            LogExchange.Open().LogEvent("Autoprocess of the inbox '" + GetInboxDir() + "' started.");
+            command.Autoprocess();
         }
-    }
 
-    public class SqlToArrayExchange
-    {
-        public TradingPartnerUtility ReadTradingPartnerSQLEx(string tradingPartnerId, string isaQualifier, string gs02) { throw new NotImplementedException(); }
-        public void CloseConnection() { throw new NotImplementedException(); }
-        public bool WriteResponseAndExitCodeInTransLog(string payloadId, string responseFile, int exitCode) { throw new NotImplementedException(); }
-    }
-
-    public static class FileProcessor
-    {
-        public static bool ScanFile(string fileName, out string result) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Runs the command on one file: with the autoprocess settings, or, when commandIsSet (a
+        /// soap request, whose command already has its path, payload id and actions), as it is.
+        /// </summary>
+        public static void AutoprocessFile(EDICommandsWithExchange command, string path, string payloadId = "", bool commandIsSet = false)
+        {
+            LogExchange.Open().LogEvent("Autoprocess of the file '" + path + "'" + (payloadId == "" ? "" : " (PayloadID '" + payloadId + "')") + " started.");
+            if (!commandIsSet)
+            {
+                command.AutoprocessOneFile(path);
+            }
+            else if (command.Initialize())
+            {
+                command.Execute();
+            }
+        }
     }
 }
 
@@ -70,33 +160,64 @@ namespace EDI_Exchange.Integration
         public bool NeedAutoresponse { get; set; }
     }
 
+    /// <summary>The autoprocess choices, saved in FrmExchangeSetup.</summary>
     public static class EdiAutoprocess
     {
-        public static bool AutoProcessSettings(out AutoprocessSettings settings) { throw new NotImplementedException(); }
-    }
-}
+        internal const string ExportKey = "AutoprocessExportToDb";
+        internal const string ResponseKey = "AutoprocessCreateResponse";
 
-namespace EDI_Exchange
-{
-    public class FrmExchangeSetup : System.Windows.Forms.Form
-    {
-        public FrmExchangeSetup(bool flag)
+        /// <summary>False when no choices are saved.</summary>
+        public static bool AutoProcessSettings(out AutoprocessSettings settings)
         {
+            settings = new AutoprocessSettings();
+            RegistryUtil reg = RegistryUtil.GetRegistryWrapper();
+            if (reg == null || (!reg.Exists(ExportKey) && !reg.Exists(ResponseKey))) return false;
+            settings.NeedToExportToDb = reg.BooleanValue(ExportKey);
+            settings.NeedAutoresponse = reg.BooleanValue(ResponseKey);
+            return true;
         }
-
-        public static string ProcessedFileDir { get { throw new NotImplementedException(); } }
-        public static string OutboxDir { get { throw new NotImplementedException(); } }
     }
 }
 
 namespace HIPAAUtilities.Wrappers.Logging
 {
+    /// <summary>
+    /// The exchange's own log of what it did (files taken from the inbox, sent, acknowledged):
+    /// EDIExchange.log beside the program's log. Instance is null until the exchange logs.
+    /// </summary>
     public class LogExchange
     {
+        private readonly string path = Path.Combine(Path.GetDirectoryName(LogUtil.DefaultLogFilePath), "EDIExchange.log");
+        private StreamWriter writer;
+
         public static LogExchange Instance { get; private set; }
+
+        internal static LogExchange Open()
+        {
+            return Instance ?? (Instance = new LogExchange());
+        }
+
+        internal void LogEvent(string message)
+        {
+            lock (this)
+            {
+                if (writer == null)
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(path));
+                    writer = new StreamWriter(path, true, new System.Text.UTF8Encoding(false));
+                }
+                writer.WriteLine(DateTime.Now + " " + message);
+                writer.Flush();
+            }
+        }
 
         public void FinishLogging()
         {
+            lock (this)
+            {
+                writer?.Dispose();
+                writer = null;
+            }
         }
     }
 }

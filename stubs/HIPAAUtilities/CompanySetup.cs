@@ -10,8 +10,23 @@ namespace HIPAAUtilities
         N005010
     }
 
+    /// <summary>
+    /// A trading partner as the EDI exchange keeps it (table TRADING_PARTNERS): what the ISA of a
+    /// file to the partner, its file names and its folders need.
+    /// </summary>
     public class TradingPartnerUtility
     {
+        /// <summary>The partner's interchange id (ISA06 of its files, ISA08 of files to it).</summary>
+        public string TradingPartnerID { get; set; } = "";
+        /// <summary>The qualifier of that id (ISA05 of its files, ISA07 of files to it).</summary>
+        public string ISAQualifier { get; set; } = "";
+        /// <summary>The partner's application code (GS02 of its files, GS03 of files to it).</summary>
+        public string GSID { get; set; } = "";
+        public string Name { get; set; } = "";
+        /// <summary>ISA15 of files to the partner: "T" for test, "P" for production.</summary>
+        public string UsageIndicator { get; set; } = "P";
+        /// <summary>The folder where the exchange delivers ("sends") files to the partner.</summary>
+        public string SentDir { get; set; } = "";
     }
 
     public class CompanySetup : IDisposable

@@ -19,19 +19,6 @@ namespace HIPAAUtilities
         public PrintDocument Document { get; set; }
     }
 
-    public class FrmViewTransLog : Form
-    {
-        public void SetFilterValues(string transactionId, string transactionType, string tradingPartnerId)
-        {
-            throw new NotImplementedException();
-        }
-
-        public void ShowResults()
-        {
-            throw new NotImplementedException();
-        }
-    }
-
     public static class FrmDelimiters
     {
         public static string GetSS()

@@ -36,6 +36,13 @@ namespace HIPAAUtilities.Data
 
     public static class SendFile
     {
-        public static bool SendFileResponse(string tradingPartnerId, string fileType, string fileName, ref string fileText, string isaQualifier, string gs02, object x) { throw new NotImplementedException(); }
+        public static bool SendFileResponse(string tradingPartnerId, string fileType, string fileName, ref string fileText, string isaQualifier, string gs02, object x)
+        {
+            if (EDI_Exchange.Classes.EdiExchange.EdiExchangeIsUsed)
+            {
+                return EDI_Exchange.Classes.EdiExchange.SendToTradingPartner(tradingPartnerId, fileType, fileName, isaQualifier, gs02);
+            }
+            throw new NotImplementedException();
+        }
     }
 }

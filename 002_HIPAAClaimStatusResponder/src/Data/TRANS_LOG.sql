@@ -1,0 +1,14 @@
+CREATE TABLE TRANS_LOG (
+    ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    PayloadID VARCHAR(100),
+    TransactionID VARCHAR(50),
+    TransactionType VARCHAR(10),
+    TradingPartnerID VARCHAR(30),
+    FileName VARCHAR(255),
+    LogDate DATETIME,
+    ResponseFile VARCHAR(255),
+    ResponseControlNumber VARCHAR(20),
+    ExitCode INT,
+    AckStatus VARCHAR(30),
+    AckFile VARCHAR(255)
+)
