@@ -41,12 +41,18 @@ namespace EDI_Exchange.Classes
             return Setting(ProcessedKey);
         }
 
-        /// <summary>The processed folder's sub-folder of the trading partner (the partner's id when tp is null).</summary>
+        /// <summary>
+        /// The processed folder of one trading partner and file type, like the outbox's:
+        /// &lt;processed&gt;\&lt;trading partner&gt;\&lt;file type&gt;, made when missing; "" when no processed folder is set.
+        /// </summary>
         public static string GetProcessedFileDirForTP(string tradingPartnerId, string fileType, TradingPartnerUtility tp, string payloadId)
         {
-            string root = GetProcessedFileDir();
-            string id = tp != null ? tp.TradingPartnerID : (tradingPartnerId ?? "").Trim();
-            return root == "" || id == "" ? root : Path.Combine(root, id);
+            string dir = GetProcessedFileDir();
+            if (dir == "") return dir;
+            if (!string.IsNullOrWhiteSpace(tradingPartnerId)) dir = Path.Combine(dir, tradingPartnerId.Trim());
+            if (!string.IsNullOrEmpty(fileType)) dir = Path.Combine(dir, fileType);
+            Directory.CreateDirectory(dir);
+            return dir;
         }
 
         /// <summary>
