@@ -643,7 +643,7 @@ namespace HIPAAClaimStatusResponder.Classes
         }
         private string DMG_277_Patient()
         {
-            string DMGSegment = "DMG" + ES + "D8" + ES + String.Format("{0:yyyyMMdd}", Convert.ToDateTime(mitemInquiry.Oconv("D4/", 71))) + ES;
+            string DMGSegment = "DMG" + ES + "D8" + ES + String.Format("{0:yyyyMMdd}", Convert.ToDateTime(mitemInquiry.Oconv("D4/", 90))) + ES;
             DMGSegment = DMGSegment + mitemInquiry.Field(91).StringValue;
             return TrimSegment(ref DMGSegment, 7);
         }
