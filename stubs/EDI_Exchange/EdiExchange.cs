@@ -56,30 +56,16 @@ namespace EDI_Exchange.Classes
         }
 
         /// <summary>
-        /// Writes the response to the request file shortFileName into dir, named like the request
-        /// with the response's type as extension (req.276 gives req.277; when that name is taken the
-        /// interchange id is added: req_123456789.277). Returns the full path, or "" when the file
-        /// could not be written; fileName gets the short name.
+        /// Writes the response to the request file shortFileName into dir, named after the request
+        /// with the response type as extension ("req.276" gives "req.277", then "req_1.277" when
+        /// taken). Returns the full name; x is the short one.
         /// </summary>
-        public static string WriteToFileResponse(string dir, string shortFileName, string fileType, string text, string interchangeId, CompanySetup company, TradingPartnerUtility tp, LogUtil log, out string fileName)
+        public static string WriteToFileResponse(string dir, string shortFileName, string fileType, string text, string interchangeId, CompanySetup company, TradingPartnerUtility tp, LogUtil log, out string x)
         {
-            fileName = "";
-            try
-            {
-                Directory.CreateDirectory(dir);
-                string name = Path.GetFileNameWithoutExtension(shortFileName);
-                fileName = name + "." + fileType;
-                if (File.Exists(Path.Combine(dir, fileName))) fileName = name + "_" + interchangeId + "." + fileType;
-                string path = Path.Combine(dir, fileName);
-                File.WriteAllText(path, text);
-                log?.LogEvent("File is saved: " + path);
-                return path;
-            }
-            catch (Exception ex)
-            {
-                log?.ErrorMessage(ex);
-                return "";
-            }
+            string fileName = HIPAAUtilities.Data.CreateUtil.CheckFileName(dir + @"\" + System.IO.Path.GetFileNameWithoutExtension(shortFileName) + "." + fileType, fileType);
+            HIPAAUtilities.Data.CreateUtil.WriteToFile(fileName, text, log, "File is saved: ");
+            x = fileName.Substring(fileName.LastIndexOf('\\') + 1);
+            return fileName;
         }
 
         /// <summary>
