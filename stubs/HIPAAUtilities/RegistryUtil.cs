@@ -29,6 +29,7 @@ namespace HIPAAUtilities
             AddItem("Type", "Database Server", null);
             AddItem("Server", "Database Server", null);
             AddItem("DSN", "Database Server", null);
+            AddItem("Driver", "Database Server", null);
             AddItem("Database", "Database Server", null);
             AddItem("Username", "Database Server", null);
             AddItem("Password", "Database Server", null);
@@ -36,6 +37,7 @@ namespace HIPAAUtilities
             AddItem("Tested", "Database Server", null);
             AddItem("Log", "Options", null);
             AddItem("NeverCheckForUpdate", "Options", null);
+            AddItem("CompanyID", "Options", null);
         }
 
         /// <summary>Registers a key in a section; a default value is written when the key is not set yet.</summary>
