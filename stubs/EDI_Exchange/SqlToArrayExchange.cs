@@ -1,7 +1,7 @@
 // Stand-in for the EDI exchange's data access (EDI_Exchange.Classes.SqlToArrayExchange), which is
 // not available. The exchange keeps its data in the program's database (the connection settings of
 // Database setup): the trading partners in TRADING_PARTNERS and one TRANS_LOG record per
-// transaction it received. Their scripts are Data/TRADING_PARTNERS.sql and Data/TRANS_LOG.sql.
+// transaction it received. Their scripts are in Data/Scripts.
 using System;
 using System.Data;
 using System.Data.Common;
@@ -39,12 +39,6 @@ namespace EDI_Exchange.Classes
             };
         }
 
-        public new void CloseConnection()
-        {
-            CurrentConnection?.Dispose();
-            CurrentConnection = null;
-        }
-
         /// <summary>
         /// Stores the response file, its group control number (for the 999 that will answer it) and
         /// the exit code in the TRANS_LOG record of the payload; false (and an error logged) when
@@ -75,9 +69,9 @@ namespace EDI_Exchange.Classes
         /// <summary>The TRANS_LOG records with these values; an empty value matches every record.</summary>
         internal DataTable ReadTransLog(string transactionId, string transactionType, string tradingPartnerId)
         {
-            return Read("SELECT * FROM TRANS_LOG WHERE ({0} = '' OR TransactionID = {0}) AND ({1} = '' OR TransactionType = {1})"
-                + " AND ({2} = '' OR TradingPartnerID = {2}) ORDER BY ID",
-                transactionId ?? "", transactionType ?? "", tradingPartnerId ?? "");
+            return Read("SELECT * FROM TRANS_LOG WHERE ({0} = '' OR TransactionID = {1}) AND ({2} = '' OR TransactionType = {3})"
+                + " AND ({4} = '' OR TradingPartnerID = {5}) ORDER BY ID",
+                transactionId, transactionId, transactionType, transactionType, tradingPartnerId, tradingPartnerId);
         }
 
         /// <summary>The rows the query gives, null (and the error logged) when it fails.</summary>
@@ -120,28 +114,10 @@ namespace EDI_Exchange.Classes
             }
         }
 
-        /// <summary>
-        /// A command on the open connection whose {n} places take values[n] as parameters (ODBC's
-        /// "?" markers are positional, so a value used twice is added twice).
-        /// </summary>
+        /// <summary>DatabaseUtil's parameter command, on the connection of the settings (opened when needed); null when it cannot be opened.</summary>
         private DbCommand Command(string sql, object[] values)
         {
-            if (CurrentConnection == null || CurrentConnection.State != ConnectionState.Open)
-            {
-                if (!OpenDataConnectionWithOracle(LogUtil.Current, false)) return null;
-            }
-            DbCommand command = CurrentConnection.CreateCommand();
-            bool positional = CurrentConnection is System.Data.Odbc.OdbcConnection || CurrentConnection is System.Data.OleDb.OleDbConnection;
-            int count = 0;
-            command.CommandText = System.Text.RegularExpressions.Regex.Replace(sql, @"\{(\d+)\}", m =>
-            {
-                DbParameter parameter = command.CreateParameter();
-                parameter.ParameterName = (IsOracle ? ":p" : "@p") + count++;
-                parameter.Value = values[int.Parse(m.Groups[1].Value)] ?? DBNull.Value;
-                command.Parameters.Add(parameter);
-                return positional ? "?" : parameter.ParameterName;
-            });
-            return command;
+            return OpenDataConnection() ? ParameterCommand(sql, values) : null;
         }
     }
 }

@@ -1,3 +1,5 @@
+-- The EDI exchange's transaction log: one record per transaction it received (PayloadID of a soap request), with the
+-- response the program wrote, its group control number and exit code, and the result of the 999 that answered it.
 CREATE TABLE TRANS_LOG (
     ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     PayloadID VARCHAR(100),
@@ -11,4 +13,4 @@ CREATE TABLE TRANS_LOG (
     ExitCode INT,
     AckStatus VARCHAR(30),
     AckFile VARCHAR(255)
-)
+) DEFAULT CHARSET=latin1;
