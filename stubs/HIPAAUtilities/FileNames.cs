@@ -40,9 +40,10 @@ namespace HIPAAUtilities
 
         public static class DefaultOutbox
         {
+            /// <summary>The EDI exchange's outbox, as its setup keeps it.</summary>
             public static string GetOutboxDir()
             {
-                throw new NotImplementedException();
+                return EDI_Exchange.FrmExchangeSetup.OutboxDir;
             }
 
             /// <summary>
