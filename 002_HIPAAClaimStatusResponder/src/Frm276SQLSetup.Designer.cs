@@ -119,7 +119,8 @@ namespace HIPAAClaimStatusResponder
             // 
             // ImageList1
             // 
-            this.ImageList1.ImageStream = (ImageListStreamer)resources.GetObject("ImageList1.ImageStream");
+            // The original "Open" and "Closed" images are not available: blank placeholders.
+            this.ImageList1.Images.AddRange(new Image[] { new Bitmap(16, 16), new Bitmap(16, 16) });
             this.ImageList1.TransparentColor = Color.FromArgb(192, 192, 192);
             this.ImageList1.Images.SetKeyName(0, "Open");
             this.ImageList1.Images.SetKeyName(1, "Closed");

@@ -78,12 +78,23 @@ namespace HIPAAUtilities
                 txtScript.Text = text;
                 return;
             }
-            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Scripts");
-            string file = Directory.Exists(dir)
-                ? Directory.GetFiles(dir, "*.sql").FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), scriptName, StringComparison.OrdinalIgnoreCase))
+            string script = ReadScript(scriptName, CheckedType);
+            btnRun.Enabled = script != null;
+            txtScript.Text = script ?? "-- There is no script " + scriptName + ".sql in " + ScriptFolder;
+        }
+
+        private static string ScriptFolder
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Scripts"); }
+        }
+
+        /// <summary>The script of that name (in any case) for the type, or null when there is none.</summary>
+        internal static string ReadScript(string scriptName, string type)
+        {
+            string file = Directory.Exists(ScriptFolder)
+                ? Directory.GetFiles(ScriptFolder, "*.sql").FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), scriptName, StringComparison.OrdinalIgnoreCase))
                 : null;
-            btnRun.Enabled = file != null;
-            txtScript.Text = file == null ? "-- There is no script " + scriptName + ".sql in " + dir : Adapt(File.ReadAllText(file), CheckedType);
+            return file == null ? null : Adapt(File.ReadAllText(file), type);
         }
 
         /// <summary>
@@ -130,10 +141,7 @@ namespace HIPAAUtilities
                     HIPAAMessageBox.ShowError("Can't connect to the database.", TableName);
                     return false;
                 }
-                foreach (string statement in Statements(Script))
-                {
-                    db.ExecuteCommand(statement);
-                }
+                Run(db, Script);
                 HIPAAMessageBox.ShowSuccess("The script of " + TableName + " has run.", TableName);
                 return true;
             }
@@ -145,6 +153,15 @@ namespace HIPAAUtilities
             finally
             {
                 db.Release();
+            }
+        }
+
+        /// <summary>Runs a script statement by statement; an error is thrown.</summary>
+        internal static void Run(DatabaseUtil db, string script)
+        {
+            foreach (string statement in Statements(script))
+            {
+                db.ExecuteCommand(statement);
             }
         }
 

@@ -1,6 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
+using DynamicArrayNamespace;
+using HIPAABase.License;
+using HIPAAClaimStatus.Classes;
+using HIPAAClaimStatusResponder.Classes;
+using HIPAAUtilities;
+using HIPAAUtilities.Database;
 using Xunit;
 
 namespace HIPAAClaimStatusResponder.Tests
@@ -12,6 +21,28 @@ namespace HIPAAClaimStatusResponder.Tests
         {
             typeof(Program).GetMethod("WorkWithCommandLine", BindingFlags.NonPublic | BindingFlags.Static)
                 .Invoke(null, new object[] { new[] { command } });
+        }
+
+        private static void Invoke(object target, string method)
+        {
+            target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(target, new object[] { null, EventArgs.Empty });
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>Exports the test file as the main window does it (with the requests kept for the grid).</summary>
+        private static void ExportTestFile()
+        {
+            TestSupport.UseTestDatabase();
+            TestSupport.SelectAllRequestFields(true);
+            TestSupport.Licensed();
+            var cmd = new Command276 { Path = TestSupport.DbTestFile("requests.276"), NeedToShowOnScreen = true, NeedToExportToDb = true };
+            Assert.True(cmd.Initialize());
+            cmd.Execute();
         }
 
         [Fact]
@@ -46,6 +77,111 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.Equal("O'NEIL", header.Rows[1]["SubscriberName"]);
             Assert.Equal(75.5m, header.Rows[1]["ClaimCharges"]);
             Assert.Contains("2 Claim Status Request Records have been exported to database", log());
+        }
+
+        [Fact]
+        public void RecordFromSqlGivesBackTheExportedRequest()
+        {
+            ExportTestFile();
+            var parsed = new DynamicArray(HandlerCS.colCSI[1]);
+
+            DynamicArray stored = new SqlToArrayCS().RecordFromSQL("1");
+
+            Assert.Equal("1", stored.ItemID);
+            foreach (int field in new[] { 1, 2, 12, 40, 43, 44, 47, 48, 58, 59, 63, 64, 65 })
+            {
+                Assert.Equal(parsed.Field(field).StringValue, stored.Field(field).StringValue);
+            }
+            Assert.Equal(parsed.Value(20, 2).StringValue, stored.Value(20, 2).StringValue);
+            Assert.Equal(parsed.Value(30, 9).StringValue, stored.Value(30, 9).StringValue);
+            Assert.Equal("PAYERCLM1", stored.SubValue(39, 1, 1).StringValue);
+            Assert.Equal("1K", stored.SubValue(38, 1, 1).StringValue);
+        }
+
+        [Fact]
+        public void DatabaseModeListsRequestsByLimitAndPeriodWithLoadMore()
+        {
+            ExportTestFile();
+            TestSupport.Execute("INSERT INTO EDI_ClaimStatusHeader (TraceNumber, ProcessDate) VALUES ('OLD', '2020-01-01')");
+            Registry276 reg = Registry276.GetRegistryWrapper();
+            reg["Limit"] = "1";
+            reg["UseDate"] = true;
+            reg["UseStatus"] = false;
+
+            using (var grid = new CtrlManualProcessCSR(() => { }, new Button()))
+            {
+                grid.WorkWithDataFromDB = true;
+                var rows = Find<DataGridView>(grid, "dgvResults").Rows;
+                Assert.Single(rows.Cast<DataGridViewRow>());
+                Assert.Equal("CLM0001", rows[0].Cells["ProviderClaimID"].Value);
+                Assert.True(Find<Button>(grid, "btnLoadMore").Enabled);
+
+                Invoke(grid, "BtnLoadMore_Click");
+
+                Assert.Equal("CLM0002", rows[0].Cells["ProviderClaimID"].Value);
+                Assert.Equal("2", rows[0].Cells["Id"].Value.ToString());
+                Assert.False(Find<Button>(grid, "btnLoadMore").Enabled);
+            }
+        }
+
+        [Fact]
+        public void CreateTablesScriptsMakeTablesThatPassTheSetupTests()
+        {
+            TestSupport.UseTestDatabase();
+            Registry276 reg = Registry276.GetRegistryWrapper();
+            reg["SaveResponse"] = true;
+            reg["UseSourceTables"] = true;
+            reg["UseClaimMasterTables"] = false;
+            reg["ClaimStatusSourceHeader"] = "EDI_ClaimStatusSourceHeader";
+            reg["ClaimStatusSourceDetail"] = "EDI_ClaimStatusSourceDetail";
+            Func<string> log = TestSupport.WatchLog();
+
+            using (var setup = new Frm276SQLSetup())
+            {
+                Invoke(setup, "FrmSqlSetupLoad");
+                Invoke(setup, "CmdConnectionClick");
+                foreach (TreeView tree in new[] { setup.tvwHeader, setup.tvwDetail, setup.tvwResponseHeader, setup.tvwResponseDetail })
+                {
+                    SQLSetupUtil.SelectAll(tree);
+                }
+                Invoke(setup, "CmdTest_Click");
+                Assert.True(setup.cmdSaveExport.Enabled);
+                Invoke(setup, "CmdSaveExport_Click");
+            }
+
+            string written = log();
+            Assert.Contains("Claim Status Source Detail table verified", written);
+            Assert.Contains("Setup checks okay!", written);
+            Assert.True(reg.BooleanValue("Tested"));
+            var detailMap = new Dictionary<string, string>();
+            DatabaseUtil.LoadDictionary("SourceDetailFields", detailMap, true);
+            Assert.Equal("ProcedureId", detailMap["ProcedureId"]);
+            Assert.Contains("ReceiverSTC10TotalSubmittedCharges", reg.RegistryValue("ClaimFields"));
+        }
+
+        [Fact]
+        public void SetCompanyChoosesTheCompanyReadCompanyReads()
+        {
+            TestSupport.UseTestDatabase();
+            TestSupport.Execute("INSERT INTO COMPANY_SETUP (SourceName, EntityType, SourceEntityID, SourceIDQual, SourceID, EDINO, Contact, Tel, Ext, Fax, FileID) VALUES "
+                + "('FIRST PLAN', 'PR-Payer', 'PR', 'PI', '11111', 'EDI1', 'ANN', '5551112222', '12', '5551113333', 'F1'), "
+                + "('SECOND PLAN', 'PR-Payer', 'PR', 'PI', '22222', 'EDI2', 'BOB', '5552223333', '', '', 'F2')");
+            TestSupport.Licensed();
+            Registry276 reg = Registry276.GetRegistryWrapper();
+            var company = new CompanySetup(reg, LogCS.Instance);
+            Assert.False(company.ReadCompany(null, false));
+            Assert.False(company.OpenConnectionFailed);
+
+            RunCommandLine("setcompany 2");
+
+            Assert.Equal("2", reg.RegistryValue("CompanyID"));
+            using (company)
+            {
+                Assert.True(company.ReadCompany(null, false));
+            }
+            Assert.Equal(new[] { "SECOND PLAN", "PR-Payer", "PR", "PI", "22222", "EDI2", "BOB", "5552223333", "", "", "F2" },
+                new[] { company.SourceName, company.EntityType, company.SourceEntityID, company.SourceIDQual, company.SourceID, company.EDINO,
+                    company.Contact, company.Tel, company.Ext, company.Fax, company.FileID });
         }
     }
 }
