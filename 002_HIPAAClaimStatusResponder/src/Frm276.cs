@@ -158,7 +158,7 @@ namespace HIPAAClaimStatusResponder
 
         private void ShowCompanySetup()
         {
-            mnuDatabase_Click(this, EventArgs.Empty);
+            HIPAAUtilities.Database.Wizard.FrmSQLWizard.ShowCompanySetup(this, _reg, LogCS.Instance, "companysetup.htm", DictionariesCS.EntityCode);
         }
 
         private void mnuCompany_Click(object sender, EventArgs e)

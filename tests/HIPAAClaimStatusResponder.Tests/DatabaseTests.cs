@@ -9,7 +9,9 @@ using HIPAABase.License;
 using HIPAAClaimStatus.Classes;
 using HIPAAClaimStatusResponder.Classes;
 using HIPAAUtilities;
+using HIPAAClaimStatus;
 using HIPAAUtilities.Database;
+using HIPAAUtilities.Database.Wizard;
 using Xunit;
 
 namespace HIPAAClaimStatusResponder.Tests
@@ -182,6 +184,179 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.Equal(new[] { "SECOND PLAN", "PR-Payer", "PR", "PI", "22222", "EDI2", "BOB", "5552223333", "", "", "F2" },
                 new[] { company.SourceName, company.EntityType, company.SourceEntityID, company.SourceIDQual, company.SourceID, company.EDINO,
                     company.Contact, company.Tel, company.Ext, company.Fax, company.FileID });
+        }
+        [Fact]
+        public void WizardMakesTheTablesTestsTheFieldsAndStoresTheCompany()
+        {
+            TestSupport.UseTestDatabase(false);
+            foreach (string table in TestSupport.ProgramTables) TestSupport.Execute("DROP TABLE IF EXISTS " + table);
+            Registry276 reg = Registry276.GetRegistryWrapper();
+            reg["ClaimStatusSourceHeader"] = null;
+            reg["ResponseClaimHeader"] = null;
+            TestSupport.Licensed();
+
+            using (var setup = new Frm276SQLSetup())
+            using (var wizard = new FrmSQLWizard(new List<DbTable>
+                {
+                    new DbTable("EDI_ClaimStatusHeader", "EDI_ClaimStatusHeader", "Claim Status Header", "ClaimHeader", "ClaimFields"),
+                    new DbTable("EDI_ClaimStatusDetail", "EDI_ClaimStatusDetail", "Claim Status Details", "ClaimDetail", "ClaimDetailFields")
+                }, (Func<bool, DatabaseUtil, bool>)Delegate.CreateDelegate(typeof(Func<bool, DatabaseUtil, bool>), setup, "CheckFieldsFunc"), null, true, true))
+            {
+                // as the setup's Wizard button joins them
+                Invoke(setup, "FrmSqlSetupLoad");
+                typeof(Frm276SQLSetup).GetField("_wizard", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(setup, wizard);
+                wizard.SetCompanySetupConfigs(reg, LogCS.Instance, "companysetup.htm", DictionariesCS.EntityCode, false, false, true);
+                wizard.SetOptions(new DbOption("HIPAAClaimStatusResponder", DbOption.AskAfterTab.Options,
+                    (Action<bool, bool, bool>)Delegate.CreateDelegate(typeof(Action<bool, bool, bool>), setup, "AfterCheckOptions")));
+                wizard.Show();
+                Button next = TestSupport.Descendants(wizard).OfType<Button>().Single(b => b.Text == "Next >");
+
+                next.PerformClick();
+                TestSupport.Descendants(wizard).OfType<RadioButton>().Single(r => r.Text.Contains("source tables")).Checked = true;
+                next.PerformClick();
+                next.PerformClick();
+                Assert.Equal("Finish", next.Text);
+                foreach (var value in new Dictionary<string, string> { { "SourceName", "WIZARD PLAN" }, { "SourceID", "77777" }, { "EDINO", "WIZ" }, { "Contact", "EVE" } })
+                {
+                    Find<Control>(wizard, value.Key).Text = value.Value;
+                }
+                next.PerformClick();
+                Assert.Equal(DialogResult.OK, wizard.DialogResult);
+            }
+
+            Assert.Equal(5, TestSupport.Query("SELECT TABLE_NAME FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()").Rows.Cast<DataRow>()
+                .Count(r => TestSupport.ProgramTables.Contains((string)r[0], StringComparer.OrdinalIgnoreCase)));
+            Assert.True(reg.BooleanValue("UseSourceTables"));
+            Assert.True(reg.BooleanValue("Tested"));
+            Assert.Contains("SubscriberID", reg.RegistryValue("SourceHeaderFields"));
+            using (var company = new CompanySetup(reg, LogCS.Instance))
+            {
+                Assert.True(company.ReadCompany(null, true));
+                Assert.Equal("WIZARD PLAN|PR|PI|77777|WIZ|EVE", string.Join("|", company.SourceName, company.SourceEntityID, company.SourceIDQual, company.SourceID, company.EDINO, company.Contact));
+            }
+        }
+
+        [Fact]
+        public void FieldMapsFollowTheCheckedFieldsOfTheTrees()
+        {
+            TreeView Tree()
+            {
+                var tree = new TreeView();
+                TreeNode group = tree.Nodes.Add("Header", "Header Data");
+                SQLSetupUtil.SetRequired(group.Nodes.Add("Id", "Id"));
+                SQLSetupUtil.AddNode(group, "FileName", false);
+                SQLSetupUtil.AddDefaultNode(group, "PayerIdQual", "PayerIdQual");
+                var oracle = new OracleSetupHelper(null, names => names.Add("ReceiverSTC1TotalSubmittedCharges", "ReceiverSTC1TotalCharges"));
+                oracle.IsOracle = true;
+                SQLSetupUtil.AddNode(group, "ReceiverSTC1TotalSubmittedCharges", false);
+                oracle.IsOracle = false;
+                SQLSetupUtil.AddNodeOptional(SQLSetupUtil.AddNodeOptional(tree, "AddiFileData", "Additional File Level Data"), "AuthInfo");
+                return tree;
+            }
+            string[] Checked(TreeView tree) => TestSupport.FieldNodes(tree).Where(n => n.Checked).Select(n => n.Name).ToArray();
+
+            using (TreeView tree = Tree())
+            {
+                Assert.Equal(new[] { "Id", "PayerIdQual" }, Checked(tree));
+                SQLSetupUtil.SelectAll(tree);
+                Assert.Equal(new[] { "Id", "FileName", "PayerIdQual", "ReceiverSTC1TotalSubmittedCharges" }, Checked(tree));
+                SQLSetupUtil.SelectNone(tree);
+                Assert.Equal(new[] { "Id" }, Checked(tree));
+                Assert.False(tree.Nodes["AddiFileData"].Checked);
+
+                tree.Nodes["AddiFileData"].Nodes["AuthInfo"].Checked = true;
+                tree.Nodes["Header"].Nodes["ReceiverSTC1TotalSubmittedCharges"].Checked = true;
+                Registry276.GetRegistryWrapper().SetFieldInArray("DbTestFields", SQLSetupUtil.CheckedNodesInArrays(tree));
+            }
+
+            var map = new Dictionary<string, string>();
+            DatabaseUtil.LoadDictionary("DbTestFields", map, false);
+            Assert.Equal("Id=Id,ReceiverSTC1TotalSubmittedCharges=ReceiverSTC1TotalCharges,AuthInfo=AuthInfo",
+                string.Join(",", map.Select(p => p.Key + "=" + p.Value)));
+            using (TreeView tree = Tree())
+            {
+                SQLSetupUtil.CheckSelectedFieldsInTree(Registry276.GetRegistryWrapper(), "DbTestFields", tree);
+                Assert.Equal(new[] { "Id", "ReceiverSTC1TotalSubmittedCharges", "AuthInfo" }, Checked(tree));
+            }
+        }
+
+        [Fact]
+        public void GetLastIdGivesTheRowThisConnectionInserted()
+        {
+            TestSupport.UseTestDatabase();
+            var db = new DatabaseCS();
+            db.ExecuteCommand("INSERT INTO COMPANY_SETUP (SourceName) VALUES ('A')");
+            db.ExecuteCommand("INSERT INTO COMPANY_SETUP (SourceName) VALUES ('B')");
+            TestSupport.Execute("INSERT INTO COMPANY_SETUP (SourceName) VALUES ('C')");
+
+            Assert.Equal("2", db.GetLastID(true, "COMPANY_SETUP"));
+            Assert.Equal("3", db.GetLastID(false, "COMPANY_SETUP"));
+            db.CloseConnection();
+        }
+
+        [Fact]
+        public void TestFieldsFindsAMissingColumnAndUncheckBadNodesDropsIt()
+        {
+            TestSupport.UseTestDatabase();
+            TestSupport.Execute("ALTER TABLE EDI_ClaimStatusDetail DROP COLUMN RevenueCode");
+            var db = new DatabaseCS();
+            using (var tree = new TreeView())
+            {
+                new SqlFieldsCS(false).FillTreeViewClaimDetail(tree, false);
+                SQLSetupUtil.SelectAll(tree);
+
+                List<string> bad = SQLSetupUtil.TestFields(db, tree, "EDI_ClaimStatusDetail", out string error).ToList();
+
+                Assert.Equal(new[] { @"ClaimDetails\RevenueCode" }, bad);
+                Assert.Contains("RevenueCode", error);
+                SQLSetupUtil.UncheckBadNodes(tree, bad);
+                Assert.False(tree.Nodes.Find("RevenueCode", true).Single().Checked);
+                Assert.Empty(SQLSetupUtil.TestFields(db, tree, "EDI_ClaimStatusDetail", out error));
+                Assert.Equal("", error);
+                SQLSetupUtil.TestFields(db, tree, "NoSuchTable", out error);
+                Assert.Contains("NoSuchTable", error);
+            }
+            db.CloseConnection();
+        }
+
+        [Fact]
+        public void AFailedConnectionShowsTheGridBannerAndIsToldFromAMissingCompany()
+        {
+            TestSupport.UseTestDatabase(false);
+            Registry276 reg = Registry276.GetRegistryWrapper();
+            reg["Password"] = "wrong";
+            TestSupport.Licensed();
+            try
+            {
+                using (var grid = new CtrlManualProcessCSR(() => { }, new Button()))
+                {
+                    grid.WorkWithDataFromDB = true;
+                    Assert.True(Find<Label>(grid, "lblError").Visible);
+                }
+                var company = new CompanySetup(reg, LogCS.Instance);
+                Assert.False(company.ReadCompany(null, false));
+                Assert.True(company.OpenConnectionFailed);
+            }
+            finally
+            {
+                reg["Password"] = "hipaa";
+            }
+        }
+
+        [Fact]
+        public void CreateTablesShowsTheScriptOfTheCheckedTypeAndRunsItOnlyOnThatType()
+        {
+            TestSupport.UseTestDatabase(false);
+            using (var form = new FrmCreateTablesCS(DatabaseSettings.SqlServerType, false))
+            {
+                ScriptControl script = TestSupport.Descendants(form).OfType<ScriptControl>().First(s => s.TableName == "EDI_ClaimStatusHeader");
+                script.LoadScript(false, "");
+
+                Assert.Contains("ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY", script.Script);
+                Assert.Contains("StatusMessage VARCHAR(MAX)", script.Script);
+                Assert.DoesNotContain("AUTO_INCREMENT", script.Script);
+                Assert.False(script.RunScript());
+            }
         }
     }
 }

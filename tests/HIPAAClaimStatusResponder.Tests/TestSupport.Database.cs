@@ -84,6 +84,17 @@ namespace HIPAAClaimStatusResponder.Tests
             DatabaseCS.LoadCollections();
         }
 
+        /// <summary>The field nodes (leaves) of a tree, in tree order.</summary>
+        public static TreeNode[] FieldNodes(TreeView tree)
+        {
+            return AllNodes(tree.Nodes).Where(n => n.Nodes.Count == 0).ToArray();
+        }
+
+        private static System.Collections.Generic.IEnumerable<TreeNode> AllNodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(AllNodes(n.Nodes)));
+        }
+
         public static Control[] Descendants(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c))).ToArray();

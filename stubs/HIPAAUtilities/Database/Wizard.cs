@@ -189,6 +189,7 @@ namespace HIPAAUtilities.Database.Wizard
                 int y = 32 + i * 26;
                 controls.Add(new Label { Text = captions[i], Location = new Point(0, y + 3), AutoSize = true });
                 Control box = CompanySetup.Fields[i] == "EntityType" ? (Control)cboEntityType : new TextBox { Width = 300 };
+                box.Name = CompanySetup.Fields[i];
                 box.Location = new Point(130, y);
                 companyFields[CompanySetup.Fields[i]] = box;
                 controls.Add(box);
@@ -293,10 +294,21 @@ namespace HIPAAUtilities.Database.Wizard
             }
         }
 
+        /// <summary>The tables to make sure of: the caller's and, with the company step, the company table.</summary>
+        private IEnumerable<DbTable> AllTables
+        {
+            get
+            {
+                return steps.Contains(Step.Company)
+                    ? Tables.Concat(new[] { new DbTable(CompanySetup.TableName, CompanySetup.TableName, "Companies", null, null) })
+                    : Tables;
+            }
+        }
+
         private void ListTables()
         {
             lstTables.Items.Clear();
-            foreach (DbTable table in Tables)
+            foreach (DbTable table in AllTables)
             {
                 string state = TableExists(table.TableName) ? "is there"
                     : ScriptControl.ReadScript(table.ScriptName, reg.RegistryValue("Type")) != null ? "will be created" : "is missing and there is no script for it";
@@ -308,7 +320,7 @@ namespace HIPAAUtilities.Database.Wizard
         private bool MakeTables()
         {
             var errors = new List<string>();
-            foreach (DbTable table in Tables)
+            foreach (DbTable table in AllTables.ToList())
             {
                 if (!string.IsNullOrEmpty(table.RegistryKey) && reg.RegistryValue(table.RegistryKey) == "") reg[table.RegistryKey] = table.TableName;
                 if (TableExists(table.TableName)) continue;
