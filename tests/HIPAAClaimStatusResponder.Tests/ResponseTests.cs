@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using EDI_Exchange.Classes;
+using HIPAAClaimStatus.Classes;
+using HIPAAUtilities;
+using Xunit;
+
+namespace HIPAAClaimStatusResponder.Tests
+{
+    public class ResponseTests
+    {
+        /// <summary>Reads a 277 back with the program's parser; the segments it saw, each with its elements.</summary>
+        private class Reader277 : EDIProcessor
+        {
+            public readonly List<string[]> Segments = new List<string[]>();
+
+            public Reader277() : base("277", LogCS.Instance)
+            {
+            }
+
+            protected override void Parser_OnSegmentReadArray(object sender, Ediware.SegmentReadArrayEventArgs e)
+            {
+                Segments.Add(new[] { e.Segment }.Concat(e.Elements.Select(el => el.DataAsString)).ToArray());
+            }
+        }
+
+        [Fact]
+        public void TypedResponseIsWrittenAsA277ShownAndTheRequestFileMoved()
+        {
+            TestSupport.Licensed();
+            string dir = TestSupport.UseResponseSettings();
+            string request = TestSupport.RespTestFile("requests5010.276", dir);
+            using (var main = new Frm276())
+            {
+                main.Show();
+                main.SetFile(request);
+                main.RunFile();
+                var grid = TestSupport.ControlNamed<DataGridView>(main, "dgvResults");
+                Assert.Equal(3, grid.Rows.Count);
+
+                // Start Responses on the first request: the dialog shows it; a status is typed for the claim and its first line.
+                string shownRequest = null;
+                TestSupport.WhenWindowShown<Frm277CreateResponse>(dlg =>
+                {
+                    shownRequest = TestSupport.ControlNamed<TextBox>(dlg, "txtRequest").Text;
+                    TestSupport.ControlNamed<ComboBox>(dlg, "cmbCategory").Text = "F1";
+                    TestSupport.ControlNamed<ComboBox>(dlg, "cmbStatus").Text = "65";
+                    var effective = TestSupport.ControlNamed<DateTimePicker>(dlg, "dtpEffective");
+                    effective.Value = new DateTime(2024, 3, 20);
+                    effective.Checked = true;
+                    TestSupport.ControlNamed<TextBox>(dlg, "txtPaid").Text = "120";
+                    TestSupport.ControlNamed<ComboBox>(dlg, "cmbLineCategory").Text = "F1";
+                    TestSupport.ControlNamed<ComboBox>(dlg, "cmbLineStatus").Text = "65";
+                    TestSupport.ControlNamed<Button>(dlg, "btnOK").PerformClick();
+                });
+                grid.ClearSelection();
+                grid.Rows[0].Selected = true;
+                TestSupport.ControlNamed<Button>(main, "btnStartResp").PerformClick();
+                Assert.Contains("SMITH, JANE", shownRequest);
+                Assert.Contains("TRACE001", shownRequest);
+                Assert.Equal("F1:65", grid.Rows[0].Cells["Status"].Value);
+
+                // Create Response File writes the 277 into the outbox and shows it in the EDI viewer.
+                string viewed = null;
+                TestSupport.WhenWindowShown<FrmEdiEditor>(viewer =>
+                {
+                    viewed = TestSupport.ControlNamed<TextBox>(viewer, "txtSegments").Text;
+                    viewer.Close();
+                });
+                grid.ClearSelection();
+                grid.Rows[0].Selected = true;
+                TestSupport.ControlNamed<Button>(main, "btnCrtRepFile").PerformClick();
+                string response = Path.Combine(dir, "outbox", "requests5010.277");
+                Assert.True(File.Exists(response));
+                Assert.StartsWith("ISA*", viewed);
+                Assert.Contains("~" + Environment.NewLine + "GS*HN*", viewed);
+
+                var segments = TestSupport.X12Segments(response);
+                string[] isa = segments[0];
+                Assert.Equal(106, File.ReadAllText(response).IndexOf("GS*", StringComparison.Ordinal));
+                Assert.Equal(new[] { "ISA", "00", "          ", "00", "          ", "ZZ", "ACMEPAYER      ", "ZZ", "SUBMITTER01    " }, isa.Take(9));
+                Assert.Equal(new[] { "^", "00501" }, isa.Skip(11).Take(2));
+                Assert.Equal(new[] { "0", "P", ":" }, isa.Skip(14));
+                string[] gs = TestSupport.X12Segment(segments, "GS");
+                Assert.Equal(new[] { "HN", "ACMEPAYER", "SUBMITTER01" }, gs.Skip(1).Take(3));
+                Assert.Equal(new[] { isa[13].TrimStart('0'), "X", "005010X212" }, gs.Skip(6));
+                Assert.Equal(new[] { "GE", "1", gs[6] }, TestSupport.X12Segment(segments, "GE"));
+                Assert.Equal(new[] { "IEA", "1", isa[13] }, TestSupport.X12Segment(segments, "IEA"));
+
+                var transaction = segments.SkipWhile(s => s[0] != "ST").TakeWhile(s => s[0] != "GE").ToList();
+                Assert.Equal(new[]
+                {
+                    "ST*277*0001*005010X212",
+                    "BHT*0010*08*REQ0001*" + DateTime.Today.ToString("yyyyMMdd") + "*" + transaction[1][5] + "*DG",
+                    "HL*1**20*1",
+                    "NM1*PR*2*ACME HEALTH PLAN*****PI*12345",
+                    "PER*IC*CLAIMS DESK*TE*8005551234",
+                    "HL*2*1*21*1",
+                    "NM1*41*2*CLEARING HOUSE INC*****46*CH0001",
+                    "HL*3*2*19*1",
+                    "NM1*1P*2*GOOD CARE CLINIC*****XX*1234567893",
+                    "HL*4*3*22*0",
+                    "NM1*IL*1*SMITH*JANE****MI*SUB001",
+                    "TRN*2*TRACE001",
+                    "STC*F1:65:PR*20240320**150*120",
+                    "REF*BLT*111",
+                    "REF*EJ*PCN001",
+                    "DTP*472*RD8*20240101-20240102",
+                    "SVC*HC:99213*100*100****1",
+                    "STC*F1:65:PR*" + DateTime.Today.ToString("yyyyMMdd"),
+                    "REF*FJ*LINE01",
+                    "DTP*472*D8*20240101",
+                    "SE*21*0001"
+                }, transaction.Select(s => string.Join("*", s)));
+
+                // The program's parser reads it back as a well-formed interchange.
+                var reader = new Reader277();
+                reader.Parse(response);
+                Assert.False(reader.ErrorsInFile);
+                Assert.Equal(segments.Count, reader.Segments.Count);
+                Assert.Equal(new[] { "F1:65:PR", "20240320", "", "150", "120" }, reader.Segments.First(s => s[0] == "STC").Skip(1));
+
+                // Move Request File puts the 276 into the processed folder.
+                TestSupport.ControlNamed<Button>(main, "btnMvProcFile").PerformClick();
+                Assert.False(File.Exists(request));
+                Assert.True(File.Exists(Path.Combine(dir, "processed", "requests5010.276")));
+            }
+        }
+    }
+}
