@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using HIPAAClaimStatus.Classes;
 using HIPAAClaimStatusResponder.Classes;
 using HIPAAUtilities;
 using HIPAAUtilities.CreateFiles;
+using HIPAAUtilities.Database;
 
 namespace HIPAAClaimStatusResponder.Tests
 {
@@ -13,8 +15,9 @@ namespace HIPAAClaimStatusResponder.Tests
     internal static partial class TestSupport
     {
         /// <summary>
-        /// The test database with one company, an outbox and a processed folder in a new folder
-        /// (returned), no default status, no source tables, the default delimiters.
+        /// The test database with one company and the source tables (every field mapped; a 277
+        /// header needs them), an outbox and a processed folder in a new folder (returned), no
+        /// default status, the default delimiters.
         /// </summary>
         public static string UseResponseSettings()
         {
@@ -29,8 +32,21 @@ namespace HIPAAClaimStatusResponder.Tests
             reg["ProcessedFilesDir"] = Path.Combine(dir, "processed");
             reg["OutputMode"] = "10000";
             reg["UseDefault"] = "No";
-            reg["UseSourceTables"] = false;
+            reg["UseSourceTables"] = true;
             reg["UseClaimMasterTables"] = false;
+            reg["ClaimStatusSourceHeader"] = "EDI_ClaimStatusSourceHeader";
+            reg["ClaimStatusSourceDetail"] = "EDI_ClaimStatusSourceDetail";
+            var fields = new SqlFieldsCS(false);
+            using (var header = new TreeView())
+            using (var detail = new TreeView())
+            {
+                fields.FillTreeViewStoredCSHeader(header);
+                fields.FillTreeViewStoredCSDetail(detail);
+                SQLSetupUtil.SelectAll(header);
+                SQLSetupUtil.SelectAll(detail);
+                reg.SetFieldInArray("SourceHeaderFields", SQLSetupUtil.CheckedNodesInArrays(header));
+                reg.SetFieldInArray("SourceDetailFields", SQLSetupUtil.CheckedNodesInArrays(detail));
+            }
             reg["SaveResponse"] = false;
             reg[EdiDelimiters.ElementKey] = null;
             reg[EdiDelimiters.SubElementKey] = null;
