@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using EDI_Exchange.Classes;
 using HIPAAClaimStatus.Classes;
+using HIPAAClaimStatusResponder.Classes;
 using HIPAAUtilities;
 using Xunit;
 
@@ -128,6 +129,36 @@ namespace HIPAAClaimStatusResponder.Tests
                 Assert.False(File.Exists(request));
                 Assert.True(File.Exists(Path.Combine(dir, "processed", "requests5010.276")));
             }
+        }
+
+        [Fact]
+        public void CreateResponseActionAnswersFromTheSourceTablesAndA4_35ForTheRest()
+        {
+            TestSupport.Licensed();
+            string dir = TestSupport.UseResponseSettings();
+            TestSupport.Execute("INSERT INTO EDI_ClaimStatusSourceHeader (ClaimNo, ProviderID, SubscriberID, PatientControlNo, BillType, ClaimCharges,"
+                + " ServiceDateFrom, ServiceDateTo, ClaimStatusCategory, ClaimStatus, ClaimStatusEntity, EffectiveDate, PaidAmount, PayerClaimNo)"
+                + " VALUES ('CLM1001', '1234567893', 'SUB001', 'PCN001', '111', 150, '01/01/2024', '01/02/2024', 'F1', '65', 'PR', '03/10/2024', 120, 'PAYER77')");
+            string id = TestSupport.Query("SELECT ID FROM EDI_ClaimStatusSourceHeader").Rows[0][0].ToString();
+            TestSupport.Execute("INSERT INTO EDI_ClaimStatusSourceDetail (ClaimID, LineItemControlNo, ProcedureIDQual, ProcedureId, LineCharge, QuantityOfUnits,"
+                + " ServiceDateFrom, EffectiveDate, PaidAmount, ClaimStatusCategory, ClaimStatus) VALUES (" + id + ", 'LINE01', 'HC', '99213', 100, '1',"
+                + " '01/01/2024', '03/10/2024', 80, 'F2', '88')");
+            Registry276.GetRegistryWrapper()["OutputMode"] = "00001";
+            string request = TestSupport.RespTestFile("requests5010.276", dir);
+            using (var main = new Frm276())
+            {
+                main.SetFile(request);
+                main.RunFile();
+            }
+
+            var segments = TestSupport.X12Segments(Path.Combine(dir, "outbox", "requests5010.277"));
+            var claims = segments.Where(s => s[0] == "TRN" && s[1] == "2").Select(trn => segments.Skip(segments.IndexOf(trn) + 1).First()).ToList();
+            Assert.Equal(new[] { "STC", "F1:65:PR", "20240310", "", "150", "120" }, claims[0]);
+            Assert.Equal(new[] { "STC", "A4:35:PR", DateTime.Today.ToString("yyyyMMdd"), "", "75.5", "0" }, claims[1]);
+            Assert.Equal("A4:35:PR", claims[2][1]);
+            Assert.Contains(segments, s => string.Join("*", s) == "REF*1K*PAYER77");
+            Assert.Contains(segments, s => string.Join("*", s) == "SVC*HC:99213*100*100****1");
+            Assert.Contains(segments, s => string.Join("*", s) == "STC*F2:88:PR*20240310");
         }
     }
 }

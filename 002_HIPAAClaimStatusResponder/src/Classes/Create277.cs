@@ -161,6 +161,7 @@ namespace HIPAAClaimStatusResponder.Classes
         /// </summary>
         public void Auto_Create_277_Body(ArrayObject InquiryRec, DataTable requests)
         {
+            mitemInquiry.StringValue = InquiryRec.StringValue;
             mbolSubEqPatient = (mitemInquiry.Field(60).StringValue == "Y");
             DataTable ds = _sql.FindClaims(InquiryRec);
             if (ds?.Rows?.Count > 0)
@@ -230,6 +231,7 @@ namespace HIPAAClaimStatusResponder.Classes
         /// </summary>
         public void Create_277_Body(ArrayObject InquiryRec)
         {
+            mitemInquiry.StringValue = InquiryRec.StringValue;
             mbolSubEqPatient = (mitemInquiry.Field(60).StringValue == "Y");
             if (mitemInquiry.Field(100).StringValue == "")
             {

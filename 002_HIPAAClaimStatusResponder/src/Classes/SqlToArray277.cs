@@ -455,8 +455,9 @@ namespace HIPAAClaimStatusResponder.Classes
         }
 
         /// <summary>
-        /// This returns the parameter name so it can be placed straight into the SQL text. A null
-        /// value is sent as DBNull.
+        /// This returns the parameter's marker so it can be placed straight into the SQL text: its
+        /// name, or "?" for ODBC, which binds markers by position in the order they are added. A
+        /// null value is sent as DBNull.
         /// </summary>
         private string AddParameter(string name, object value)
         {
@@ -464,7 +465,7 @@ namespace HIPAAClaimStatusResponder.Classes
             parameter.ParameterName = name;
             parameter.Value = value ?? DBNull.Value;
             _command.Parameters.Add(parameter);
-            return name;
+            return _command is System.Data.Odbc.OdbcCommand ? "?" : name;
         }
 
         /// <summary>
