@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -26,6 +27,18 @@ namespace HIPAAClaimStatusResponder.Tests
             {
                 Segments.Add(new[] { e.Segment }.Concat(e.Elements.Select(el => el.DataAsString)).ToArray());
             }
+        }
+
+        /// <summary>The source tables' claim for the first request of requests5010.276 (TRACE001), with one line.</summary>
+        private static void InsertSourceClaim()
+        {
+            TestSupport.Execute("INSERT INTO EDI_ClaimStatusSourceHeader (ClaimNo, ProviderID, SubscriberID, PatientControlNo, BillType, ClaimCharges,"
+                + " ServiceDateFrom, ServiceDateTo, ClaimStatusCategory, ClaimStatus, ClaimStatusEntity, EffectiveDate, PaidAmount, PayerClaimNo)"
+                + " VALUES ('CLM1001', '1234567893', 'SUB001', 'PCN001', '111', 150, '01/01/2024', '01/02/2024', 'F1', '65', 'PR', '03/10/2024', 120, 'PAYER77')");
+            string id = TestSupport.Query("SELECT ID FROM EDI_ClaimStatusSourceHeader").Rows[0][0].ToString();
+            TestSupport.Execute("INSERT INTO EDI_ClaimStatusSourceDetail (ClaimID, LineItemControlNo, ProcedureIDQual, ProcedureId, LineCharge, QuantityOfUnits,"
+                + " ServiceDateFrom, EffectiveDate, PaidAmount, ClaimStatusCategory, ClaimStatus) VALUES (" + id + ", 'LINE01', 'HC', '99213', 100, '1',"
+                + " '01/01/2024', '03/10/2024', 80, 'F2', '88')");
         }
 
         [Fact]
@@ -136,13 +149,7 @@ namespace HIPAAClaimStatusResponder.Tests
         {
             TestSupport.Licensed();
             string dir = TestSupport.UseResponseSettings();
-            TestSupport.Execute("INSERT INTO EDI_ClaimStatusSourceHeader (ClaimNo, ProviderID, SubscriberID, PatientControlNo, BillType, ClaimCharges,"
-                + " ServiceDateFrom, ServiceDateTo, ClaimStatusCategory, ClaimStatus, ClaimStatusEntity, EffectiveDate, PaidAmount, PayerClaimNo)"
-                + " VALUES ('CLM1001', '1234567893', 'SUB001', 'PCN001', '111', 150, '01/01/2024', '01/02/2024', 'F1', '65', 'PR', '03/10/2024', 120, 'PAYER77')");
-            string id = TestSupport.Query("SELECT ID FROM EDI_ClaimStatusSourceHeader").Rows[0][0].ToString();
-            TestSupport.Execute("INSERT INTO EDI_ClaimStatusSourceDetail (ClaimID, LineItemControlNo, ProcedureIDQual, ProcedureId, LineCharge, QuantityOfUnits,"
-                + " ServiceDateFrom, EffectiveDate, PaidAmount, ClaimStatusCategory, ClaimStatus) VALUES (" + id + ", 'LINE01', 'HC', '99213', 100, '1',"
-                + " '01/01/2024', '03/10/2024', 80, 'F2', '88')");
+            InsertSourceClaim();
             Registry276.GetRegistryWrapper()["OutputMode"] = "00001";
             string request = TestSupport.RespTestFile("requests5010.276", dir);
             using (var main = new Frm276())
@@ -159,6 +166,36 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.Contains(segments, s => string.Join("*", s) == "REF*1K*PAYER77");
             Assert.Contains(segments, s => string.Join("*", s) == "SVC*HC:99213*100*100****1");
             Assert.Contains(segments, s => string.Join("*", s) == "STC*F2:88:PR*20240310");
+        }
+
+        [Fact]
+        public void FindResponsesInDbSavesTheFoundResponseInTheDatabase()
+        {
+            TestSupport.Licensed();
+            string dir = TestSupport.UseResponseSettings();
+            TestSupport.SelectAllRequestFields(true);
+            InsertSourceClaim();
+            Registry276.GetRegistryWrapper()["OutputMode"] = "10010";
+            using (var main = new Frm276())
+            {
+                main.Show();
+                main.SetFile(TestSupport.RespTestFile("requests5010.276", dir));
+                main.RunFile();
+                main.Grid.WorkWithDataFromDB = true;
+                var grid = TestSupport.ControlNamed<DataGridView>(main, "dgvResults");
+                Assert.Equal(3, grid.Rows.Count);
+                grid.ClearSelection();
+                grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["ProviderClaimID"].Value == "TRACE001").Selected = true;
+                TestSupport.ControlNamed<Button>(main, "btnFindResponses").PerformClick();
+            }
+
+            DataTable response = TestSupport.Query("SELECT * FROM EDI_ClaimStatusHeader WHERE ResponseFlag = 'Y'");
+            Assert.Equal(1, response.Rows.Count);
+            Assert.Equal("TRACE001", response.Rows[0]["TraceNumber"]);
+            Assert.Equal("F1", response.Rows[0]["StatusCategory"]);
+            Assert.Equal("65", response.Rows[0]["Status"]);
+            DataTable request = TestSupport.Query("SELECT * FROM EDI_ClaimStatusHeader WHERE TraceNumber = 'TRACE001' AND ResponseFlag IS NULL");
+            Assert.Equal(response.Rows[0]["ResponseID"], request.Rows[0]["ResponseID"]);
         }
     }
 }
