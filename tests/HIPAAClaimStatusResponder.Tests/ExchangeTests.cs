@@ -1,6 +1,11 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
+using DynamicArrayNamespace;
+using EDI_Exchange;
 using EDI_Exchange.Classes;
 using HIPAAClaimStatus.Classes;
 using HIPAAUtilities;
@@ -13,19 +18,49 @@ namespace HIPAAClaimStatusResponder.Tests
     {
         private static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TestData", "exch");
 
-        private static long LogMark()
+        private class PartnerLookup : CreateCSFileService
         {
-            string log = LogCS.Instance.LogFilePath;
-            return File.Exists(log) ? new FileInfo(log).Length : 0;
+            public TradingPartnerUtility Find(DynamicArray record)
+            {
+                FindTP(record);
+                return _tradingPartner;
+            }
         }
 
-        private static string LogSince(long mark)
+        /// <summary>The connection of the test database, with the exchange's tables made anew by their scripts.</summary>
+        private static void UseExchangeTables()
         {
-            using (var stream = new FileStream(LogCS.Instance.LogFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            TestSupport.UseTestDatabase(false);
+            foreach (string table in new[] { "TRANS_LOG", "TRADING_PARTNERS" })
             {
-                stream.Seek(mark, SeekOrigin.Begin);
-                return new StreamReader(stream).ReadToEnd();
+                TestSupport.Execute("DROP TABLE IF EXISTS " + table);
+                var script = new ScriptControl(table, table, () => false, () => true, () => false, () => false, null, null);
+                script.LoadScript(false, "");
+                Assert.True(script.RunScript(), table);
             }
+        }
+
+        /// <summary>The exchange's settings as its setup window saves them; autoprocess creates responses only.</summary>
+        private static void SetUpExchange(string inbox, string outbox, string processed)
+        {
+            using (var setup = new FrmExchangeSetup(false))
+            {
+                setup.Show();
+                TestSupport.ControlNamed<CheckBox>(setup, "chkUsed").Checked = true;
+                TestSupport.ControlNamed<TextBox>(setup, "txtInbox").Text = inbox;
+                TestSupport.ControlNamed<TextBox>(setup, "txtOutbox").Text = outbox;
+                TestSupport.ControlNamed<TextBox>(setup, "txtProcessed").Text = processed;
+                TestSupport.ControlNamed<CheckBox>(setup, "chkExportToDb").Checked = false;
+                TestSupport.ControlNamed<CheckBox>(setup, "chkCreateResponse").Checked = true;
+                TestSupport.ControlNamed<Button>(setup, "btnSave").PerformClick();
+            }
+        }
+
+        /// <summary>Back to the defaults other tests expect: no exchange, no autoprocess choices, processed files left.</summary>
+        private static void ExchangeOff()
+        {
+            RegistryUtil reg = RegistryUtil.GetRegistryWrapper();
+            foreach (string key in new[] { "EdiExchangeIsUsed", "AutoprocessExportToDb", "AutoprocessCreateResponse", "ProcessedFilesAction" }) reg[key] = null;
         }
 
         private static void CommandLine(params string[] args)
@@ -36,7 +71,7 @@ namespace HIPAAClaimStatusResponder.Tests
         [Fact]
         public void ComplianceCheckPassesAGood277AndReportsABrokenOne()
         {
-            long mark = LogMark();
+            var log = TestSupport.WatchLog();
             var check = new ComplianceCheck();
 
             Assert.True(check.ProcessOutgoingFile(Path.Combine(Data, "good.277"), out bool goodError));
@@ -44,11 +79,11 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.False(check.ProcessOutgoingFile(Path.Combine(Data, "broken.277"), out bool brokenError));
             Assert.True(brokenError);
 
-            string log = LogSince(mark);
-            Assert.Contains("Compliance check of file good.277 passed.", log);
-            Assert.Contains("SE01 is 17, but the number of segments in transaction set 0001 (ST to SE) is 16.", log);
-            Assert.Contains("IEA02 '555000009' does not match ISA13 '555000001'.", log);
-            Assert.Contains("Compliance check of file broken.277 failed.", log);
+            string text = log();
+            Assert.Contains("Compliance check of file good.277 passed.", text);
+            Assert.Contains("SE01 is 17, but the number of segments in transaction set 0001 (ST to SE) is 16.", text);
+            Assert.Contains("IEA02 '555000009' does not match ISA13 '555000001'.", text);
+            Assert.Contains("Compliance check of file broken.277 failed.", text);
         }
 
         [Fact]
@@ -66,17 +101,128 @@ namespace HIPAAClaimStatusResponder.Tests
 
                 // Behind the licence, too few items are logged as an error, which makes the exit code -1.
                 TestSupport.Licensed();
-                long mark = LogMark();
+                var log = TestSupport.WatchLog();
                 CommandLine("soap,in.276,DebugMode:False");
                 CommandLine("in.276");
                 Assert.False(LogUtil.DebugMode);
-                Assert.Equal(2, LogSince(mark).Split(new[] { "Not enough parameters in command." }, StringSplitOptions.None).Length - 1);
+                Assert.Equal(2, log().Split(new[] { "Not enough parameters in command." }, StringSplitOptions.None).Length - 1);
                 Assert.True(LogUtil.ErrorsHappened);
             }
             finally
             {
                 LogUtil.DebugMode = LogUtil.MultipleProcessing = false;
                 LogUtil.PayloadId = LogUtil.WrittenAt = "";
+            }
+        }
+
+        [Fact]
+        public void Soap999MarksTheTransLogRecordOfTheAcknowledgedResponse()
+        {
+            TestSupport.Licensed();
+            UseExchangeTables();
+            TestSupport.Execute("INSERT INTO TRANS_LOG (PayloadID, TransactionType, ResponseFile, ResponseControlNumber)"
+                + " VALUES ('P-1', '276', 'a.277', '555000001'), ('P-2', '276', 'b.277', '555000002')");
+            var log = TestSupport.WatchLog();
+
+            CommandLine("soap," + Path.Combine(Data, "accepted.999") + ",P-1,999");
+            CommandLine("soap," + Path.Combine(Data, "rejected.999") + ",P-2,999");
+
+            DataTable rows = TestSupport.Query("SELECT AckStatus, AckFile FROM TRANS_LOG ORDER BY ID");
+            Assert.Equal("Accepted", rows.Rows[0]["AckStatus"]);
+            Assert.Equal("Rejected", rows.Rows[1]["AckStatus"]);
+            Assert.EndsWith("rejected.999", rows.Rows[1]["AckFile"].ToString());
+            string text = log();
+            Assert.Contains("999 file accepted.999: functional group 555000001 (HN) Accepted, 1 of 1 transaction set(s) accepted.", text);
+            Assert.Contains("Transaction set 0001 (277): Rejected", text);
+            Assert.Contains("999 file rejected.999: functional group 555000002 (HN) Rejected, 0 of 1 transaction set(s) accepted.", text);
+        }
+
+        [Fact]
+        public void AutoAnswersTheInboxFilesIntoTheOutboxSendsAndMovesThem()
+        {
+            TestSupport.Licensed();
+            string dir = TestSupport.UseResponseSettings();
+            UseExchangeTables();
+            string sent = Path.Combine(dir, "sent");
+            TestSupport.Execute("INSERT INTO TRADING_PARTNERS (TradingPartnerID, ISAQualifier, Name, UsageIndicator, SentDir)"
+                + " VALUES ('SUBMITTER1', 'ZZ', 'Submitter one', 'T', '" + sent + "')");
+            string inbox276 = Path.Combine(dir, "inbox", "276");
+            Directory.CreateDirectory(inbox276);
+            Directory.CreateDirectory(Path.Combine(dir, "exchange-outbox"));
+            File.Copy(Path.Combine(Data, "req1.276"), Path.Combine(inbox276, "req1.276"));
+            File.Copy(Path.Combine(Data, "req2.276"), Path.Combine(inbox276, "req2.276"));
+            File.Copy(Path.Combine(Data, "req2.276"), Path.Combine(dir, "one.276"));
+            try
+            {
+                SetUpExchange(Path.Combine(dir, "inbox"), Path.Combine(dir, "exchange-outbox"), Path.Combine(dir, "exchange-processed"));
+                RegistryUtil.GetRegistryWrapper()["ProcessedFilesAction"] = "Move";
+                var log = TestSupport.WatchLog();
+
+                CommandLine("auto," + Path.Combine(dir, "one.276"));
+                CommandLine("auto,DebugMode:False");
+
+                string[] answered = { "one", "req1", "req2" };
+                foreach (string name in answered)
+                {
+                    Assert.True(File.Exists(Path.Combine(dir, "exchange-outbox", "SUBMITTER1", "277", name + ".277")), name + ".277");
+                    Assert.True(File.Exists(Path.Combine(sent, name + ".277")), name + ".277 sent");
+                    Assert.True(File.Exists(Path.Combine(dir, "exchange-processed", "SUBMITTER1", "276", name + ".276")), name + ".276 moved");
+                }
+                Assert.Empty(Directory.GetFiles(inbox276));
+                Assert.Contains("Compliance check of file req1.277 passed.", log());
+
+                // A file service finds the partner of a record in the exchange's table.
+                var record = new DynamicArray();
+                record.Field(1).StringValue = "ZZ";
+                record.Field(2).StringValue = "SUBMITTER1";
+                record.Field(5).StringValue = "SUBMITTER1";
+                Assert.Equal(sent, new PartnerLookup().Find(record).SentDir);
+
+                // Without autoprocess choices nothing is run.
+                RegistryUtil.GetRegistryWrapper()["AutoprocessCreateResponse"] = null;
+                RegistryUtil.GetRegistryWrapper()["AutoprocessExportToDb"] = null;
+                CommandLine("auto");
+                Assert.Contains("You have not set Autoprocess Options!", log());
+            }
+            finally
+            {
+                ExchangeOff();
+            }
+        }
+
+        [Fact]
+        public void SoapAnswersFromTheSourceTablesAndWritesTheResponseInTransLog()
+        {
+            TestSupport.Licensed();
+            string dir = TestSupport.UseResponseSettings();
+            UseExchangeTables();
+            TestSupport.Execute("INSERT INTO EDI_ClaimStatusSourceHeader (SubscriberID, ProviderID, ClaimCharges, ServiceDateFrom, ServiceDateTo,"
+                + " ClaimStatusCategory, ClaimStatus, ClaimStatusEntity, EffectiveDate, PaidAmount)"
+                + " VALUES ('SUB1001', '1234567893', 150, '12/01/2023', '12/01/2023', 'F1', '65', 'PR', '01/03/2024', 120)");
+            TestSupport.Execute("INSERT INTO TRANS_LOG (PayloadID, TransactionID, TransactionType, TradingPartnerID, FileName)"
+                + " VALUES ('PAY-1', 'B1001', '276', 'SUBMITTER1', 'req1.276')");
+            string request = Path.Combine(dir, "req1.276");
+            File.Copy(Path.Combine(Data, "req1.276"), request);
+            typeof(LogUtil).GetProperty("ErrorsHappened").SetValue(null, false);
+
+            CommandLine("soap," + request + ",PAY-1");
+
+            string response = Path.Combine(dir, "outbox", "req1.277");
+            var segments = TestSupport.X12Segments(response);
+            var statuses = segments.Where(seg => seg[0] == "STC").Select(seg => seg[1]).ToList();
+            Assert.Equal(new[] { "F1:65:PR", "A4:35:PR" }, statuses);
+            DataRow log = TestSupport.Query("SELECT ResponseFile, ResponseControlNumber, ExitCode FROM TRANS_LOG").Rows[0];
+            Assert.Equal(response, log["ResponseFile"].ToString().Replace('\\', Path.DirectorySeparatorChar));
+            Assert.Equal(TestSupport.X12Segment(segments, "GS")[6], log["ResponseControlNumber"]);
+            Assert.Equal(0, Convert.ToInt32(log["ExitCode"]));
+
+            // The grid's Log shows this record in the transaction log window.
+            using (var view = new FrmViewTransLog())
+            {
+                view.SetFilterValues("B1001", "276", "SUBMITTER1");
+                view.Show();
+                view.ShowResults();
+                Assert.Equal(1, TestSupport.ControlNamed<DataGridView>(view, "dgvLog").Rows.Count);
             }
         }
     }
