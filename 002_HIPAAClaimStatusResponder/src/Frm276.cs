@@ -1,12 +1,17 @@
 using System;
+using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using DynamicArrayNamespace;
 using EDI_Exchange;
+using EDI_Exchange.Classes;
 using HIPAABase;
 using HIPAAClaimStatus.Classes;
 using HIPAAClaimStatusResponder.Classes;
 using HIPAAClaimStatusResponder.DataImport;
 using HIPAAUtilities;
+using HIPAAUtilities.Print;
 
 namespace HIPAAClaimStatusResponder
 {
@@ -119,6 +124,8 @@ namespace HIPAAClaimStatusResponder
                 if (cmd.Initialize())
                 {
                     cmd.Execute();
+                    if (cmd.NeedToPrintForm) PrintRequests();
+                    if (cmd.NeedToCreateImage) CreateImages();
                 }
                 if (cmd.NeedToShowOnScreen)
                 {
@@ -129,6 +136,63 @@ namespace HIPAAClaimStatusResponder
             finally
             {
                 Cursor = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// Print forms: the parsed requests are previewed one after another as request forms and
+        /// printed from the preview.
+        /// </summary>
+        private void PrintRequests()
+        {
+            var ids = HandlerCS.colCSI.Keys.ToList();
+            if (ids.Count == 0) return;
+            var form = new PrintForm276(ShortFileName);
+            int index = 0;
+            var document = new PrintDocument { DocumentName = ShortFileName };
+            document.BeginPrint += (s, e) =>
+            {
+                index = 0;
+                form.SetRecord(new DynamicArray(HandlerCS.colCSI[ids[0]]), ids[0]);
+            };
+            document.PrintPage += (s, e) =>
+            {
+                form.PrintPage(s, e);
+                // A finished request is followed by the next one on a new page.
+                if (!e.HasMorePages && ++index < ids.Count)
+                {
+                    form.SetRecord(new DynamicArray(HandlerCS.colCSI[ids[index]]), ids[index]);
+                    e.HasMorePages = true;
+                }
+            };
+            using (var preview = new FrmHipaaPrintPreview(LogCS.Instance, _reg))
+            {
+                preview.Document = document;
+                preview.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Create images: each parsed request is written as a PDF of its request form into the
+        /// outbox, named by the custom option chosen for images.
+        /// </summary>
+        private void CreateImages()
+        {
+            string outbox = EdiExchange.EdiExchangeIsUsed ? FileNames.DefaultOutbox.GetOutboxDir() : _reg.RegistryValue("Outbox");
+            if (!Directory.Exists(outbox))
+            {
+                LogCS.Instance.ErrorMessage("The outbox folder '" + outbox + "' does not exist. Images are not created.");
+                return;
+            }
+            var naming = new CustomOptionsCS();
+            foreach (var request in HandlerCS.colCSI)
+            {
+                var record = new DynamicArray(request.Value);
+                var form = new PrintForm276(ShortFileName);
+                form.SetRecord(record, request.Key);
+                string file = naming.GetFilePath(record, outbox);
+                PrintForms.SaveAsPdf(form, file);
+                LogCS.Instance.LogEvent("\tImage " + file + " was created.");
             }
         }
 
