@@ -11,8 +11,7 @@ namespace HIPAAClaimStatus.Classes {
 
 			var optionsList = new List< CustomOption >();
 
-			// Field 31 is given as a number, not by name.
-			optionsList.Add( new CustomOption( "Claim Status TRN - TRN_02", 31 ) );
+			optionsList.Add( new CustomOption( "Claim Status TRN - TRN_02", (int) HipaaRecordCS.TraceNumber ) );
 			optionsList.Add( new CustomOption( "Subscriber ID - NM1_09", (int) HipaaRecordCS.SubID ) );
 			optionsList.Add( new CustomOption( "Subscriber Last Name - NM1_03", (int) HipaaRecordCS.SubLastName ) );
 			optionsList.Add( new CustomOption( "Dependent Last Name - NM1_03", (int) HipaaRecordCS.DepLastName ) );

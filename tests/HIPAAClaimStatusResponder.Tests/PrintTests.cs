@@ -127,7 +127,7 @@ namespace HIPAAClaimStatusResponder.Tests
             using (TestSupport.Settings("ImageID", "", "CustomName", "", "AddTimeStampToFileName", "False"))
             {
                 var names = naming.Options.Select(o => { naming.Selected = o; return Path.GetFileName(naming.GetFilePath(record, folder)); });
-                Assert.Equal(new[] { "PTRN-SUB1.pdf", "SUB1.pdf", "SMITH.pdf", "SMITH JR.pdf", "20240301-20240305.pdf" }, names);
+                Assert.Equal(new[] { "TRACE-SUB1.pdf", "SUB1.pdf", "SMITH.pdf", "SMITH JR.pdf", "20240301-20240305.pdf" }, names);
 
                 naming.Selected = naming.Options[1];
                 naming.CustomName = "ACME";
