@@ -1,6 +1,7 @@
 // Stand-in for the maker's help launcher (HIPAABase.HelpBase), which is not available. The help
 // file itself belongs to the Windows help viewer, a host program that is not rebuilt: when the
-// file is there it is opened with the desktop's handler, otherwise the user is told what is missing.
+// file is there it is opened on the topic with the system's help viewer (under Mono the one
+// MONO_HELP_VIEWER names), otherwise the user is told what is missing.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -27,7 +28,7 @@ namespace HIPAABase
             }
             try
             {
-                Help.ShowHelp(owner, _helpPath, HelpNavigator.Topic, topic);
+                Help.ShowHelp(owner, _helpPath, topic);
             }
             catch (Exception)
             {

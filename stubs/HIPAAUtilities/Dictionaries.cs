@@ -53,9 +53,13 @@ namespace HIPAAUtilities
             }
         }
 
+        /// <summary>
+        /// Data\CodeSets.xml in the folder Stubs.dll was loaded from (CodeBase, not Location, so a
+        /// shadow-copied assembly still finds the file).
+        /// </summary>
         public static string CodeSetsPath
         {
-            get { return Path.Combine(Path.GetDirectoryName(typeof(DictionariesUtil).Assembly.Location), "Data", CodeSetsFile); }
+            get { return Path.Combine(Path.GetDirectoryName(new Uri(typeof(DictionariesUtil).Assembly.CodeBase).LocalPath), "Data", CodeSetsFile); }
         }
 
         protected Dictionary<string, string> LoadDictionaryWithMenuItem(string tableName, string menuText)

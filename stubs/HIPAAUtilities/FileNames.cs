@@ -1,5 +1,6 @@
 // Stand-in for the maker's file name helpers (HIPAAUtilities.FileNames), which are not available.
 using System;
+using System.IO;
 
 namespace HIPAAUtilities
 {
@@ -27,9 +28,14 @@ namespace HIPAAUtilities
 
         public static class DefaultOutbox
         {
+            /// <summary>
+            /// The "Outbox" setting, or when it is not set the Outbox folder beside the log in
+            /// the user's local application data.
+            /// </summary>
             public static string GetOutboxDir()
             {
-                throw new NotImplementedException();
+                string dir = RegistryUtil.GetRegistryWrapper()?.RegistryValue("Outbox") ?? "";
+                return dir != "" ? dir : Path.Combine(Path.GetDirectoryName(LogUtil.DefaultLogFilePath), "Outbox");
             }
 
             public static string GetOutboxDirForTP(string tradingPartnerId, string fileType, TradingPartnerUtility tp, string payloadId)

@@ -163,6 +163,7 @@ namespace HIPAAClaimStatusResponder.Classes
             try
             {
                 _hndl = new Handler276();
+                _hndl.ShortFileName = ShortFileName;
                 _hndl.StatusIsReady += Hndl_ClaimIsReady;
                 _hndl.FinishParsing += Hndl_FinishParsing;
                 _hndl.MaxClaimsQuantity = MaxClaimsQuantity;
