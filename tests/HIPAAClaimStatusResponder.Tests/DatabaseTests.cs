@@ -320,7 +320,7 @@ namespace HIPAAClaimStatusResponder.Tests
         }
 
         [Fact]
-        public void AFailedConnectionShowsTheGridBannerAndIsToldFromAMissingCompany()
+        public void AFailedConnectionIsShownAndLoggedAndToldFromAMissingCompany()
         {
             TestSupport.UseTestDatabase(false);
             Registry276 reg = Registry276.GetRegistryWrapper();
@@ -336,10 +336,15 @@ namespace HIPAAClaimStatusResponder.Tests
                 var company = new CompanySetup(reg, LogCS.Instance);
                 Assert.False(company.ReadCompany(null, false));
                 Assert.True(company.OpenConnectionFailed);
+
+                reg["Type"] = DatabaseSettings.OracleType;
+                Func<string> log = TestSupport.WatchLog();
+                Assert.False(new DatabaseCS().OpenDataConnection());
+                Assert.Contains("No data provider for Oracle is installed", log());
             }
             finally
             {
-                reg["Password"] = "hipaa";
+                TestSupport.UseTestDatabase(false);
             }
         }
 

@@ -95,7 +95,16 @@ namespace HIPAAUtilities.Database
             }
             catch (Exception ex)
             {
-                log?.ErrorMessage("Can't connect to the database (" + settings.Type + "): " + LogUtil.MessageFromException(ex));
+                if (ex is DllNotFoundException || ex.InnerException is DllNotFoundException)
+                {
+                    // a provider is registered, but the database's own client library is not installed
+                    log?.ErrorMessage("No data provider for " + settings.Type + " is installed: the client library of "
+                        + provider.GetType().Namespace + " is missing (" + (ex.InnerException ?? ex).Message + ").");
+                }
+                else
+                {
+                    log?.ErrorMessage("Can't connect to the database (" + settings.Type + "): " + LogUtil.MessageFromException(ex));
+                }
                 return false;
             }
         }

@@ -117,6 +117,7 @@ namespace HIPAAUtilities.Database
         {
             this.db = db;
             fillOracleNames?.Invoke(oracleNames);
+            IsOracle = false;
         }
 
         public bool IsOracle
