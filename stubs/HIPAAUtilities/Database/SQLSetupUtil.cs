@@ -17,8 +17,8 @@ namespace HIPAAUtilities.Database
 {
     public static class SQLSetupUtil
     {
-        public static readonly Color RequiredColor = Color.Red;
-        public static readonly Color OptionalColor = Color.Gray;
+        private static readonly Color RequiredColor = Color.Red;
+        private static readonly Color OptionalColor = Color.Gray;
         private const string PathSeparator = "\\";
 
         /// <summary>What a node carries besides its name: its column, and whether it is optional.</summary>

@@ -45,13 +45,8 @@ namespace HIPAAUtilities.Database.Wizard
         /// <param name="afterCheckOptions">Called with (save responses, use source tables, use claim-master tables).</param>
         public DbOption(string programName, AskAfterTab askAfter, Action<bool, bool, bool> afterCheckOptions)
         {
-            ProgramName = programName;
-            AskAfter = askAfter;
             this.afterCheckOptions = afterCheckOptions;
         }
-
-        public string ProgramName { get; private set; }
-        public AskAfterTab AskAfter { get; private set; }
 
         internal void AfterCheckOptions(bool saveResponse, bool useSourceTables, bool useClaimTables)
         {
@@ -97,6 +92,8 @@ namespace HIPAAUtilities.Database.Wizard
         private readonly ComboBox cboEntityType = new ComboBox { DropDownStyle = ComboBoxStyle.DropDown, Width = 300 };
         private readonly Dictionary<string, Control> companyFields = new Dictionary<string, Control>();
 
+        /// <param name="checkFields">Tests the fields against the tables: (Oracle names in use, database) gives success.</param>
+        /// <param name="x">The last three arguments are the maker's; this stand-in does not need them.</param>
         public FrmSQLWizard(List<DbTable> tables, Func<bool, DatabaseUtil, bool> checkFields, object x, bool a, bool b)
         {
             Tables = tables ?? new List<DbTable>();
@@ -117,7 +114,7 @@ namespace HIPAAUtilities.Database.Wizard
             Controls.Add(lblTitle);
             Controls.Add(buttons);
 
-            foreach (string type in TypesOffered()) cboType.Items.Add(type);
+            cboType.Items.AddRange(new SettingsDatabase().GetDatabaseTypes());
             cboType.SelectedIndexChanged += (s, e) => pnlCon.ChangeControlForDBType(cboType.Text);
             AddPage(Step.Connection, new Label { Text = "Type:", Location = new Point(0, 3), AutoSize = true }, cboType, pnlCon);
             AddPage(Step.Options, chkSaveResponse, rbNoSource, rbSource, rbClaims);
@@ -163,14 +160,6 @@ namespace HIPAAUtilities.Database.Wizard
             }
         }
 
-        private static IEnumerable<string> TypesOffered()
-        {
-            var types = new List<string> { DatabaseSettings.SqlServerType, DatabaseSettings.OdbcType };
-            if (DatabaseSettings.OracleIsSupported) types.Add(DatabaseSettings.OracleType);
-            if (DatabaseSettings.Db2IsSupported) types.Add(DatabaseSettings.Db2Type);
-            return types;
-        }
-
         private void AddPage(Step step, params Control[] controls)
         {
             var page = new Panel { Dock = DockStyle.Fill, Visible = false };
@@ -206,6 +195,7 @@ namespace HIPAAUtilities.Database.Wizard
             btnBack.Enabled = current > 0;
             btnNext.Text = current == steps.Count - 1 ? "Finish" : "Next >";
             if (step == Step.Connection) LoadConnection();
+            if (step == Step.Options) LoadOptions();
             if (step == Step.Tables) ListTables();
             if (step == Step.Company) LoadCompanies();
         }
@@ -273,6 +263,14 @@ namespace HIPAAUtilities.Database.Wizard
                 return false;
             }
             return true;
+        }
+
+        private void LoadOptions()
+        {
+            chkSaveResponse.Checked = reg.BooleanValue("SaveResponse");
+            rbSource.Checked = reg.BooleanValue("UseSourceTables");
+            rbClaims.Checked = !rbSource.Checked && reg.BooleanValue("UseClaimMasterTables");
+            rbNoSource.Checked = !rbSource.Checked && !rbClaims.Checked;
         }
 
         private bool SaveOptions()
