@@ -16,7 +16,8 @@ namespace EDI_Exchange.Classes
     {
         internal const string UsedKey = "EdiExchangeIsUsed";
         internal const string InboxKey = "ExchangeInbox";
-        internal const string OutboxKey = "ExchangeOutbox";
+        /// <summary>The exchange's outbox is the program's outbox setting (FileNames.DefaultOutbox).</summary>
+        internal const string OutboxKey = "Outbox";
         internal const string ProcessedKey = "ExchangeProcessed";
 
         /// <summary>Off by default; switched in FrmExchangeSetup.</summary>

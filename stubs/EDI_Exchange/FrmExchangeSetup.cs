@@ -55,7 +55,7 @@ namespace EDI_Exchange
 
         public static string OutboxDir
         {
-            get { return EdiExchange.Setting(EdiExchange.OutboxKey); }
+            get { return FileNames.DefaultOutbox.GetOutboxDir(); }
         }
 
         private static CheckBox AddCheckBox(Control parent, string name, string text, int y, bool value)
