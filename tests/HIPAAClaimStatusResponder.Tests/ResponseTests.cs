@@ -163,6 +163,9 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.Equal(new[] { "STC", "F1:65:PR", "20240310", "", "150", "120" }, claims[0]);
             Assert.Equal(new[] { "STC", "A4:35:PR", DateTime.Today.ToString("yyyyMMdd"), "", "75.5", "0" }, claims[1]);
             Assert.Equal("A4:35:PR", claims[2][1]);
+            // A new subscriber and a new provider open their own HL levels under the right parents.
+            Assert.Equal(new[] { "HL*1**20*1", "HL*2*1*21*1", "HL*3*2*19*1", "HL*4*3*22*0", "HL*5*3*22*1", "HL*6*5*23", "HL*7*2*19*1", "HL*8*7*22*0" },
+                segments.Where(s => s[0] == "HL").Select(s => string.Join("*", s)));
             Assert.Contains(segments, s => string.Join("*", s) == "REF*1K*PAYER77");
             Assert.Contains(segments, s => string.Join("*", s) == "SVC*HC:99213*100*100****1");
             Assert.Contains(segments, s => string.Join("*", s) == "STC*F2:88:PR*20240310");
@@ -196,6 +199,107 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.Equal("65", response.Rows[0]["Status"]);
             DataTable request = TestSupport.Query("SELECT * FROM EDI_ClaimStatusHeader WHERE TraceNumber = 'TRACE001' AND ResponseFlag IS NULL");
             Assert.Equal(response.Rows[0]["ResponseID"], request.Rows[0]["ResponseID"]);
+        }
+
+        [Fact]
+        public void A4010RequestIsAnsweredInThe4010Form()
+        {
+            TestSupport.Licensed();
+            string dir = TestSupport.UseResponseSettings();
+            Registry276.GetRegistryWrapper()["OutputMode"] = "00001";
+            using (var main = new Frm276())
+            {
+                main.SetFile(TestSupport.RespTestFile("request4010.276", dir));
+                main.RunFile();
+            }
+
+            var segments = TestSupport.X12Segments(Path.Combine(dir, "outbox", "request4010.277"));
+            Assert.Equal(new[] { "U", "00401" }, segments[0].Skip(11).Take(2));
+            Assert.Equal("004010X093A1", segments[1][8]);
+            string today = DateTime.Today.ToString("yyyyMMdd");
+            Assert.Equal(new[]
+            {
+                "ST*277*0001",
+                "BHT*0010*08*REQ0002*" + today + "**DG",
+                "HL*1**20*1",
+                "NM1*PR*2*ACME HEALTH PLAN*****PI*12345",
+                "PER*IC*CLAIMS DESK*TE*8005551234",
+                "HL*2*1*21*1",
+                "NM1*41*2*CLEARING HOUSE INC*****46*CH0001",
+                "HL*3*2*19*1",
+                "NM1*1P*2*GOOD CARE CLINIC*****FI*123456789",
+                "HL*4*3*22*1",
+                "NM1*IL*1*DOE*JOHN****MI*SUB002",
+                "HL*5*4*23",
+                "DMG*D8*20100505*M",
+                "NM1*QC*1*DOE*JIMMY",
+                "TRN*2*TRACE004",
+                "STC*A4:35:PR*" + today + "**80*0",
+                "REF*EA*MRN004",
+                "DTP*232*RD8*20240105-20240106",
+                "SE*19*0001"
+            }, segments.Skip(2).Take(19).Select(s => string.Join("*", s)));
+        }
+
+        [Fact]
+        public void AResponseWithoutStatusTakesTheOptionsDefaultOnlyWhenTheyAreUsed()
+        {
+            TestSupport.Licensed();
+            string dir = TestSupport.UseResponseSettings();
+            string response = Path.Combine(dir, "outbox", "requests5010.277");
+            using (var main = new Frm276())
+            {
+                main.Show();
+                main.SetFile(TestSupport.RespTestFile("requests5010.276", dir));
+                main.RunFile();
+                var grid = TestSupport.ControlNamed<DataGridView>(main, "dgvResults");
+                var create = TestSupport.ControlNamed<Button>(main, "btnCrtRepFile");
+                // The first request gets a status, the second a response without one; only the second is answered.
+                foreach (int row in new[] { 0, 1 })
+                {
+                    TestSupport.WhenWindowShown<Frm277CreateResponse>(dlg =>
+                    {
+                        TestSupport.ControlNamed<ComboBox>(dlg, "cmbCategory").Text = row == 0 ? "F1" : "";
+                        TestSupport.ControlNamed<Button>(dlg, "btnOK").PerformClick();
+                    });
+                    grid.ClearSelection();
+                    grid.Rows[row].Selected = true;
+                    TestSupport.ControlNamed<Button>(main, "btnStartResp").PerformClick();
+                }
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+
+                Func<string> log = TestSupport.WatchLog();
+                create.PerformClick();
+                Assert.Contains("No Status was given, no Response was created", log());
+                Assert.False(File.Exists(response));
+
+                Registry276 reg = Registry276.GetRegistryWrapper();
+                reg["UseDefault"] = "Yes";
+                reg["CategoryDefault"] = "A1";
+                reg["StatusDefault"] = "20";
+                TestSupport.WhenWindowShown<FrmEdiEditor>(viewer => viewer.Close());
+                create.PerformClick();
+            }
+            Assert.Equal(new[] { "STC", "A1:20:PR", DateTime.Today.ToString("yyyyMMdd"), "", "75.5", "0" }, TestSupport.X12Segment(TestSupport.X12Segments(response), "STC"));
+        }
+
+        [Fact]
+        public void AutomaticResponsesAreRefusedWithoutSourceTables()
+        {
+            TestSupport.Licensed();
+            string dir = TestSupport.UseResponseSettings();
+            Registry276 reg = Registry276.GetRegistryWrapper();
+            reg["UseSourceTables"] = false;
+            reg["OutputMode"] = "00001";
+            Func<string> log = TestSupport.WatchLog();
+            using (var main = new Frm276())
+            {
+                main.SetFile(TestSupport.RespTestFile("requests5010.276", dir));
+                main.RunFile();
+            }
+            Assert.Contains("Failed checking Auto Response Settings", log());
+            Assert.Empty(Directory.GetFiles(Path.Combine(dir, "outbox")));
         }
     }
 }
