@@ -40,6 +40,23 @@ namespace HIPAAClaimStatusResponder.Tests
             }
         }
 
+        /// <summary>The partner SUBMITTER1 (ZZ) of the test files, whose sent folder is returned.</summary>
+        private static string InsertPartner(string dir)
+        {
+            string sent = Path.Combine(dir, "sent");
+            TestSupport.Execute("INSERT INTO TRADING_PARTNERS (TradingPartnerID, ISAQualifier, Name, UsageIndicator, SentDir)"
+                + " VALUES ('SUBMITTER1', 'ZZ', 'Submitter one', 'T', '" + sent + "')");
+            return sent;
+        }
+
+        /// <summary>The source tables' claim of the first request of req1.276 (subscriber SUB1001).</summary>
+        private static void InsertSourceClaim()
+        {
+            TestSupport.Execute("INSERT INTO EDI_ClaimStatusSourceHeader (SubscriberID, ProviderID, ClaimCharges, ServiceDateFrom, ServiceDateTo,"
+                + " ClaimStatusCategory, ClaimStatus, ClaimStatusEntity, EffectiveDate, PaidAmount)"
+                + " VALUES ('SUB1001', '1234567893', 150, '12/01/2023', '12/01/2023', 'F1', '65', 'PR', '01/03/2024', 120)");
+        }
+
         /// <summary>The exchange's settings as its setup window saves them; autoprocess creates responses only.</summary>
         private static void SetUpExchange(string inbox, string outbox, string processed)
         {
@@ -143,9 +160,7 @@ namespace HIPAAClaimStatusResponder.Tests
             TestSupport.Licensed();
             string dir = TestSupport.UseResponseSettings();
             UseExchangeTables();
-            string sent = Path.Combine(dir, "sent");
-            TestSupport.Execute("INSERT INTO TRADING_PARTNERS (TradingPartnerID, ISAQualifier, Name, UsageIndicator, SentDir)"
-                + " VALUES ('SUBMITTER1', 'ZZ', 'Submitter one', 'T', '" + sent + "')");
+            string sent = InsertPartner(dir);
             string inbox276 = Path.Combine(dir, "inbox", "276");
             Directory.CreateDirectory(inbox276);
             Directory.CreateDirectory(Path.Combine(dir, "exchange-outbox"));
@@ -196,9 +211,7 @@ namespace HIPAAClaimStatusResponder.Tests
             TestSupport.Licensed();
             string dir = TestSupport.UseResponseSettings();
             UseExchangeTables();
-            TestSupport.Execute("INSERT INTO EDI_ClaimStatusSourceHeader (SubscriberID, ProviderID, ClaimCharges, ServiceDateFrom, ServiceDateTo,"
-                + " ClaimStatusCategory, ClaimStatus, ClaimStatusEntity, EffectiveDate, PaidAmount)"
-                + " VALUES ('SUB1001', '1234567893', 150, '12/01/2023', '12/01/2023', 'F1', '65', 'PR', '01/03/2024', 120)");
+            InsertSourceClaim();
             TestSupport.Execute("INSERT INTO TRANS_LOG (PayloadID, TransactionID, TransactionType, TradingPartnerID, FileName)"
                 + " VALUES ('PAY-1', 'B1001', '276', 'SUBMITTER1', 'req1.276')");
             string request = Path.Combine(dir, "req1.276");
@@ -216,13 +229,66 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.Equal(TestSupport.X12Segment(segments, "GS")[6], log["ResponseControlNumber"]);
             Assert.Equal(0, Convert.ToInt32(log["ExitCode"]));
 
-            // The grid's Log shows this record in the transaction log window.
-            using (var view = new FrmViewTransLog())
+        }
+
+        [Fact]
+        public void GridWithTheExchangeSendsTheResponseShowsItsStateAndOpensTheLog()
+        {
+            TestSupport.Licensed();
+            string dir = TestSupport.UseResponseSettings();
+            TestSupport.SelectAllRequestFields(true);
+            UseExchangeTables();
+            string sent = InsertPartner(dir);
+            InsertSourceClaim();
+            RegistryUtil reg = RegistryUtil.GetRegistryWrapper();
+            reg["OutputMode"] = "10010";
+            reg["Limit"] = "100";
+            reg["UseDate"] = false;
+            reg["UseStatus"] = false;
+            reg["EdiExchangeIsUsed"] = true;
+            string request = Path.Combine(dir, "req1.276");
+            File.Copy(Path.Combine(Data, "req1.276"), request);
+            try
             {
-                view.SetFilterValues("B1001", "276", "SUBMITTER1");
-                view.Show();
-                view.ShowResults();
-                Assert.Equal(1, TestSupport.ControlNamed<DataGridView>(view, "dgvLog").Rows.Count);
+                using (var main = new Frm276())
+                {
+                    main.Show();
+                    main.SetFile(request);
+                    main.RunFile();
+                    main.Grid.WorkWithDataFromDB = true;
+                    var grid = TestSupport.ControlNamed<DataGridView>(main, "dgvResults");
+                    Func<DataGridViewRow> first = () => grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["ProviderClaimID"].Value == "TCLM1001");
+                    grid.ClearSelection();
+                    first().Selected = true;
+                    TestSupport.ControlNamed<Button>(main, "btnFindResponses").PerformClick();
+                    grid.ClearSelection();
+                    first().Selected = true;
+                    TestSupport.WhenWindowShown<FrmEdiEditor>(viewer => viewer.Close());
+                    TestSupport.ControlNamed<Button>(main, "btnCrtRepFile").PerformClick();
+
+                    // The compliance check let the file be sent: the exchange copies it to the partner.
+                    var send = TestSupport.ControlNamed<Button>(main, "btnSendFile");
+                    Assert.True(send.Enabled);
+                    send.PerformClick();
+                    Assert.True(File.Exists(Path.Combine(sent, "req1.277")));
+                    Assert.Equal("Record is sent", first().Cells["SendState"].ToolTipText);
+
+
+                    // Log opens the TRANS_LOG records of the selected request.
+                    grid.ClearSelection();
+                    first().Selected = true;
+                    TestSupport.Execute("INSERT INTO TRANS_LOG (PayloadID, TransactionID, TransactionType, TradingPartnerID)"
+                        + " VALUES ('PAY-2', '" + first().Cells["TransactionID"].Value + "', '276', 'SUBMITTER1')");
+                    TestSupport.ControlNamed<Button>(main, "btnLog").PerformClick();
+                    using (var view = Application.OpenForms.OfType<FrmViewTransLog>().Single())
+                    {
+                        Assert.Equal("PAY-2", TestSupport.ControlNamed<DataGridView>(view, "dgvLog").Rows.Cast<DataGridViewRow>().Single().Cells["PayloadID"].Value);
+                    }
+                }
+            }
+            finally
+            {
+                ExchangeOff();
             }
         }
     }
