@@ -93,6 +93,7 @@ namespace EDI_Exchange.Classes
             Controls.Add(txtSegments);
             Controls.Add(buttons);
             CancelButton = btnClose;
+            Shown += (s, e) => txtSegments.Select(0, 0);
         }
 
         /// <summary>The file shown; Save As changes it.</summary>
