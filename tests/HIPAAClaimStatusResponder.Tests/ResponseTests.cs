@@ -178,7 +178,11 @@ namespace HIPAAClaimStatusResponder.Tests
             string dir = TestSupport.UseResponseSettings();
             TestSupport.SelectAllRequestFields(true);
             InsertSourceClaim();
-            Registry276.GetRegistryWrapper()["OutputMode"] = "10010";
+            Registry276 reg = Registry276.GetRegistryWrapper();
+            reg["OutputMode"] = "10010";
+            reg["Limit"] = null;
+            reg["UseDate"] = null;
+            reg["UseStatus"] = false;
             using (var main = new Frm276())
             {
                 main.Show();

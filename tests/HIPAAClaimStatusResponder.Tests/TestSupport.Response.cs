@@ -48,6 +48,10 @@ namespace HIPAAClaimStatusResponder.Tests
                 reg.SetFieldInArray("SourceDetailFields", SQLSetupUtil.CheckedNodesInArrays(detail));
             }
             reg["SaveResponse"] = false;
+            reg["ReplaceSubscriberPatientInfo"] = false;
+            reg["ReplaceClaimServiceDates"] = false;
+            reg["ProcessedFilesAction"] = null;
+            reg["EdiExchangeIsUsed"] = false;
             reg[EdiDelimiters.ElementKey] = null;
             reg[EdiDelimiters.SubElementKey] = null;
             reg[EdiDelimiters.SegmentKey] = null;
