@@ -149,14 +149,10 @@ namespace HIPAAUtilities
     /// <summary>The delimiters used in created files, kept in the settings.</summary>
     public static class FrmDelimiters
     {
-        /// <summary>The setting that holds the sub-element separator.</summary>
-        public const string SubElementSeparatorKey = "SubElementSeparator";
-
         /// <summary>The saved sub-element separator, or ":" when none is saved.</summary>
         public static string GetSS()
         {
-            string ss = RegistryUtil.GetRegistryWrapper()?.RegistryValue(SubElementSeparatorKey) ?? "";
-            return ss == "" ? ":" : ss;
+            return HIPAAUtilities.CreateFiles.EdiDelimiters.SubElement;
         }
     }
 }
