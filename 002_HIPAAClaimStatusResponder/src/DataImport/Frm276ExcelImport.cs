@@ -231,6 +231,9 @@ namespace HIPAAClaimStatusResponder.DataImport
 
         private void SetFailedStatusToClaimDetail(DataSet ds, string ID)
         {
+            // The column is otherwise added by the first InsertIntoClaimDetail, after this call when
+            // the first header fails.
+            if (!ds.Tables[DETAILS_TABLE_NAME].Columns.Contains(STATUS_COLUMN)) ds.Tables[DETAILS_TABLE_NAME].Columns.Add(STATUS_COLUMN);
             var detailRows = ds.Tables[DETAILS_TABLE_NAME].Select("ClaimID = '" + EscapeQuotes(ID) + "'");
             foreach (var row in detailRows)
             {
@@ -251,7 +254,7 @@ namespace HIPAAClaimStatusResponder.DataImport
 
                         if (column == DETAIL_ID_COLUMN)
                         {
-                            values = values + "'" + EscapeQuotes(claimNum) +"',";
+                            values = values + "'" + newStatusCheckerId +"',";
                         }
                         else
                         {
@@ -276,7 +279,7 @@ namespace HIPAAClaimStatusResponder.DataImport
                 var countOfFiledDetails = dtDetail.Select("ClaimID = '" + EscapeQuotes(claimNum) + "' AND Status = 'Failed'").Count();
                 if(countOfFiledDetails > 0)
                 {
-                    string deleteQuery = "DELETE FROM EDI_ClaimStatusDetail WHERE ClaimID = '" + EscapeQuotes(claimNum) + "'";
+                    string deleteQuery = "DELETE FROM EDI_ClaimStatusDetail WHERE ClaimID = '" + newStatusCheckerId + "'";
                     db.ExecuteCommand(deleteQuery, true);
                     SetFailedStatusToClaimDetail(ds, claimNum);
                 }
@@ -417,6 +420,9 @@ namespace HIPAAClaimStatusResponder.DataImport
             excelFormatOption.Culture = new CultureInfo(Thread.CurrentThread.CurrentCulture.ToString());
             excelFormatOption.Culture.DateTimeFormat.ShortDatePattern = "dd-MM-yyyy";
             excelFormatOption.Encoding = new UTF8Encoding();
+            // The setup writes the template's lines with Environment.NewLine, while EPPlus splits
+            // on "\r\n" unless told; a "\r" left at a line's end is trimmed with the cell.
+            excelFormatOption.EOL = Environment.NewLine;
 
             var file = new FileInfo(filePath);
             using (var package = new ExcelPackage())
