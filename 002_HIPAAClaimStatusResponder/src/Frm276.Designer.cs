@@ -39,6 +39,7 @@ namespace HIPAAClaimStatusResponder
             this.mnuCompany = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuExchange = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuExcelImportSetup = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuImageNames = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuImport = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuExcelImport = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuCodeSets = new System.Windows.Forms.ToolStripMenuItem();
@@ -96,7 +97,8 @@ namespace HIPAAClaimStatusResponder
             this.mnuDatabase,
             this.mnuCompany,
             this.mnuExchange,
-            this.mnuExcelImportSetup});
+            this.mnuExcelImportSetup,
+            this.mnuImageNames});
             this.mnuSetup.Name = "mnuSetup";
             this.mnuSetup.Text = "&Setup";
             this.mnuOptions.Name = "mnuOptions";
@@ -114,6 +116,9 @@ namespace HIPAAClaimStatusResponder
             this.mnuExcelImportSetup.Name = "mnuExcelImportSetup";
             this.mnuExcelImportSetup.Text = "E&xcel Import Setup...";
             this.mnuExcelImportSetup.Click += new System.EventHandler(this.mnuExcelImportSetup_Click);
+            this.mnuImageNames.Name = "mnuImageNames";
+            this.mnuImageNames.Text = "&Image Names...";
+            this.mnuImageNames.Click += new System.EventHandler(this.mnuImageNames_Click);
             // 
             // mnuImport
             // 
@@ -193,6 +198,7 @@ namespace HIPAAClaimStatusResponder
             // pnlGrid
             // 
             this.pnlGrid.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlGrid.AutoScroll = true;
             this.pnlGrid.Location = new System.Drawing.Point(0, 88);
             this.pnlGrid.Name = "pnlGrid";
             this.pnlGrid.Size = new System.Drawing.Size(984, 573);
@@ -230,6 +236,7 @@ namespace HIPAAClaimStatusResponder
         private System.Windows.Forms.ToolStripMenuItem mnuCompany;
         private System.Windows.Forms.ToolStripMenuItem mnuExchange;
         private System.Windows.Forms.ToolStripMenuItem mnuExcelImportSetup;
+        private System.Windows.Forms.ToolStripMenuItem mnuImageNames;
         private System.Windows.Forms.ToolStripMenuItem mnuImport;
         private System.Windows.Forms.ToolStripMenuItem mnuExcelImport;
         private System.Windows.Forms.ToolStripMenuItem mnuCodeSets;

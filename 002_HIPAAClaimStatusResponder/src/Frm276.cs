@@ -22,7 +22,7 @@ namespace HIPAAClaimStatusResponder
     public partial class Frm276 : Form
     {
         private readonly Registry276 _reg;
-        private readonly CtrlManualProcessCSR _ctrl;
+        private CtrlManualProcessCSR _ctrl;
 
         public static string FileName { get; private set; } = "";
         public static string ShortFileName { get; private set; } = "";
@@ -37,9 +37,25 @@ namespace HIPAAClaimStatusResponder
             _reg = Registry276.GetRegistryWrapper();
             Help276.SetHelp();
             new DictionariesCS(mnuCodeSets);
-            _ctrl = new CtrlManualProcessCSR(ShowCompanySetup, btnRun) { Dock = DockStyle.Fill };
-            pnlGrid.Controls.Add(_ctrl);
+            CreateGrid();
             LoadOutputMode();
+        }
+
+        /// <summary>
+        /// The grid's response creator reads the database settings when it is created, so the grid
+        /// is made anew after they change.
+        /// </summary>
+        private void CreateGrid()
+        {
+            if (_ctrl != null)
+            {
+                pnlGrid.Controls.Remove(_ctrl);
+                _ctrl.Dispose();
+            }
+            _ctrl = new CtrlManualProcessCSR(ShowCompanySetup, btnRun) { Dock = DockStyle.Fill };
+            // The panel scrolls when the window is smaller than the grid control's own layout.
+            pnlGrid.AutoScrollMinSize = _ctrl.Size;
+            pnlGrid.Controls.Add(_ctrl);
         }
 
         internal CtrlManualProcessCSR Grid
@@ -95,6 +111,7 @@ namespace HIPAAClaimStatusResponder
             ShortFileName = Path.GetFileName(fileName);
             _reg["LastDirectory"] = Path.GetDirectoryName(fileName);
             txtFile.Text = fileName;
+            btnRun.Enabled = true;
         }
 
         private void btnRun_Click(object sender, EventArgs e)
@@ -217,6 +234,8 @@ namespace HIPAAClaimStatusResponder
             {
                 frm.ShowDialog(this);
             }
+            DatabaseCS.LoadCollections();
+            CreateGrid();
             _ctrl.SetVisibleControls();
         }
 
@@ -246,12 +265,23 @@ namespace HIPAAClaimStatusResponder
             }
         }
 
+        private void mnuImageNames_Click(object sender, EventArgs e)
+        {
+            using (var frm = new FrmCustomOptions(new CustomOptionsCS()))
+            {
+                frm.ShowDialog(this);
+            }
+        }
+
         private void mnuExcelImport_Click(object sender, EventArgs e)
         {
             using (var frm = new Frm276ExcelImport())
             {
                 frm.ShowDialog(this);
             }
+            // The import window closes from the status window it shows modally, and Mono then leaves
+            // this window disabled.
+            Enabled = true;
         }
 
         private void mnuHelp_Click(object sender, EventArgs e)

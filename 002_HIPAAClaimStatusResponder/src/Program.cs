@@ -60,7 +60,7 @@ namespace HIPAAClaimStatusResponder
                         }
                         // A trailing comma is trimmed first so it does not produce an empty last
                         // item that would hide a "DebugMode:" element.
-                        var argsList = concatedArgs.Trim(',', ' ').Split(',');
+                        var argsList = concatedArgs.Trim(',', ' ').Split(',').Select(item => item.Trim()).ToArray();
                         var lastElement = argsList.Last().Trim();
                         // A final "DebugMode:True" item (any case) turns debug logging on and is
                         // removed so later positions are unchanged; any other ending turns it off.
@@ -233,7 +233,7 @@ namespace HIPAAClaimStatusResponder
             LogCS.Instance.LogEvent("\tCommand line arguments: " + str);
             // The DebugMode parsing repeats Main's, because this method receives the raw
             // arguments.
-            var args = str.Trim(',', ' ').Split(',');
+            var args = str.Trim(',', ' ').Split(',').Select(item => item.Trim()).ToArray();
             var lastElement = args.Last().Trim();
             if (lastElement.StartsWith("DebugMode:"))
             {

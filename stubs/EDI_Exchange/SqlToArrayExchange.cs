@@ -19,13 +19,13 @@ namespace EDI_Exchange.Classes
 
         /// <summary>
         /// The partner with this interchange id and qualifier (and this application code, when
-        /// the partner has one); null when there is none or the database cannot be read.
+        /// the request and the partner have one); null when there is none or the database cannot be read.
         /// </summary>
         public TradingPartnerUtility ReadTradingPartnerSQLEx(string tradingPartnerId, string isaQualifier, string gs02)
         {
             DataTable table = Read("SELECT TradingPartnerID, ISAQualifier, GSID, Name, UsageIndicator, SentDir FROM TRADING_PARTNERS"
-                + " WHERE TradingPartnerID = {0} AND ISAQualifier = {1} AND (GSID = {2} OR GSID IS NULL OR GSID = '')",
-                (tradingPartnerId ?? "").Trim(), (isaQualifier ?? "").Trim(), (gs02 ?? "").Trim());
+                + " WHERE TradingPartnerID = {0} AND ISAQualifier = {1} AND ({2} = '' OR GSID = {3} OR GSID IS NULL OR GSID = '')",
+                (tradingPartnerId ?? "").Trim(), (isaQualifier ?? "").Trim(), (gs02 ?? "").Trim(), (gs02 ?? "").Trim());
             if (table == null || table.Rows.Count == 0) return null;
             DataRow row = table.Rows[0];
             return new TradingPartnerUtility

@@ -44,8 +44,8 @@ namespace HIPAAClaimStatusResponder.Tests
         private static string InsertPartner(string dir)
         {
             string sent = Path.Combine(dir, "sent");
-            TestSupport.Execute("INSERT INTO TRADING_PARTNERS (TradingPartnerID, ISAQualifier, Name, UsageIndicator, SentDir)"
-                + " VALUES ('SUBMITTER1', 'ZZ', 'Submitter one', 'T', '" + sent + "')");
+            TestSupport.Execute("INSERT INTO TRADING_PARTNERS (TradingPartnerID, ISAQualifier, GSID, Name, UsageIndicator, SentDir)"
+                + " VALUES ('SUBMITTER1', 'ZZ', 'SUBMITTER1', 'Submitter one', 'T', '" + sent + "')");
             return sent;
         }
 
@@ -114,7 +114,7 @@ namespace HIPAAClaimStatusResponder.Tests
                 Assert.Equal(-1, (int)main.Invoke(null, new object[] { new[] { "soap,", "in.276,", "P1,", "DebugMode:True" } }));
                 Assert.True(LogUtil.DebugMode);
                 Assert.True(LogUtil.MultipleProcessing);
-                Assert.Equal("P1", LogUtil.PayloadId.Trim());
+                Assert.Equal("P1", LogUtil.PayloadId);
 
                 // Behind the licence, too few items are logged as an error, which makes the exit code -1.
                 TestSupport.Licensed();
@@ -218,7 +218,7 @@ namespace HIPAAClaimStatusResponder.Tests
             File.Copy(Path.Combine(Data, "req1.276"), request);
             typeof(LogUtil).GetProperty("ErrorsHappened").SetValue(null, false);
 
-            CommandLine("soap," + request + ",PAY-1");
+            CommandLine("soap,", request + ",", "PAY-1");
 
             string response = Path.Combine(dir, "outbox", "req1.277");
             var segments = TestSupport.X12Segments(response);
@@ -270,7 +270,8 @@ namespace HIPAAClaimStatusResponder.Tests
                     var send = TestSupport.ControlNamed<Button>(main, "btnSendFile");
                     Assert.True(send.Enabled);
                     send.PerformClick();
-                    Assert.True(File.Exists(Path.Combine(sent, "req1.277")));
+                    // The request read from the database has no GS02; ISA15 is the partner's usage indicator.
+                    Assert.Equal("T", TestSupport.X12Segments(Path.Combine(sent, "req1.277"))[0][15]);
                     Assert.Equal("Record is sent", first().Cells["SendState"].ToolTipText);
 
 

@@ -169,6 +169,8 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.Contains(segments, s => string.Join("*", s) == "REF*1K*PAYER77");
             Assert.Contains(segments, s => string.Join("*", s) == "SVC*HC:99213*100*100****1");
             Assert.Contains(segments, s => string.Join("*", s) == "STC*F2:88:PR*20240310");
+            // A claim of one service date keeps that date, not its status date.
+            Assert.Contains(segments, s => string.Join("*", s) == "DTP*472*D8*20240201");
         }
 
         [Fact]

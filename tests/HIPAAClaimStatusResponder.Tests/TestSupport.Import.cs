@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -77,6 +78,7 @@ namespace HIPAAClaimStatusResponder.Tests
         /// <summary>
         /// Fills an empty template with header and detail rows (field to value), each kind the way
         /// its layout takes them; the CSV is written as a spreadsheet program saves the single sheet.
+        /// In a workbook an ISO date is a date cell.
         /// </summary>
         public static void FillTemplate(string template, Dictionary<string, string>[] headers, Dictionary<string, string>[] details)
         {
@@ -118,7 +120,13 @@ namespace HIPAAClaimStatusResponder.Tests
                 {
                     string name = sheet.Cells[headingRow, c].Text;
                     if (name.StartsWith("#")) sheet.Cells[first + r, c].Value = name;
-                    else if (rows[r].TryGetValue(name, out string value)) sheet.Cells[first + r, c].Value = value;
+                    else if (rows[r].TryGetValue(name, out string value))
+                    {
+                        // An ISO date goes in as a date cell, as a spreadsheet program keeps a typed date.
+                        bool isDate = DateTime.TryParseExact(value, "yyyy-MM-dd", null, DateTimeStyles.None, out DateTime date);
+                        sheet.Cells[first + r, c].Value = isDate ? (object)date : value;
+                        if (isDate) sheet.Cells[first + r, c].Style.Numberformat.Format = "yyyy-mm-dd";
+                    }
                 }
             }
         }

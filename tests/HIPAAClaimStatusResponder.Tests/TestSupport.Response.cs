@@ -23,7 +23,7 @@ namespace HIPAAClaimStatusResponder.Tests
         {
             UseTestDatabase();
             Execute("INSERT INTO COMPANY_SETUP (SourceName, EntityType, SourceEntityID, SourceIDQual, SourceID, EDINO, Contact, Tel, FileID)"
-                + " VALUES ('ACME HEALTH PLAN', 'PR', 'PR', 'PI', '12345', 'ACMEPAYER', 'CLAIMS DESK', '8005551234', 'ACME')");
+                + " VALUES ('ACME HEALTH PLAN', 'PR-Payer', 'PR', 'PI', '12345', 'ACMEPAYER', 'CLAIMS DESK', '8005551234', 'ACME')");
             string dir = NewFolder();
             Directory.CreateDirectory(Path.Combine(dir, "outbox"));
             Directory.CreateDirectory(Path.Combine(dir, "processed"));
@@ -55,7 +55,6 @@ namespace HIPAAClaimStatusResponder.Tests
             reg[EdiDelimiters.ElementKey] = null;
             reg[EdiDelimiters.SubElementKey] = null;
             reg[EdiDelimiters.SegmentKey] = null;
-            reg[EDIEnvelopeCreator.UsageIndicatorKey] = null;
             return dir;
         }
 

@@ -561,8 +561,7 @@ namespace HIPAAClaimStatusResponder.Classes
         {
             string DTPSegment = string.Empty;
             // With no begin date in field 63, no claim-level DTP is written. With an end date in
-            // field 64, a range (RD8) is written; otherwise the date falls back to the status date
-            // in field 103.
+            // field 64, a range (RD8) is written; otherwise the single date in field 63.
             if (string.IsNullOrWhiteSpace(mitemInquiry.Value(63, claimIndex).StringValue)) return DTPSegment;
             string qualifierCode = HandlerCS.version.Contains("5010")
                 ? "472"
@@ -576,9 +575,9 @@ namespace HIPAAClaimStatusResponder.Classes
             }
             else
             {
-                if (!string.IsNullOrWhiteSpace(mitemInquiry.Value(103, claimIndex).StringValue))
+                if (!string.IsNullOrWhiteSpace(mitemInquiry.Value(63, claimIndex).StringValue))
                 {
-                    DTPSegment = "DTP" + ES + qualifierCode + ES + "D8" + ES + mitemInquiry.Oconv("YYYYMMDD", 103, claimIndex);
+                    DTPSegment = "DTP" + ES + qualifierCode + ES + "D8" + ES + mitemInquiry.Oconv("YYYYMMDD", 63, claimIndex);
                 }
                 DTPSegment = TrimSegment(ref DTPSegment, 11);
             }
@@ -742,7 +741,7 @@ namespace HIPAAClaimStatusResponder.Classes
                 if (STCSegment == SS)
                     return "";                
                 if (mitemCompany.EntityType != "")
-                    STCSegment = STCSegment + SS + mitemCompany.EntityType;
+                    STCSegment = STCSegment + SS + Unidata.Field(mitemCompany.EntityType, "-", 1);
                 Segment = Segment + STCSegment + ES;
                 try
                 {

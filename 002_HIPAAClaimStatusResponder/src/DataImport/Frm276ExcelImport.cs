@@ -13,6 +13,7 @@ using HIPAAClaimStatus.Classes;
 using System.Text;
 using System.Threading;
 using System.Globalization;
+using System.Text.RegularExpressions;
 
 namespace HIPAAClaimStatusResponder.DataImport
 {
@@ -146,6 +147,17 @@ namespace HIPAAClaimStatusResponder.DataImport
         #endregion
 
         #region Private Member Functions
+        /// <summary>
+        /// A cell's value as text; a date (a date value, or a number shown with a date format) as
+        /// yyyy-MM-dd, which the database takes.
+        /// </summary>
+        private static string CellText(ExcelRange cell)
+        {
+            if (cell.Value is double && Regex.IsMatch(Regex.Replace(cell.Style.Numberformat.Format, "\\[[^\\]]*\\]|\"[^\"]*\"", ""), "[dy]", RegexOptions.IgnoreCase))
+                return DateTime.FromOADate((double)cell.Value).ToString("yyyy-MM-dd");
+            return cell.Value is DateTime ? ((DateTime)cell.Value).ToString("yyyy-MM-dd") : Convert.ToString(cell.Value).Trim();
+        }
+
         private static string EscapeQuotes(object value)
         {
             return Convert.ToString(value).Replace("'", "''");
@@ -322,7 +334,7 @@ namespace HIPAAClaimStatusResponder.DataImport
                             var row = dt.NewRow();
                             for (var colCount = 1; colCount <= totalCol; colCount++)
                             {
-                                var colVal = (worksheet.Cells[rowCount, colCount].Value)?.ToString().Trim();
+                                var colVal = CellText(worksheet.Cells[rowCount, colCount]);
                                 row[colCount - 1] = colVal;
                             }
                             dt.Rows.Add(row);
@@ -371,7 +383,7 @@ namespace HIPAAClaimStatusResponder.DataImport
                     }
                     for (var colCount = 1; colCount <= totalCol; colCount++)
                     {
-                        var cellVal = Convert.ToString(worksheet.Cells[rowCount, colCount].Value).Trim();
+                        var cellVal = CellText(worksheet.Cells[rowCount, colCount]);
                         if (string.IsNullOrEmpty(cellVal) || cellVal == HEADER_PREFIX || cellVal == DETAIL_PREFIX) continue;
                         if(rowCount == 1) {
                             dtHeader.Columns.Add(cellVal);
@@ -454,7 +466,7 @@ namespace HIPAAClaimStatusResponder.DataImport
                     }
                     for (var colCount = 1; colCount <= totalCol; colCount++)
                     {
-                        var cellVal = Convert.ToString(ws.Cells[rowCount, colCount].Value).Trim();
+                        var cellVal = CellText(ws.Cells[rowCount, colCount]);
                         if (string.IsNullOrEmpty(cellVal) || cellVal == HEADER_PREFIX || cellVal == DETAIL_PREFIX) continue;
                         if (rowCount == 1)
                         {

@@ -72,17 +72,15 @@ namespace HIPAAUtilities.CreateFiles
 
     public static class EDIEnvelopeCreator
     {
-        /// <summary>The settings key of ISA15: "T" makes test files; anything else production ("P").</summary>
-        public const string UsageIndicatorKey = "TestProductionIndicator";
-
         /// <summary>
         /// The ISA segment (106 characters with its terminator) of a file from the company (ISA06 is
-        /// its EDI number, qualifier ZZ) to the receiver, version 00501 or 00401.
+        /// its EDI number, qualifier ZZ) to the receiver, version 00501 or 00401; ISA15 is the trading
+        /// partner's usage indicator, "P" without one.
         /// </summary>
         public static string ISA(CompanySetup company, TradingPartnerUtility tp, bool is5010, DateTime date, string interchangeControlNumber, string receiverQualifier, string receiverId)
         {
             string es = EdiDelimiters.Element;
-            string usage = RegistryUtil.GetRegistryWrapper()?.RegistryValue(UsageIndicatorKey) == "T" ? "T" : "P";
+            string usage = string.IsNullOrEmpty(tp?.UsageIndicator) ? "P" : tp.UsageIndicator;
             var isa = new StringBuilder("ISA");
             isa.Append(es).Append("00");
             isa.Append(es).Append(Fixed("", 10));
