@@ -7,12 +7,6 @@ namespace HIPAAUtilities
     /// <summary>The multi-value marks and the Pick FIELD() function.</summary>
     public static class Unidata
     {
-        /// <summary>Field mark, char 254.</summary>
-        public const string FM = "\u00FE";
-
-        /// <summary>Value mark, char 253.</summary>
-        public const string VM = "\u00FD";
-
         /// <summary>Sub-value mark, char 252.</summary>
         public const string SVM = "\u00FC";
 

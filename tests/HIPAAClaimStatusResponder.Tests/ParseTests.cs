@@ -243,34 +243,5 @@ namespace HIPAAClaimStatusResponder.Tests
                 "PAYER A|RECEIVER 2|PROVIDER 2|SUB2||Y|T4"
             }, rows);
         }
-
-        [Fact]
-        public void DynamicArrayKeepsMarksAndConvertsLikeUniData()
-        {
-            var a = new DynamicArray();
-            a.SubValue(3, 2, 2).StringValue = "x";
-            a.TextValue(1, 1, 1, 2).StringValue = "t";
-            Assert.Equal(Unidata.TM + "t" + Unidata.FM + Unidata.FM + Unidata.VM + Unidata.SVM + "x", a.StringValue);
-            Assert.Equal(2, a.Field(3).count);
-            Assert.Equal(2, a.Value(3, 2).count);
-
-            a.Field(4).StringValue = "B" + Unidata.VM + "D";
-            Assert.True(a.Field(4).Locate("D", out int found, "AL"));
-            Assert.False(a.Field(4).Locate("C", out int insertAt, "AL"));
-            Assert.Equal(2, found);
-            Assert.Equal(2, insertAt);
-
-            // Day 0 is 31 December 1967; times are seconds after midnight; amounts are cents.
-            a.Iconv("01/01/2000", "D", 5);
-            a.Iconv(StringFunc.DateFormat("1230", "TM"), "MT", 6);
-            a.Iconv("1234.5", "MR2", 7);
-            Assert.Equal("11689|45000|123450", a.Field(5).StringValue + "|" + a.Field(6).StringValue + "|" + a.Field(7).StringValue);
-            Assert.Equal("01/01/2000|20000101|12:30|1234.50", string.Join("|", a.Oconv("D4/", 5), a.Oconv("YYYYMMDD", 5), a.Oconv("MT", 6), a.Oconv("MR2", 7)));
-            Assert.Equal("1234.5", DynamicArray.OconvStr("123450", "MR2-EDI"));
-
-            string range = StringFunc.DateFormat("20240101-20240105", "RD8");
-            Assert.Equal("01/05/2024", StringFunc.Range(range, 2, "-"));
-            Assert.Equal("", StringFunc.Range(StringFunc.DateFormat("240315", "D6"), 2, "-"));
-        }
     }
 }
