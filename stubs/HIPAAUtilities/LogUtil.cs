@@ -37,8 +37,6 @@ namespace HIPAAUtilities
             }
         }
 
-        public string LogFilePath { get { return logFilePath; } }
-
         #region Static settings
         public static bool FormIsVisible { get; set; }
         public static bool WriteLog { get; set; } = true;

@@ -66,14 +66,9 @@ namespace HIPAAClaimStatusResponder.Tests
 
         internal static string LogOf(Action action)
         {
-            string log = LogCS.Instance.LogFilePath;
-            long before = File.Exists(log) ? new FileInfo(log).Length : 0;
+            Func<string> log = TestSupport.WatchLog();
             action();
-            using (var stream = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            {
-                stream.Seek(before, SeekOrigin.Begin);
-                return new StreamReader(stream).ReadToEnd();
-            }
+            return log();
         }
 
         private static DynamicArray Record(long id)

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using HIPAABase.License;
-using HIPAAClaimStatus.Classes;
 using HIPAAClaimStatusResponder;
 using Xunit;
 
@@ -16,19 +15,13 @@ namespace HIPAAClaimStatusResponder.Tests
         {
             string file = Path.Combine(Path.GetTempPath(), "start_test_" + Path.GetRandomFileName() + ".276");
             File.WriteAllText(file, "not read");
-            string log = LogCS.Instance.LogFilePath;
-            long before = File.Exists(log) ? new FileInfo(log).Length : 0;
+            var log = TestSupport.WatchLog();
 
             var main = typeof(Frm276).Assembly.EntryPoint;
             int exitCode = (int)main.Invoke(null, new object[] { new[] { file + ",Y" } });
 
             Assert.Equal(-1, exitCode);
-            string written;
-            using (var stream = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            {
-                stream.Seek(before, SeekOrigin.Begin);
-                written = new StreamReader(stream).ReadToEnd();
-            }
+            string written = log();
             Assert.Contains(ProgramLicense.NoLicenseMessage, written);
             Assert.DoesNotContain("Processing of '", written);
             Assert.True(File.Exists(file));

@@ -134,10 +134,10 @@ namespace HIPAAClaimStatusResponder.Tests
             return copy;
         }
 
-        /// <summary>What the log got from now until the returned function is called.</summary>
+        /// <summary>What the log (the file README gives) got from now until the returned function is called.</summary>
         public static Func<string> WatchLog()
         {
-            string log = LogCS.Instance.LogFilePath;
+            string log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "HIPAAClaimStatusResponder", "HIPAAClaimStatusResponder.log");
             long start = File.Exists(log) ? new FileInfo(log).Length : 0;
             return () =>
             {
