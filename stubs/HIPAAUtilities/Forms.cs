@@ -42,12 +42,6 @@ namespace HIPAAUtilities
 
         public PrintDocument Document { get; set; }
 
-        /// <summary>The pages of the last preview.</summary>
-        public int PageCount
-        {
-            get { return pages.Count; }
-        }
-
         /// <summary>Each time the window is shown the pages of the current Document are drawn anew.</summary>
         protected override void OnVisibleChanged(EventArgs e)
         {

@@ -50,7 +50,7 @@ namespace HIPAAClaimStatusResponder.Tests
             public void Dispose() { restore(); }
         }
 
-        /// <summary>Runs open, which shows a print preview; the preview's page count is taken and the preview closed.</summary>
+        /// <summary>Runs open, which shows a print preview; the page count it shows ("Page 1 of 2") is taken and the preview closed.</summary>
         public static int PreviewPages(Action open)
         {
             int pages = -1;
@@ -58,7 +58,7 @@ namespace HIPAAClaimStatusResponder.Tests
             {
                 var preview = Application.OpenForms.OfType<FrmHipaaPrintPreview>().FirstOrDefault(f => f.Visible);
                 if (preview == null) return;
-                pages = preview.PageCount;
+                pages = int.Parse(preview.Controls.OfType<ToolStrip>().Single().Items.OfType<ToolStripLabel>().Single().Text.Split(' ').Last());
                 preview.Close();
             };
             Application.Idle += idle;
