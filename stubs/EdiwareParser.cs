@@ -76,8 +76,6 @@ namespace Ediware.ParserBase
 
         public char ElementSeparator { get; private set; }
 
-        public char SubElementSeparator { get; private set; }
-
         public char SegmentTerminator { get; private set; }
 
         /// <summary>Why the last ParseFile or ParseText returned false; "" otherwise.</summary>
@@ -230,7 +228,6 @@ namespace Ediware.ParserBase
             }
 
             ElementSeparator = elementSeparator;
-            SubElementSeparator = subElementSeparator;
             SegmentTerminator = segmentTerminator;
             return true;
         }
