@@ -20,10 +20,6 @@ namespace EDI_Exchange.Integration
         protected ComplianceCheck _chk;
         private List<string> _files = new List<string>();
 
-        public event EventHandler StartParseFile;
-        public event EventHandler RecordParsingIsReady;
-        public event EventHandler FileIsReady;
-
         public string Path { get; set; } = "";
         public string FileName { get; protected set; } = "";
         public string ShortFileName
@@ -103,19 +99,18 @@ namespace EDI_Exchange.Integration
             ParseFile();
         }
 
+        // The program calls these at the start of a file of a folder, for each record and at the end of
+        // a file; no one here listens for them, so they do nothing.
         protected void InvokeStartParseFile(EventArgs e)
         {
-            StartParseFile?.Invoke(this, e);
         }
 
         protected void InvokeRecordParsingIsReady(EventArgs e)
         {
-            RecordParsingIsReady?.Invoke(this, e);
         }
 
         protected void InvokeFileIsReady(EventArgs e)
         {
-            FileIsReady?.Invoke(this, e);
         }
 
         /// <summary>Writes the ids of the records a file gave into the log.</summary>
