@@ -303,8 +303,8 @@ namespace DynamicArrayNamespace
         /// <summary>
         /// Looks for value among the entries one level down (values of a field, sub-values of a
         /// value, texts of a sub-value). Returns true with its 1-based position when found;
-        /// otherwise false with the position where it would be inserted in the given order
-        /// ("AL"/"DL" left-justified, "AR"/"DR" right-justified; any other order appends).
+        /// otherwise false with the position where it would be inserted in ascending
+        /// left-justified order ("AL"; any other order appends).
         /// The whole list is searched, so an unsorted list is still found.
         /// </summary>
         public bool Locate(string value, out int position, string order)
@@ -328,15 +328,11 @@ namespace DynamicArrayNamespace
             }
 
             position = parts.Count + 1;
-            string code = (order ?? "").Trim().ToUpperInvariant();
-            if (code.Length == 2 && (code[0] == 'A' || code[0] == 'D') && (code[1] == 'L' || code[1] == 'R'))
+            if ((order ?? "").Trim().ToUpperInvariant() == "AL")
             {
-                bool descending = code[0] == 'D';
-                bool right = code[1] == 'R';
                 for (int i = 0; i < parts.Count; i++)
                 {
-                    int compare = right ? CompareRight(parts[i], value) : string.CompareOrdinal(parts[i], value);
-                    if (descending ? compare < 0 : compare > 0)
+                    if (string.CompareOrdinal(parts[i], value) > 0)
                     {
                         position = i + 1;
                         break;
@@ -344,19 +340,6 @@ namespace DynamicArrayNamespace
                 }
             }
             return false;
-        }
-
-        /// <summary>Right-justified comparison: numbers by value, other text padded on the left.</summary>
-        private static int CompareRight(string a, string b)
-        {
-            decimal x, y;
-            if (decimal.TryParse(a, NumberStyles.Number, CultureInfo.InvariantCulture, out x)
-                && decimal.TryParse(b, NumberStyles.Number, CultureInfo.InvariantCulture, out y))
-            {
-                return x.CompareTo(y);
-            }
-            int width = Math.Max(a.Length, b.Length);
-            return string.CompareOrdinal(a.PadLeft(width), b.PadLeft(width));
         }
 
         public override string ToString()
@@ -397,12 +380,12 @@ namespace DynamicArrayNamespace
                 DateTime date;
                 return TryDayToDate(text, out date) ? date.ToString("yyyyMMdd", CultureInfo.InvariantCulture) : value;
             }
-            if (code.StartsWith("D", StringComparison.Ordinal))
+            if (code == "D4/")
             {
                 DateTime date;
-                return TryDayToDate(text, out date) ? FormatDate(date, code) : value;
+                return TryDayToDate(text, out date) ? date.ToString("MM'/'dd'/'yyyy", CultureInfo.InvariantCulture) : value;
             }
-            if (code.StartsWith("MT", StringComparison.Ordinal))
+            if (code == "MT")
             {
                 long seconds;
                 if (!long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out seconds))
@@ -410,12 +393,7 @@ namespace DynamicArrayNamespace
                     return value;
                 }
                 seconds = ((seconds % 86400) + 86400) % 86400;
-                string result = (seconds / 3600).ToString("00", CultureInfo.InvariantCulture) + ":" + (seconds / 60 % 60).ToString("00", CultureInfo.InvariantCulture);
-                if (code.IndexOf('S') >= 0)
-                {
-                    result += ":" + (seconds % 60).ToString("00", CultureInfo.InvariantCulture);
-                }
-                return result;
+                return (seconds / 3600).ToString("00", CultureInfo.InvariantCulture) + ":" + (seconds / 60 % 60).ToString("00", CultureInfo.InvariantCulture);
             }
             int scale;
             bool edi;
@@ -472,25 +450,6 @@ namespace DynamicArrayNamespace
                 return Math.Round(number * Pow10(scale), 0, MidpointRounding.AwayFromZero).ToString("0", CultureInfo.InvariantCulture);
             }
             return value;
-        }
-
-        /// <summary>"D4/" gives MM/DD/YYYY, "D2-" MM-DD-YY; "D" or "D4" without a separator gives "15 MAR 2024".</summary>
-        private static string FormatDate(DateTime date, string code)
-        {
-            int i = 1;
-            int yearDigits = 4;
-            if (i < code.Length && char.IsDigit(code[i]))
-            {
-                yearDigits = code[i] == '2' ? 2 : 4;
-                i++;
-            }
-            string year = yearDigits == 2 ? "yy" : "yyyy";
-            if (i < code.Length)
-            {
-                string separator = code[i].ToString();
-                return date.ToString("MM'" + separator + "'dd'" + separator + "'" + year, CultureInfo.InvariantCulture);
-            }
-            return date.ToString("dd MMM " + year, CultureInfo.InvariantCulture).ToUpperInvariant();
         }
 
         private static bool TryDayToDate(string text, out DateTime date)
@@ -582,7 +541,7 @@ namespace DynamicArrayNamespace
         {
             scale = 0;
             edi = false;
-            if (!code.StartsWith("MR", StringComparison.Ordinal) && !code.StartsWith("MD", StringComparison.Ordinal))
+            if (!code.StartsWith("MR", StringComparison.Ordinal))
             {
                 return false;
             }
