@@ -23,10 +23,9 @@ namespace HIPAAUtilities
 
         /// <summary>
         /// Turns an X12 date or time into a readable one, by its format qualifier:
-        /// "D8" CCYYMMDD and "D6" YYMMDD give MM/dd/yyyy; "DT" CCYYMMDDHHMM gives MM/dd/yyyy HH:mm;
-        /// "RD8", "RD6", "RDT" give "from-to" in the same layouts; "TM" HHMM or HHMMSS gives
-        /// HH:mm or HH:mm:ss. Empty input gives ""; input that does not fit the format, or an
-        /// unknown format, is returned unchanged.
+        /// "D8" CCYYMMDD and "D6" YYMMDD give MM/dd/yyyy; "RD8" gives "from-to" in the same
+        /// layout; "TM" HHMM or HHMMSS gives HH:mm or HH:mm:ss. Empty input gives ""; input that
+        /// does not fit the format, or an unknown format, is returned unchanged.
         /// </summary>
         public static string DateFormat(string value, string format)
         {
@@ -42,13 +41,10 @@ namespace HIPAAUtilities
             {
                 case "D8":
                 case "D6":
-                case "DT":
                     result = FormatOne(text, code);
                     break;
                 case "RD8":
-                case "RD6":
-                case "RDT":
-                    result = FormatRange(text, code.Substring(1));
+                    result = FormatRange(text);
                     break;
                 case "TM":
                     result = FormatTime(text);
@@ -198,7 +194,7 @@ namespace HIPAAUtilities
                 || decimal.TryParse(text, styles, second, out number);
         }
 
-        /// <summary>One D8, D6 or DT value as MM/dd/yyyy (DT adds HH:mm), or null when it does not fit.</summary>
+        /// <summary>One D8 or D6 value as MM/dd/yyyy, or null when it does not fit.</summary>
         private static string FormatOne(string text, string code)
         {
             if (!IsDigits(text))
@@ -206,46 +202,34 @@ namespace HIPAAUtilities
                 return null;
             }
 
-            string layout;
-            string output = DateLayout;
-            switch (code)
+            if (code == "D6")
             {
-                case "D8":
-                    layout = "yyyyMMdd";
-                    break;
-                case "D6":
-                    if (text.Length != 6)
-                    {
-                        return null;
-                    }
-                    // YYMMDD: 00-49 are 2000-2049, 50-99 are 1950-1999.
-                    int yy = int.Parse(text.Substring(0, 2), CultureInfo.InvariantCulture);
-                    text = (yy < 50 ? "20" : "19") + text;
-                    layout = "yyyyMMdd";
-                    break;
-                default:
-                    layout = text.Length == 14 ? "yyyyMMddHHmmss" : "yyyyMMddHHmm";
-                    output = DateLayout + " HH':'mm";
-                    break;
+                if (text.Length != 6)
+                {
+                    return null;
+                }
+                // YYMMDD: 00-49 are 2000-2049, 50-99 are 1950-1999.
+                int yy = int.Parse(text.Substring(0, 2), CultureInfo.InvariantCulture);
+                text = (yy < 50 ? "20" : "19") + text;
             }
 
             DateTime date;
-            if (!DateTime.TryParseExact(text, layout, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+            if (!DateTime.TryParseExact(text, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
             {
                 return null;
             }
-            return date.ToString(output, CultureInfo.InvariantCulture);
+            return date.ToString(DateLayout, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>"from-to" with each part formatted, or null when a part does not fit.</summary>
-        private static string FormatRange(string text, string code)
+        /// <summary>"from-to" of D8 values with each part formatted, or null when a part does not fit.</summary>
+        private static string FormatRange(string text)
         {
             string[] parts = text.Split('-');
             if (parts.Length > 2)
             {
                 return null;
             }
-            string from = FormatOne(parts[0].Trim(), code);
+            string from = FormatOne(parts[0].Trim(), "D8");
             if (from == null)
             {
                 return null;
@@ -254,7 +238,7 @@ namespace HIPAAUtilities
             {
                 return from;
             }
-            string to = FormatOne(parts[1].Trim(), code);
+            string to = FormatOne(parts[1].Trim(), "D8");
             return to == null ? null : from + "-" + to;
         }
 
