@@ -11,13 +11,9 @@ namespace HIPAAUtilities
 {
     public class EDIProcessor
     {
-        /// <summary>At most this many envelope errors of one file are logged one by one.</summary>
-        private const int MaxReportedErrors = 20;
-
         private readonly string transactionType;
         private bool stop;
         private bool errorsInFile;
-        private int reportedErrors;
         private bool limitReported;
         private string traidingPartnerID = "";
         private string shortFileName = "";
@@ -103,7 +99,6 @@ namespace HIPAAUtilities
         public void Parse(string fileName)
         {
             errorsInFile = false;
-            reportedErrors = 0;
             limitReported = false;
             traidingPartnerID = "";
             shortFileName = Path.GetFileName(fileName ?? "");
@@ -308,18 +303,8 @@ namespace HIPAAUtilities
         private void ReportError(string message)
         {
             errorsInFile = true;
-            reportedErrors++;
-            if (log == null || reportedErrors > MaxReportedErrors + 1) return;
-
-            string prefix = "File " + shortFileName + ": ";
-            if (reportedErrors > MaxReportedErrors)
-            {
-                log.ErrorMessage(prefix + "more envelope errors were found; they are not listed.");
-            }
-            else
-            {
-                log.ErrorMessage(prefix + message);
-            }
+            if (log == null) return;
+            log.ErrorMessage("File " + shortFileName + ": " + message);
         }
 
         private static string Element(SegmentReadArrayEventArgs e, int index)
