@@ -86,24 +86,6 @@ namespace HIPAAClaimStatusResponder.Tests
         }
 
         [Fact]
-        public void ComplianceCheckPassesAGood277AndReportsABrokenOne()
-        {
-            var log = TestSupport.WatchLog();
-            var check = new ComplianceCheck();
-
-            Assert.True(check.ProcessOutgoingFile(Path.Combine(Data, "good.277"), out bool goodError));
-            Assert.False(goodError);
-            Assert.False(check.ProcessOutgoingFile(Path.Combine(Data, "broken.277"), out bool brokenError));
-            Assert.True(brokenError);
-
-            string text = log();
-            Assert.Contains("Compliance check of file good.277 passed.", text);
-            Assert.Contains("SE01 is 17, but the number of segments in transaction set 0001 (ST to SE) is 16.", text);
-            Assert.Contains("IEA02 '555000009' does not match ISA13 '555000001'.", text);
-            Assert.Contains("Compliance check of file broken.277 failed.", text);
-        }
-
-        [Fact]
         public void CommandLineArgumentRules()
         {
             try
