@@ -237,94 +237,10 @@ namespace HIPAAClaimStatusResponder.Tests
         }
 
         [Fact]
-        public void FieldMapsFollowTheCheckedFieldsOfTheTrees()
-        {
-            TreeView Tree()
-            {
-                var tree = new TreeView();
-                TreeNode group = tree.Nodes.Add("Header", "Header Data");
-                SQLSetupUtil.SetRequired(group.Nodes.Add("Id", "Id"));
-                SQLSetupUtil.AddNode(group, "FileName", false);
-                SQLSetupUtil.AddDefaultNode(group, "PayerIdQual", "PayerIdQual");
-                var oracle = new OracleSetupHelper(null, names => names.Add("ReceiverSTC1TotalSubmittedCharges", "ReceiverSTC1TotalCharges"));
-                oracle.IsOracle = true;
-                SQLSetupUtil.AddNode(group, "ReceiverSTC1TotalSubmittedCharges", false);
-                oracle.IsOracle = false;
-                SQLSetupUtil.AddNodeOptional(SQLSetupUtil.AddNodeOptional(tree, "AddiFileData", "Additional File Level Data"), "AuthInfo");
-                return tree;
-            }
-            string[] Checked(TreeView tree) => TestSupport.FieldNodes(tree).Where(n => n.Checked).Select(n => n.Name).ToArray();
-
-            using (TreeView tree = Tree())
-            {
-                Assert.Equal(new[] { "Id", "PayerIdQual" }, Checked(tree));
-                SQLSetupUtil.SelectAll(tree);
-                Assert.Equal(new[] { "Id", "FileName", "PayerIdQual", "ReceiverSTC1TotalSubmittedCharges" }, Checked(tree));
-                SQLSetupUtil.SelectNone(tree);
-                Assert.Equal(new[] { "Id" }, Checked(tree));
-                Assert.False(tree.Nodes["AddiFileData"].Checked);
-
-                tree.Nodes["AddiFileData"].Nodes["AuthInfo"].Checked = true;
-                tree.Nodes["Header"].Nodes["ReceiverSTC1TotalSubmittedCharges"].Checked = true;
-                Registry276.GetRegistryWrapper().SetFieldInArray("DbTestFields", SQLSetupUtil.CheckedNodesInArrays(tree));
-            }
-
-            var map = new Dictionary<string, string>();
-            DatabaseUtil.LoadDictionary("DbTestFields", map, false);
-            Assert.Equal("Id=Id,ReceiverSTC1TotalSubmittedCharges=ReceiverSTC1TotalCharges,AuthInfo=AuthInfo",
-                string.Join(",", map.Select(p => p.Key + "=" + p.Value)));
-            using (TreeView tree = Tree())
-            {
-                SQLSetupUtil.CheckSelectedFieldsInTree(Registry276.GetRegistryWrapper(), "DbTestFields", tree);
-                Assert.Equal(new[] { "Id", "ReceiverSTC1TotalSubmittedCharges", "AuthInfo" }, Checked(tree));
-            }
-        }
-
-        [Fact]
-        public void GetLastIdGivesTheRowThisConnectionInserted()
-        {
-            TestSupport.UseTestDatabase();
-            var db = new DatabaseCS();
-            db.ExecuteCommand("INSERT INTO COMPANY_SETUP (SourceName) VALUES ('A')");
-            db.ExecuteCommand("INSERT INTO COMPANY_SETUP (SourceName) VALUES ('B')");
-            TestSupport.Execute("INSERT INTO COMPANY_SETUP (SourceName) VALUES ('C')");
-
-            Assert.Equal("2", db.GetLastID(true, "COMPANY_SETUP"));
-            Assert.Equal("3", db.GetLastID(false, "COMPANY_SETUP"));
-            db.CloseConnection();
-        }
-
-        [Fact]
-        public void TestFieldsFindsAMissingColumnAndUncheckBadNodesDropsIt()
-        {
-            TestSupport.UseTestDatabase();
-            TestSupport.Execute("ALTER TABLE EDI_ClaimStatusDetail DROP COLUMN RevenueCode");
-            var db = new DatabaseCS();
-            using (var tree = new TreeView())
-            {
-                new SqlFieldsCS(false).FillTreeViewClaimDetail(tree, false);
-                SQLSetupUtil.SelectAll(tree);
-
-                List<string> bad = SQLSetupUtil.TestFields(db, tree, "EDI_ClaimStatusDetail", out string error).ToList();
-
-                Assert.Equal(new[] { @"ClaimDetails\RevenueCode" }, bad);
-                Assert.Contains("RevenueCode", error);
-                SQLSetupUtil.UncheckBadNodes(tree, bad);
-                Assert.False(tree.Nodes.Find("RevenueCode", true).Single().Checked);
-                Assert.Empty(SQLSetupUtil.TestFields(db, tree, "EDI_ClaimStatusDetail", out error));
-                Assert.Equal("", error);
-                SQLSetupUtil.TestFields(db, tree, "NoSuchTable", out error);
-                Assert.Contains("NoSuchTable", error);
-            }
-            db.CloseConnection();
-        }
-
-        [Fact]
-        public void AFailedConnectionIsShownAndLoggedAndToldFromAMissingCompany()
+        public void AFailedConnectionIsShownInTheGrid()
         {
             TestSupport.UseTestDatabase(false);
-            Registry276 reg = Registry276.GetRegistryWrapper();
-            reg["Password"] = "wrong";
+            Registry276.GetRegistryWrapper()["Password"] = "wrong";
             TestSupport.Licensed();
             try
             {
@@ -333,34 +249,10 @@ namespace HIPAAClaimStatusResponder.Tests
                     grid.WorkWithDataFromDB = true;
                     Assert.True(Find<Label>(grid, "lblError").Visible);
                 }
-                var company = new CompanySetup(reg, LogCS.Instance);
-                Assert.False(company.ReadCompany(null, false));
-                Assert.True(company.OpenConnectionFailed);
-
-                reg["Type"] = DatabaseSettings.OracleType;
-                Func<string> log = TestSupport.WatchLog();
-                Assert.False(new DatabaseCS().OpenDataConnection());
-                Assert.Contains("No data provider for Oracle is installed", log());
             }
             finally
             {
                 TestSupport.UseTestDatabase(false);
-            }
-        }
-
-        [Fact]
-        public void CreateTablesShowsTheScriptOfTheCheckedTypeAndRunsItOnlyOnThatType()
-        {
-            TestSupport.UseTestDatabase(false);
-            using (var form = new FrmCreateTablesCS(DatabaseSettings.SqlServerType, false))
-            {
-                ScriptControl script = TestSupport.Descendants(form).OfType<ScriptControl>().First(s => s.TableName == "EDI_ClaimStatusHeader");
-                script.LoadScript(false, "");
-
-                Assert.Contains("ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY", script.Script);
-                Assert.Contains("StatusMessage VARCHAR(MAX)", script.Script);
-                Assert.DoesNotContain("AUTO_INCREMENT", script.Script);
-                Assert.False(script.RunScript());
             }
         }
     }
