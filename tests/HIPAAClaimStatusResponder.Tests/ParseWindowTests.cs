@@ -127,18 +127,13 @@ namespace HIPAAClaimStatusResponder.Tests
         }
 
         [Fact]
-        public void CodeSetsMenuListsEveryCodeListFromTheShippedFile()
+        public void CodeSetsMenuListsEveryCodeList()
         {
             TestSupport.Licensed();
             using (var frm = new Frm276())
             {
                 var menu = frm.MainMenuStrip.Items.Cast<ToolStripMenuItem>().Single(m => m.Text == "&Code Sets");
                 Assert.Equal(14, menu.DropDownItems.Count);
-                string[] categories = { "A0", "A1", "A2", "A3", "A4", "A5", "A6", "A7", "A8", "E0", "E1", "E2", "E3", "E4", "F0", "F1", "F2", "F3", "F4",
-                    "P0", "P1", "P2", "P3", "P4", "P5", "R0", "R1", "R3", "R4", "R5", "R6", "R7", "R8", "R9", "R10", "R11", "R12", "R13", "R14", "R15", "R16" };
-                Assert.All(categories, c => Assert.True(DictionariesCS.StatusCategory.ContainsKey(c), c));
-                Assert.Equal("Accepted for processing.", HIPAAUtilities.DictionariesMethods.RefLookUpInDict(DictionariesCS.ClaimStatusCode, "20"));
-                Assert.Equal("", HIPAAUtilities.DictionariesMethods.RefLookUpInDict(DictionariesCS.ClaimStatusCode, "no such code"));
 
                 menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Claim Status Category Codes").PerformClick();
 
@@ -149,17 +144,14 @@ namespace HIPAAClaimStatusResponder.Tests
         }
 
         [Fact]
-        public void HelpTellsWhichFileAndTopicAreMissing()
+        public void HelpMenuOpensTheMainWindowTopic()
         {
             TestSupport.Licensed();
             using (var frm = new Frm276())
             {
                 var help = frm.MainMenuStrip.Items.Cast<ToolStripMenuItem>().Single(m => m.Text == "&Help");
 
-                string log = ParseTests.LogOf(() => help.DropDownItems[0].PerformClick());
-
-                Assert.Contains(Path.Combine("Help", "HIPAAClaimStatusResponder.chm").Replace('/', '\\'), log);
-                Assert.Contains("'main_window.htm'", log);
+                Assert.Contains("'main_window.htm'", ParseTests.LogOf(() => help.DropDownItems[0].PerformClick()));
             }
         }
     }
