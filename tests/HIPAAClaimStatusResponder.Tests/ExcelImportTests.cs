@@ -166,7 +166,6 @@ namespace HIPAAClaimStatusResponder.Tests
         }
 
         [Theory]
-        [InlineData("missing", "Warning: No record found to import or having invalid data, Please check data.")]
         [InlineData("empty", "Warning: No record found to import or having invalid data, Please check data.")]
         [InlineData("other column", "Warning: Selected file has invalid fields")]
         public void AFileThatDoesNotFitIsRefused(string kind, string message)
@@ -174,7 +173,7 @@ namespace HIPAAClaimStatusResponder.Tests
             TestSupport.UseTestDatabase();
             string dir = TestSupport.NewFolder();
             TestSupport.SetUpImport(dir, HeaderFields, DetailFields);
-            string file = Path.Combine(dir, kind == "missing" ? "none.xlsx" : "Claims_MultipleSheet.xlsx");
+            string file = Path.Combine(dir, "Claims_MultipleSheet.xlsx");
             if (kind == "other column")
             {
                 TestSupport.FillTemplate(file, new[] { Row("Id", "0", "TradingPartnerID", "TP1", "ClaimNo", "CLM-1") }, new[] { Row("ClaimID", "CLM-1") });

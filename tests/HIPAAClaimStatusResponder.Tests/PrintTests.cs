@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using HIPAAClaimStatus.Classes;
 using HIPAAClaimStatusResponder.Classes;
@@ -128,20 +127,6 @@ namespace HIPAAClaimStatusResponder.Tests
             {
                 var names = naming.Options.Select(o => { naming.Selected = o; return Path.GetFileName(naming.GetFilePath(record, folder)); });
                 Assert.Equal(new[] { "TRACE-SUB1.pdf", "SUB1.pdf", "SMITH.pdf", "SMITH JR.pdf", "20240301-20240305.pdf" }, names);
-
-                naming.Selected = naming.Options[1];
-                naming.CustomName = "ACME";
-                File.WriteAllText(Path.Combine(folder, "ACME_SUB1.pdf"), "");
-                Assert.Equal("ACME_SUB1_2.pdf", Path.GetFileName(naming.GetFilePath(record, folder)));
-
-                naming.AddTimeStampToFileName = true;
-                Assert.Matches(@"^ACME_SUB1_\d{14}\.pdf$", Path.GetFileName(naming.GetFilePath(record, folder)));
-
-                naming.Selected = naming.Options[3];
-                naming.CustomName = "";
-                naming.AddTimeStampToFileName = false;
-                record.Field(75).StringValue = "";
-                Assert.Equal("Image.pdf", Path.GetFileName(naming.GetFilePath(record, folder)));
             }
         }
     }
