@@ -137,6 +137,8 @@ namespace HIPAAClaimStatusResponder.Tests
         /// <summary>What the log (the file README gives) got from now until the returned function is called.</summary>
         public static Func<string> WatchLog()
         {
+            // The program's start makes its log, which message boxes write to while no form is visible.
+            _ = LogCS.Instance;
             string log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "HIPAAClaimStatusResponder", "HIPAAClaimStatusResponder.log");
             long start = File.Exists(log) ? new FileInfo(log).Length : 0;
             return () =>
