@@ -1000,9 +1000,8 @@ namespace HIPAAClaimStatus.Classes
 
         private void WriteDetails(DynamicArray Claim, int claimIndex = 1)
         {
-            // The line count comes from field 120 at this claim index, so a claim with no entries
-            // there writes no detail rows, although Update below still runs.
-            for (int lineNo = 1; lineNo <= Claim.Value(120, claimIndex).count; lineNo++)
+            // The line count comes from the procedures (field 66) at this claim index.
+            for (int lineNo = 1; lineNo <= Claim.Value(66, claimIndex).count; lineNo++)
             {
                 DataRow newRow;
                 bool needAddRow;

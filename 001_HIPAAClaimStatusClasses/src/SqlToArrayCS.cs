@@ -597,12 +597,14 @@ namespace HIPAAClaimStatus.Classes
             FieldInArray(row, "DependentIDQual", Claim.Field(79));
             FieldInArray(row, "DependentID", Claim.Field(80));
             FieldInArray(row, "TraceNumber", Claim.Field(40));
-            // A non-empty dependent name marks the subscriber as not the patient. The relationship
-            // field is left untouched otherwise.
+            // A non-empty dependent name marks the subscriber as not the patient; without one the
+            // subscriber is the patient.
             if (!String.IsNullOrEmpty(Claim.Field(75).StringValue))
             {
                 Claim.Field(60).StringValue = "N"; // Subscriber relationship       
             }
+            else
+                Claim.Field(60).StringValue = "Y";
         }
 
         /// <summary>

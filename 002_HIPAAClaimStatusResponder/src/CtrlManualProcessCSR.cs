@@ -903,6 +903,7 @@ namespace HIPAAClaimStatusResponder
             btnRefresh.Enabled = _workWithDataFromDb;
             SetWorkWithDbOrFile(true);
             ShowRequests();
+            EnableButtonAtStart();
         }
 
         private void SetWorkWithDbOrFile(bool clearDict)

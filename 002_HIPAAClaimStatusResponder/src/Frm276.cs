@@ -34,6 +34,8 @@ namespace HIPAAClaimStatusResponder
         public Frm276()
         {
             InitializeComponent();
+            // File > Run follows the Run button, which the grid disables after the file is moved.
+            btnRun.EnabledChanged += (s, e) => mnuRun.Enabled = btnRun.Enabled;
             _reg = Registry276.GetRegistryWrapper();
             Help276.SetHelp();
             new DictionariesCS(mnuCodeSets);

@@ -68,7 +68,7 @@ namespace HIPAAClaimStatusResponder
         /// Moves the service lines of a parsed request from value n of each line field to sub-value
         /// n of claim 1; the procedure's composite parts become text marks.
         /// </summary>
-        private static void MoveLinesToClaim(DynamicArray record)
+        internal static void MoveLinesToClaim(DynamicArray record)
         {
             int lines = LineFields.Max(f => record.Field(f).count);
             var values = LineFields.Select(f => Enumerable.Range(1, lines).Select(l => record.Value(f, l).StringValue).ToArray()).ToArray();
@@ -335,7 +335,10 @@ namespace HIPAAClaimStatusResponder
                 Cursor = Cursors.WaitCursor;
                 var sql = new SqlToArray277();
                 var found = sql.FindClaims(_response);
-                int count = found?.Rows?.Count ?? 0;
+                // No table: nothing could be searched, and the cause has been shown already.
+                if (found == null)
+                    return;
+                int count = found.Rows.Count;
                 if (count == 0)
                 {
                     HIPAAMessageBox.ShowInformation("No claim was found in the source tables for this request.", Text);

@@ -113,12 +113,12 @@ namespace EDI_Exchange.Integration
         {
         }
 
-        /// <summary>Writes the ids of the records a file gave into the log.</summary>
+        /// <summary>Writes the ids of the records a file gave into the log: the first, or the range from the first to the last.</summary>
         protected void ProcessingInLog(DynamicArray recordIds, string tradingPartnerId, int recordCount, string transactionType, string payloadId)
         {
             _log.LogEvent("\t" + transactionType + " file '" + ShortFileName + "' from trading partner '" + tradingPartnerId + "'"
                 + (string.IsNullOrEmpty(payloadId) ? "" : " (PayloadID '" + payloadId + "')") + ": " + recordCount + " record(s)"
-                + (recordIds == null || recordIds.StringValue == "" ? "" : ", IDs " + recordIds.StringValue.Replace(((char)253).ToString(), ", ")));
+                + (recordIds == null || recordIds.StringValue == "" ? "" : ", IDs " + recordIds.StringValue.Replace(((char)253).ToString(), " - ")));
         }
 
         /// <summary>Leaves, moves or deletes the processed file as the Options say.</summary>

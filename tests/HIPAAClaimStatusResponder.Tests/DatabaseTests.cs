@@ -79,6 +79,15 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.Equal("O'NEIL", header.Rows[1]["SubscriberName"]);
             Assert.Equal(75.5m, header.Rows[1]["ClaimCharges"]);
             Assert.Contains("2 Claim Status Request Records have been exported to database", log());
+
+            // One detail row per service line, linked to its claim's header row.
+            DataTable lines = TestSupport.Query("SELECT * FROM EDI_ClaimStatusDetail ORDER BY ID");
+            Assert.Equal(2, lines.Rows.Count);
+            Assert.All(lines.Rows.Cast<DataRow>(), l => Assert.Equal(first["ID"], l["ClaimID"]));
+            Assert.Equal(new object[] { "HC", "99213", 150m, "1", new DateTime(2024, 1, 2), new DateTime(2024, 1, 3), "LINE1" },
+                new[] { "ProcedureIDQual", "ProcedureID", "LineCharge", "QuantityOfUnits", "ServiceDateFrom", "ServiceDateTo", "LineItemControlNo" }.Select(c => lines.Rows[0][c]));
+            Assert.Equal("36415", lines.Rows[1]["ProcedureID"]);
+            Assert.Equal("2", lines.Rows[1]["QuantityOfUnits"]);
         }
 
         [Fact]

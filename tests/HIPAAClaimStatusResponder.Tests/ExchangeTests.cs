@@ -230,6 +230,7 @@ namespace HIPAAClaimStatusResponder.Tests
             reg["EdiExchangeIsUsed"] = true;
             string request = Path.Combine(dir, "req1.276");
             File.Copy(Path.Combine(Data, "req1.276"), request);
+            var log = TestSupport.WatchLog();
             try
             {
                 using (var main = new Frm276())
@@ -237,6 +238,8 @@ namespace HIPAAClaimStatusResponder.Tests
                     main.Show();
                     main.SetFile(request);
                     main.RunFile();
+                    // The exchange's log names the range of the exported records.
+                    Assert.Contains(": 2 record(s), IDs 1 - 2", log());
                     main.Grid.WorkWithDataFromDB = true;
                     var grid = TestSupport.ControlNamed<DataGridView>(main, "dgvResults");
                     Func<DataGridViewRow> first = () => grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["ProviderClaimID"].Value == "TCLM1001");
@@ -253,7 +256,10 @@ namespace HIPAAClaimStatusResponder.Tests
                     Assert.True(send.Enabled);
                     send.PerformClick();
                     // The request read from the database has no GS02; ISA15 is the partner's usage indicator.
-                    Assert.Equal("T", TestSupport.X12Segments(Path.Combine(sent, "req1.277"))[0][15]);
+                    var answer = TestSupport.X12Segments(Path.Combine(sent, "req1.277"));
+                    Assert.Equal("T", answer[0][15]);
+                    // Without a dependent the subscriber is the patient: no patient level.
+                    Assert.DoesNotContain(answer, s => s[0] == "HL" && s[3] == "23" || s[0] == "NM1" && s[1] == "QC");
                     Assert.Equal("Record is sent", first().Cells["SendState"].ToolTipText);
 
 

@@ -141,6 +141,11 @@ namespace HIPAAClaimStatusResponder.Tests
                 TestSupport.ControlNamed<Button>(main, "btnMvProcFile").PerformClick();
                 Assert.False(File.Exists(request));
                 Assert.True(File.Exists(Path.Combine(dir, "processed", "requests5010.276")));
+                // File > Run follows the Run button: off after the move, on again when a file is opened.
+                var run = main.MainMenuStrip.Items.Cast<ToolStripMenuItem>().Single(m => m.Text == "&File").DropDownItems.Cast<ToolStripItem>().Single(m => m.Text == "&Run");
+                Assert.False(run.Enabled);
+                main.SetFile(TestSupport.RespTestFile("requests5010.276", dir));
+                Assert.True(run.Enabled);
             }
         }
 
@@ -185,11 +190,13 @@ namespace HIPAAClaimStatusResponder.Tests
             reg["Limit"] = null;
             reg["UseDate"] = null;
             reg["UseStatus"] = false;
+            var export = new Command276 { Path = TestSupport.RespTestFile("requests5010.276", dir), NeedToExportToDb = true };
+            Assert.True(export.Initialize());
+            export.Execute();
             using (var main = new Frm276())
             {
                 main.Show();
-                main.SetFile(TestSupport.RespTestFile("requests5010.276", dir));
-                main.RunFile();
+                // Find Responses works on the requests the grid lists when Database is chosen, with no Run.
                 main.Grid.WorkWithDataFromDB = true;
                 var grid = TestSupport.ControlNamed<DataGridView>(main, "dgvResults");
                 Assert.Equal(3, grid.Rows.Count);
@@ -203,6 +210,7 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.Equal("TRACE001", response.Rows[0]["TraceNumber"]);
             Assert.Equal("F1", response.Rows[0]["StatusCategory"]);
             Assert.Equal("65", response.Rows[0]["Status"]);
+            Assert.Equal(2, TestSupport.Query("SELECT * FROM EDI_ClaimStatusDetail WHERE ClaimID = " + response.Rows[0]["ID"]).Rows.Count);
             DataTable request = TestSupport.Query("SELECT * FROM EDI_ClaimStatusHeader WHERE TraceNumber = 'TRACE001' AND ResponseFlag IS NULL");
             Assert.Equal(response.Rows[0]["ResponseID"], request.Rows[0]["ResponseID"]);
         }
@@ -297,14 +305,25 @@ namespace HIPAAClaimStatusResponder.Tests
             string dir = TestSupport.UseResponseSettings();
             Registry276 reg = Registry276.GetRegistryWrapper();
             reg["UseSourceTables"] = false;
-            reg["OutputMode"] = "00001";
+            reg["OutputMode"] = "10001";
             Func<string> log = TestSupport.WatchLog();
             using (var main = new Frm276())
             {
+                main.Show();
                 main.SetFile(TestSupport.RespTestFile("requests5010.276", dir));
                 main.RunFile();
+                // Find in Source Tables of the response dialog stops at the same refusal.
+                TestSupport.WhenWindowShown<Frm277CreateResponse>(dlg =>
+                {
+                    TestSupport.ControlNamed<Button>(dlg, "btnFind").PerformClick();
+                    dlg.Close();
+                });
+                TestSupport.ControlNamed<DataGridView>(main, "dgvResults").Rows[0].Selected = true;
+                TestSupport.ControlNamed<Button>(main, "btnStartResp").PerformClick();
             }
             Assert.Contains("Failed checking Auto Response Settings", log());
+            Assert.Contains("Source for Response information was not defined", log());
+            Assert.DoesNotContain("No claim was found", log());
             Assert.Empty(Directory.GetFiles(Path.Combine(dir, "outbox")));
         }
     }

@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Security.Principal;
 using System.Windows.Forms;
+using DynamicArrayNamespace;
 
 using EDI_Exchange.Classes;
 using EDI_Exchange.Integration;
@@ -295,9 +296,12 @@ namespace HIPAAClaimStatusResponder.Classes
             {
                 DatabaseCS.LoadCollections();
                                
+                    // The database keeps a claim's service lines as sub-values of the claim.
+                    DynamicArray claim = new DynamicArray(_hndl.gitemCSI.StringValue);
+                    Frm277CreateResponse.MoveLinesToClaim(claim);
                     // The first failed write turns off export for the rest of the run, not only
                     // for this record.
-                    if(!_sqlExp.WriteSQLClaimRecord(_hndl.gitemCSI, responseClaimID,
+                    if(!_sqlExp.WriteSQLClaimRecord(claim, responseClaimID,
                         HandlerCS.version, EdiExchange.EdiExchangeIsUsed)
                     ) 
                         NeedToExportToDb = false;                
