@@ -604,7 +604,9 @@ namespace HIPAAClaimStatus.Classes
                 Claim.Field(60).StringValue = "N"; // Subscriber relationship       
             }
             else
+            {
                 Claim.Field(60).StringValue = "Y";
+            }
         }
 
         /// <summary>

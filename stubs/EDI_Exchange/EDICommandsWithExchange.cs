@@ -113,7 +113,10 @@ namespace EDI_Exchange.Integration
         {
         }
 
-        /// <summary>Writes the ids of the records a file gave into the log: the first, or the range from the first to the last.</summary>
+        /// <summary>
+        /// Writes the ids of the records a file gave into the log: the first, or the range from the
+        /// first to the last.
+        /// </summary>
         protected void ProcessingInLog(DynamicArray recordIds, string tradingPartnerId, int recordCount, string transactionType, string payloadId)
         {
             _log.LogEvent("\t" + transactionType + " file '" + ShortFileName + "' from trading partner '" + tradingPartnerId + "'"
