@@ -146,6 +146,23 @@ namespace HIPAAClaimStatusResponder.Tests
                 Assert.False(run.Enabled);
                 main.SetFile(TestSupport.RespTestFile("requests5010.276", dir));
                 Assert.True(run.Enabled);
+
+                // With no source for automatic responses chosen, a status typed by hand is still written.
+                Registry276.GetRegistryWrapper()["UseSourceTables"] = false;
+                File.Delete(response);
+                main.RunFile();
+                TestSupport.WhenWindowShown<Frm277CreateResponse>(dlg =>
+                {
+                    TestSupport.ControlNamed<ComboBox>(dlg, "cmbCategory").Text = "A2";
+                    TestSupport.ControlNamed<ComboBox>(dlg, "cmbStatus").Text = "1";
+                    TestSupport.ControlNamed<Button>(dlg, "btnOK").PerformClick();
+                });
+                grid.ClearSelection();
+                grid.Rows[0].Selected = true;
+                TestSupport.ControlNamed<Button>(main, "btnStartResp").PerformClick();
+                TestSupport.WhenWindowShown<FrmEdiEditor>(viewer => viewer.Close());
+                TestSupport.ControlNamed<Button>(main, "btnCrtRepFile").PerformClick();
+                Assert.Equal(new[] { "STC", "A2:1:PR", DateTime.Today.ToString("yyyyMMdd"), "", "150", "0" }, TestSupport.X12Segment(TestSupport.X12Segments(response), "STC"));
             }
         }
 

@@ -118,10 +118,9 @@ namespace HIPAAClaimStatusResponder.Classes
                 if (!_sql.LoadSourceCollections())
                 {
                     LogCS.Instance.LogEvent("Error loading Response Field Collections.");
-					return;
                 }
-                // Builds a new buffer so nothing from a prior interchange survives. If the load
-                // above fails, TransactionSet keeps its old value or stays null.
+                // Builds a new buffer so nothing from a prior interchange survives. A failed load
+                // above is only logged: a response typed by hand needs no source.
                 TransactionSet = new StringBuilder();
                 mitemInquiry.StringValue = InquiryRec.StringValue;
                 _tradingPartner = null;
