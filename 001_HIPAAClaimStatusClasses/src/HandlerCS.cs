@@ -437,7 +437,7 @@ namespace HIPAAClaimStatus.Classes
 			{
 				// Contacts are stored only while in the information source name loop; up to three
 				// name and number pairs.
-				if ( gstrLoopID == "2100A" )
+				if ( gstrLoopID == "2100A" || gstrLoopID == "2200A" )
 				{
 					gitemCSI.Field( (int) HipaaRecordCS.CommunicationNumberQualifier ).StringValue = Elements[ 1 ].DataAsString;
 
@@ -504,8 +504,8 @@ namespace HIPAAClaimStatus.Classes
 					if ( gstrLoopID == "2220D" ) gstrLoopID = "2200D";
 					else if ( gstrLoopID == "2220E" ) gstrLoopID = "2200E";
 
-					// continue with the data kept at the first TRN
-					gitemCSI = mitemTRN;
+					// continue with a copy of the data kept at the first TRN
+					gitemCSI = new DynamicArray( mitemTRN.StringValue );
 				}
 				else
 				{

@@ -104,9 +104,12 @@ namespace HIPAAClaimStatus.Classes
         {
             log.ErrorMessage(ex);
         }
-        // Reached only after an exception: the id counter returns to 1, the fonts are released and
-        // true ends printing rather than looping on a failing page.
+        // Reached only after an exception: the id counter, the continuation flag and the line
+        // position are reset, the fonts are released and true ends printing rather than looping
+        // on a failing page.
         _currentId = 1;
+        mClaimsNewPage = false;
+        ResetVariables();
         DisposeFonts();
         return true;
     }
@@ -205,7 +208,7 @@ namespace HIPAAClaimStatus.Classes
           oPrinter.DrawString(phone, _dataFont, _blackBrush, 70, _segmentHeight);
         oPrinter.DrawString("Email:", _labelFont, PaintBrush, 100, _segmentHeight);
         if (claimItem.Field(16).Locate("EM", out contactIndx, "AL"))
-          oPrinter.DrawString(claimItem.Value(17, contactIndx).StringValue, _labelFont, PaintBrush, 132, _segmentHeight);
+          oPrinter.DrawString(claimItem.Value(17, contactIndx).StringValue, _dataFont, _blackBrush, 132, _segmentHeight);
         _segmentHeight += 5;
 	    }
       

@@ -44,7 +44,7 @@ namespace HIPAAClaimStatus.Classes
         public override void BeginPrint()
         { ResetVariables();
             // STC indexes are 1-based, so 1 means "start from the first status composite".
-            _stcPos = 1;
+            _stcPos = _lineStcPos = 1;
             _headerIsPrinted = _claimStatusHeaderPrinted = false;
             // Each segment is retried on the next page until its Print returns true, so the order
             // here is the order on paper.
@@ -61,6 +61,7 @@ namespace HIPAAClaimStatus.Classes
         public override void EndPrint() { }
 
         private int _stcPos;
+        private int _lineStcPos = 1;
         bool _claimHeaderPrinted;
         bool _claimSTCPrinted;
         int _claimPos = 1;
@@ -150,7 +151,7 @@ namespace HIPAAClaimStatus.Classes
                     if (Phone != "") {   oPrinter.DrawString(Phone, _dataFont, _blackBrush, 70, _segmentHeight);  }
                       oPrinter.DrawString("Email:", _labelFont, PaintBrush, 100, _segmentHeight);
                    if (claimItem.Field(16).Locate("EM", out pPos, "AL")) {   
-                        oPrinter.DrawString(claimItem.Value(17, pPos).StringValue, _labelFont, PaintBrush, 132, _segmentHeight);    }
+                        oPrinter.DrawString(claimItem.Value(17, pPos).StringValue, _dataFont, _blackBrush, 132, _segmentHeight);    }
                     _segmentHeight += 5;
                 }
 
@@ -428,20 +429,21 @@ namespace HIPAAClaimStatus.Classes
             for (int i = _claimPos; i <= claimItem.Field(100).count; i++) {
                 if (!_claimHeaderPrinted) {
                     int j, rCount;
-                    oPrinter.DrawString($"Claim {i} Information", _headerFont, _blackBrush, 8, _segmentHeight);
-                    _segmentHeight += 5;
-                    var y1 = _segmentHeight;
                     rCount = claimItem.Value(38, i).count; int rCount1 = rCount;
 
                     var DOS = claimItem.Oconv("D4/", 63, i);
-                    // Reference pairs print two per row, so 5 reference values need ceil(5/2) = 3
-                    // units added to the base 5, plus 5 when a service date exists.
-                    var statementDates = 5 + (int)Math.Ceiling(rCount1 / 2d) + (DOS != "" ? 5 : 0);
+                    // The title and the trace number take 11 units and reference pairs print two
+                    // per row of 5, so 5 reference values need ceil(5/2) = 3 rows, 15 units, plus
+                    // 5 when a service date exists.
+                    var statementDates = 11 + 5 * (int)Math.Ceiling(rCount1 / 2d) + (DOS != "" ? 5 : 0);
                     if (CheckForNewPage(statementDates)) { _claimPos = i; return false; }
+                    oPrinter.DrawString($"Claim {i} Information", _headerFont, _blackBrush, 8, _segmentHeight);
+                    _segmentHeight += 5;
+                    var y1 = _segmentHeight;
 
                     _segmentHeight += 1;
                     oPrinter.DrawString("Trace Number:", _labelFont, PaintBrush, x1, _segmentHeight);
-                    oPrinter.DrawString(claimItem.Field(40).StringValue, _dataFont, _blackBrush, x12, _segmentHeight);
+                    oPrinter.DrawString(claimItem.Value(40, i).StringValue, _dataFont, _blackBrush, x12, _segmentHeight);
                     _headerIsPrinted = true;
 
                     for (j = 1; j <= rCount; j++) { var spot = (j - 1) % 2;
@@ -470,9 +472,10 @@ namespace HIPAAClaimStatus.Classes
                     var checkNumber = claimItem.Value(109, i).StringValue; var checkDate = claimItem.Oconv("D4/", 108, i);
                     var cCount = claimItem.Value(100, i).count;
                     
-                    // Estimate: 6 plus 13 for each status code, plus 5 when any payment or check
-                    // field exists. It may reserve more than is drawn.
-                    var rCount = 6 + cCount * 13; if (cStatus != "" || cStatusDate != "" || checkNumber != "" || checkDate != "") { rCount += 5; }
+                    // Estimate: 6 plus 13 for each status code, 5 for the payment row and 5 for the
+                    // check row when they exist, 10 for the total rows and 5 for each message line.
+                    var rCount = 16 + cCount * 13 + StringFunc.Split(claimItem.SubValue(111, i, 1).StringValue, 96).Length * 5;
+                    if (cStatus != "" || cStatusDate != "") { rCount += 5; }  if (checkNumber != "" || checkDate != "") { rCount += 5; }
                     if (CheckForNewPage(rCount)) { _claimPos = i; return false; }
 
                     var y1 = _segmentHeight;  _segmentHeight += 1;
@@ -587,7 +590,7 @@ namespace HIPAAClaimStatus.Classes
 
 			// Header information
 			if (!_headerIsPrinted) {  const int headerHeight = 39;  if (CheckForNewPage(headerHeight)) { _claimPos = claimIndex;  return false; }
-				oPrinter.DrawString("Claim Line Status Information", new Font("Arial", 10, FontStyle.Bold), _blackBrush, 8, _segmentHeight);
+				using (var titleFont = new Font("Arial", 10, FontStyle.Bold)) { oPrinter.DrawString("Claim Line Status Information", titleFont, _blackBrush, 8, _segmentHeight); }
 				_segmentHeight += 5;  _headerIsPrinted = true;
 			}
 			
@@ -651,9 +654,9 @@ namespace HIPAAClaimStatus.Classes
                 }
 
                 var lCount = claimItem.SubValue(120, claimIndex, lPos).count;
-                // Status composites for this line resume from _stcPos, which is shared with
-                // PaintSTC and reset there and in PaintClaim.
-                for (var lCatPos = _stcPos; lCatPos <= lCount; lCatPos++)
+                // Status composites for this line resume from _lineStcPos, which is kept apart from
+                // the _stcPos of PaintSTC and reset when the line is done.
+                for (var lCatPos = _lineStcPos; lCatPos <= lCount; lCatPos++)
                 {
                     var y2 = _segmentHeight;
                     var categoryCode1 = claimItem.TextValue(126, claimIndex, lPos, lCatPos).StringValue;
@@ -675,7 +678,7 @@ namespace HIPAAClaimStatus.Classes
                         // Before breaking, the outlines are closed around what was drawn of this
                         // line so far on this page.
                         oPrinter.DrawRectangle(DrawPen, x2, y1, 195, y2 - y1 - 1);  oPrinter.DrawRectangle(DrawPen, x1, y1, 200, y2 - y1 - 1);
-                        _claimPos = claimIndex;  _currentPosition = lPos;  _stcPos = lCatPos;  return false;
+                        _claimPos = claimIndex;  _currentPosition = lPos;  _lineStcPos = lCatPos;  return false;
                     }
                     var y3 = _segmentHeight - 1;
 
@@ -708,10 +711,9 @@ namespace HIPAAClaimStatus.Classes
                     oPrinter.DrawRectangle(DrawPen, x2, y3, 195, _segmentHeight - y3 - 1);
                 }
                 oPrinter.DrawRectangle(DrawPen, x2, y1, 195, _segmentHeight - y1); oPrinter.DrawRectangle(DrawPen, x1, y1, 200, _segmentHeight - y1);
-                _lineHeaderIsPrinted = false;
+                _lineHeaderIsPrinted = false;  _lineStcPos = 1;
             }
-            // The line has finished, so the next claim starts at its first line. _stcPos is left
-            // as it is.
+            // The line has finished, so the next claim starts at its first line.
             _segmentHeight += 3;    _currentPosition = 1;   return true;
         }
 

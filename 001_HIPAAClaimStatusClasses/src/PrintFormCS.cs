@@ -92,8 +92,8 @@ namespace HIPAAClaimStatus.Classes
 
     protected void Initialize()
     {
-      // Fonts are made only once per print run; DisposeFonts releases them but leaves the fields
-      // set, so Initialize will not recreate them.
+      // Fonts are made only once per print run; DisposeFonts releases them and clears the fields,
+      // so the next run makes them again.
       if (_headerFont != null)
         return;
 
@@ -114,6 +114,7 @@ namespace HIPAAClaimStatus.Classes
         _labelFont.Dispose();
       if (_dataFont != null)
         _dataFont.Dispose();
+      _headerFont = _labelFont = _dataFont = null;
     }
     protected Int64 _currentId = 1;
     protected Int32 _currentPosition = 1;
@@ -160,8 +161,10 @@ namespace HIPAAClaimStatus.Classes
                         : isResponse ? "Response" 
                         : "Request";
         Int32 xPos = isCA ? 45 : 65;
-        oPrinter.DrawString("Claim Status "+ status + " Information", new Font("Arial", 16, FontStyle.Bold), PaintBrush, xPos, 6);
-        oPrinter.DrawLine(new Pen(PaintBrush, 1), 8, 15, 208, 15);
+        using (Font titleFont = new Font("Arial", 16, FontStyle.Bold))
+          oPrinter.DrawString("Claim Status "+ status + " Information", titleFont, PaintBrush, xPos, 6);
+        using (Pen linePen = new Pen(PaintBrush, 1))
+          oPrinter.DrawLine(linePen, 8, 15, 208, 15);
         _segmentHeight = 18;
 
         if (shortFileName != "")

@@ -69,13 +69,14 @@ namespace HIPAAClaimStatus.Classes
         /// <summary>
         /// Values that parse as long are left unquoted so numeric ID columns compare as numbers,
         /// and anything else becomes a quoted, escaped literal. For example "42" stays 42 and "A'1"
-        /// becomes 'A''1'. An empty or null value is returned unchanged, which leaves an empty spot
-        /// in the SQL text.
+        /// becomes 'A''1'. An empty or null value becomes NULL.
         /// </summary>
         private static string ToSqlValue(string value)
         {
             long number;
-            if (string.IsNullOrEmpty(value) || long.TryParse(value, out number))
+            if (string.IsNullOrEmpty(value))
+                return "NULL";
+            if (long.TryParse(value, out number))
                 return value;
 
             return "'" + value.Replace("'", "''") + "'";
@@ -426,9 +427,9 @@ namespace HIPAAClaimStatus.Classes
             {
                 LogCS.Instance.ErrorMessage(ex);
                 LogCS.Instance.LogEvent(id + " not deleted from database" + ex.Message);
+                return false;
             }
 
-            // Returns true even when a delete throws; the failure is only logged.
             return true;
         }
 
@@ -437,7 +438,7 @@ namespace HIPAAClaimStatus.Classes
             string commaID = "";
             // Numeric ids are joined unquoted and others quoted. For example ["1","2"] gives
             // "1,2". An empty list gives "IN ()", which the database rejects, and the catch then
-            // logs the error.
+            // logs the error and returns false.
             foreach (string id in ids)
                 commaID += ToSqlValue(id) + ",";
 
@@ -460,6 +461,7 @@ namespace HIPAAClaimStatus.Classes
             {
                 LogCS.Instance.ErrorMessage(ex);
                 LogCS.Instance.LogEvent(commaID + " not deleted from database" + ex.Message);
+                return false;
             }
 
             return true;
@@ -478,7 +480,9 @@ namespace HIPAAClaimStatus.Classes
                 string cmd = "SELECT " + _headerFields + " FROM " + ClaimStatusTableName +
                     " where " + (needUpdateCmd ? "ID = " + ToSqlValue(id) : "1=0");
 
-                // create select command to select records
+                // create select command to select records; the ones of an earlier record are released
+                _claimAdapter?.Dispose();
+                _command?.Dispose();
                 _command = provider.CreateCommand();
                 if (_command != null)
                 {
@@ -625,10 +629,11 @@ namespace HIPAAClaimStatus.Classes
                 string msg = "Error while updating table '" + ClaimStatusTableName + "'" + Environment.NewLine;
                 msg += "Error: " + ex.Message + " in method 'WriteHeader'" + Environment.NewLine + Environment.NewLine;
 
-                // Cancel rethrows to the caller's catch. OK returns true, so details are still
-                // written using whatever _claimId holds.
+                // Cancel rethrows to the caller's catch. OK returns false, so the details of this
+                // claim are not written and the next claim goes on.
                 if (LogCS.Instance.LogEvent(msg, MessageBoxButtons.OKCancel, MessageBoxIcon.Stop) == DialogResult.Cancel)
                     throw;
+                return false;
             }
 
             return true;
@@ -888,10 +893,10 @@ namespace HIPAAClaimStatus.Classes
 
                 // STC5 
                 if (i == 1)
-                    WriteInRow(row, sti + "StatusMessage", Claim.SubValue(111, i, 1).StringValue);
+                    WriteInRow(row, sti + "StatusMessage", Claim.SubValue(111, claimIndex, 1).StringValue);
 
                 if (i == 1)
-                    WriteInRow(row, "PaymentMethod", Claim.SubValue(107, i, 1).StringValue);
+                    WriteInRow(row, "PaymentMethod", Claim.SubValue(107, claimIndex, 1).StringValue);
 
                 // Extra category/status/entity groups past the first go to AddStatus1, AddStatus2
                 // and so on. For example a count of 3 writes suffixes 1 and 2.
@@ -939,6 +944,8 @@ namespace HIPAAClaimStatus.Classes
             {
                 // create select command to select records
                 DbCommand selectCmd;
+                _benefitsAdapter?.SelectCommand?.Dispose();
+                _benefitsAdapter?.Dispose();
                 selectCmd = provider.CreateCommand();
                 if (selectCmd != null)
                 {

@@ -206,6 +206,7 @@ namespace HIPAAClaimStatus.Classes
         {
             tvwHeader.Visible = false;
             tvwHeader.Nodes.Clear();
+            _headerResponseNodes.Clear();
             tvwHeader.SuspendLayout();
             TreeNode treeNodeHeader = tvwHeader.Nodes.Add("Header", "Header Data");
             treeNodeHeader.Nodes.Add("TradingPartnerID", "TradingPartnerID");
@@ -366,7 +367,7 @@ namespace HIPAAClaimStatus.Classes
             treeNodeClaim.Nodes.Add("ServiceDateFrom", "ServiceDateFrom");
             treeNodeClaim.Nodes.Add("ServiceDateTo", "ServiceDateTo");
             // Must run after every section is added so the Response group lands last, and before
-            // ShowTreeViewClaimHeaderResponse, which acts on what it leaves tracked.
+            // ShowTreeViewClaimHeaderResponse, which acts on every tracked node.
             FillResponseTreeNode(tvwHeader);
             ShowTreeViewClaimHeaderResponse(showResponseFields);
 
@@ -378,19 +379,11 @@ namespace HIPAAClaimStatus.Classes
         }
 
         /// <summary>
-        /// Rebuilds the header's Response group and restarts the list of tracked response nodes. It
-        /// must run after all AddHeaderResponseNode calls in a fill, because those nodes were added
-        /// to the list first and clearing the list here would drop them. The Clear keeps one fill's
-        /// nodes from piling up on top of the previous fill's.
+        /// Rebuilds the header's Response group and adds it to the tracked response nodes, after
+        /// the payer, receiver and provider response fields of the same fill.
         /// </summary>
         private void FillResponseTreeNode(TreeView tvwHeader)
         {
-            // Clears the tracked list that AddHeaderResponseNode has already filled during this
-            // same fill call, which throws away the payer, receiver and provider response entries
-            // just added. Only the Response group registered at the end of this method stays
-            // tracked.
-            _headerResponseNodes.Clear();
-
             TreeNode treeNodePayer = tvwHeader.Nodes.Add("Response", "Response");
             HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "StatusCategory", false);
             HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "Status", false);
@@ -461,6 +454,7 @@ namespace HIPAAClaimStatus.Classes
         {
             tvwHeader.Visible = false;
             tvwHeader.Nodes.Clear();
+            _headerResponseNodes.Clear();
             tvwHeader.SuspendLayout();
 
             TreeNode treeNodeHeader = tvwHeader.Nodes.Add("Header", "Header Data");

@@ -225,8 +225,9 @@ namespace HIPAAClaimStatus.Classes
                 // Get the details
                 _command.CommandText = "Select * from " + StatusDetailsTableName + " where ClaimID ='" + SqlQuote(ID) + "'";
 
-                // A new adapter is created here, and the first one is not disposed. Only the last
-                // adapter is released in finally.
+                // The header's adapter is released before the details get their own, which is
+                // released in finally.
+                _adapter.Dispose();
                 _adapter = provider.CreateDataAdapter();
                 if (_adapter == null)
                 {
@@ -346,6 +347,7 @@ namespace HIPAAClaimStatus.Classes
                     // Get the details
                     _command.CommandText = "SELECT * FROM " + StatusDetailsTableName + " where ClaimID ='" + SqlQuote(dt.Rows[claimIndex]["ID"]?.ToString()) + "'";
 
+                    _adapter.Dispose();
                     _adapter = provider.CreateDataAdapter();
                     if (_adapter == null)
                     {
@@ -353,8 +355,9 @@ namespace HIPAAClaimStatus.Classes
                         return null;
                     }
                     _adapter.SelectCommand = _command;
-                    // details is reassigned on every pass. Only the final table is disposed in
-                    // finally.
+                    // details is reassigned on every pass, the earlier table released first. The
+                    // final table is disposed in finally.
+                    details?.Dispose();
                     details = new DataTable();
                     _adapter.Fill(details);
 
@@ -626,7 +629,7 @@ namespace HIPAAClaimStatus.Classes
             pos = WriteClaimInfoREF(Claim, row, "XZ", "PharmacyPrescriptionNo", claimIndex, pos);
             pos = WriteClaimInfoREF(Claim, row, "D9", "ClaimNo", claimIndex, pos);
 
-            Iconv(row, "ClaimCharges", Claim, "MR2", 65);
+            Iconv(row, "ClaimCharges", Claim, "MR2", 65, claimIndex);
             Iconv(row, "ServiceDateFrom", Claim, "D", 63, claimIndex);
             Iconv(row, "ServiceDateTo", Claim, "D", 64, claimIndex);
 

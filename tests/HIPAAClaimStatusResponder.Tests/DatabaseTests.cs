@@ -110,6 +110,36 @@ namespace HIPAAClaimStatusResponder.Tests
         }
 
         [Fact]
+        public void AResponseOfTwoClaimsIsStoredAndReadBackClaimByClaim()
+        {
+            TestSupport.UseTestDatabase();
+            TestSupport.SelectAllRequestFields(true);
+            var response = TestSupport.Response();
+            response.Field(11).StringValue = "08";
+            response.Field(12).StringValue = "RESP0001";
+            response.TextValue(100, 2, 1, 1).StringValue = "A1";
+            response.SubValue(111, 1, 1).StringValue = "FIRST MESSAGE";
+            response.SubValue(111, 2, 1).StringValue = "SECOND MESSAGE";
+            response.SubValue(107, 1, 1).StringValue = "CHK";
+            response.SubValue(107, 2, 1).StringValue = "ACH";
+            var export = new SqlExportCS(true);
+            Assert.True(export.Initialize(""));
+            Assert.True(export.WriteSQLClaimRecord(response, "", "005010X212", false));
+
+            // The state is changed even when there is no response id to store.
+            export.UpdateResponseInfoInRequest("RESP0001", RequestStatus.ResponseReceived, "");
+            var rows = TestSupport.Query("SELECT * FROM EDI_ClaimStatusHeader ORDER BY ID").Rows.Cast<DataRow>().ToList();
+            Assert.Equal(new object[] { "FIRST MESSAGE", "SECOND MESSAGE" }, rows.Select(r => r["StatusMessage"]));
+            Assert.Equal(new object[] { "CHK", "ACH" }, rows.Select(r => r["PaymentMethod"]));
+            Assert.All(rows, r => Assert.Equal((int)RequestStatus.ResponseReceived, r["SendState"]));
+
+            export.UpdateResponseInfoInRequest("RESP0001", RequestStatus.ResponseReceived, export.ClaimID);
+            TestSupport.Execute("UPDATE EDI_ClaimStatusHeader SET ClaimCharges = ID * 10");
+            DynamicArray stored = new SqlToArrayCS().GetResponsesFromSQLByResponseId(export.ClaimID);
+            Assert.Equal("10.00|20.00", stored.Oconv("MR2", 65, 1) + "|" + stored.Oconv("MR2", 65, 2));
+        }
+
+        [Fact]
         public void DatabaseModeListsRequestsByLimitAndPeriodWithLoadMore()
         {
             ExportTestFile();
@@ -158,6 +188,12 @@ namespace HIPAAClaimStatusResponder.Tests
                 Invoke(setup, "CmdTest_Click");
                 Assert.True(setup.cmdSaveExport.Enabled);
                 Invoke(setup, "CmdSaveExport_Click");
+
+                // Without Save Response the payer, receiver and provider response fields go too.
+                Find<CheckBox>(setup, "chkSaveResponse").Checked = false;
+                Invoke(setup, "ChkSaveResponse_CheckStateChanged");
+                Assert.Empty(setup.tvwHeader.Nodes.Find("PayerContact", true));
+                Assert.Empty(setup.tvwHeader.Nodes.Find("ReceiverTotalAcceptedQty", true));
             }
 
             string written = log();

@@ -219,7 +219,7 @@ namespace HIPAAClaimStatusResponder.Tests
                 "HL*6*4*23", "NM1*QC*1*DEP2", "TRN*1*T2",
                 "HL*7*1*21*1", "NM1*41*2*RECEIVER 2*****46*R2",
                 "HL*8*7*19*1", "NM1*1P*2*PROVIDER 2*****XX*P2",
-                "HL*9*8*22*0", "NM1*IL*1*SUB2****MI*S2", "TRN*1*T3", "TRN*1*T4"));
+                "HL*9*8*22*0", "NM1*IL*1*SUB2****MI*S2", "TRN*1*T3", "TRN*1*T4", "AMT*T3*40", "TRN*1*T5"));
 
             new Handler276().Parse(file);
 
@@ -228,14 +228,16 @@ namespace HIPAAClaimStatusResponder.Tests
             {
                 var r = new DynamicArray(pair.Value);
                 rows.Add(string.Join("|", F(r, HipaaRecordCS.ObjectInfo, 2), F(r, HipaaRecordCS.ICR_Info, 3), F(r, HipaaRecordCS.IPR_Info, 3),
-                    F(r, HipaaRecordCS.SubLastName), F(r, HipaaRecordCS.DepLastName), F(r, HipaaRecordCS.PAT_RequestReason), F(r, HipaaRecordCS.TraceNumber)));
+                    F(r, HipaaRecordCS.SubLastName), F(r, HipaaRecordCS.DepLastName), F(r, HipaaRecordCS.PAT_RequestReason), F(r, HipaaRecordCS.TraceNumber), r.Oconv("MR2", 65)));
             }
             Assert.Equal(new[]
             {
-                "PAYER A|RECEIVER 1|PROVIDER 1|SUB1|DEP1||T1",
-                "PAYER A|RECEIVER 1|PROVIDER 1|SUB1|DEP2||T2",
-                "PAYER A|RECEIVER 2|PROVIDER 2|SUB2||Y|T3",
-                "PAYER A|RECEIVER 2|PROVIDER 2|SUB2||Y|T4"
+                "PAYER A|RECEIVER 1|PROVIDER 1|SUB1|DEP1||T1|",
+                "PAYER A|RECEIVER 1|PROVIDER 1|SUB1|DEP2||T2|",
+                "PAYER A|RECEIVER 2|PROVIDER 2|SUB2||Y|T3|",
+                "PAYER A|RECEIVER 2|PROVIDER 2|SUB2||Y|T4|40.00",
+                // The third claim of a subject starts again from the subject, not from the second claim.
+                "PAYER A|RECEIVER 2|PROVIDER 2|SUB2||Y|T5|"
             }, rows);
         }
     }

@@ -78,6 +78,43 @@ namespace HIPAAClaimStatusResponder.Tests
         }
 
         [Fact]
+        public void EachClaimPrintsItsOwnTraceNumberAndEveryLineStatusOnceAfterAFailedRun()
+        {
+            Registry276.GetRegistryWrapper();
+            string pdf = Path.Combine(TestSupport.NewFolder(), "response.pdf");
+            var form = new PrintForm277("responses.277");
+            // A run that fails releases the fonts; the next run makes them again.
+            form.SetRecordSet(new System.Collections.Generic.Dictionary<long, string>());
+            PrintForms.SaveAsPdf(form, pdf);
+
+            var response = TestSupport.Response();
+            response.Value(40, 2).StringValue = "TRACE-TWO";
+            response.TextValue(100, 2, 1, 1).StringValue = "A1";
+            // The statuses of the first claim's line run onto a second page.
+            for (int status = 2; status <= 9; status++)
+                response.TextValue(120, 1, 1, status).StringValue = "F2";
+            form.SetRecord(response, 1);
+            using (var page = new System.Drawing.Bitmap(850, 1100))
+            using (var graphics = System.Drawing.Graphics.FromImage(page))
+            {
+                var bounds = new System.Drawing.Rectangle(0, 0, 850, 1100);
+                var args = new System.Drawing.Printing.PrintPageEventArgs(graphics, bounds, bounds, null);
+                form.BeginPrint(null, null);
+                int printed = 0;
+                do { form.PrintPage(null, args); printed++; } while (args.HasMorePages);
+                Assert.Equal(2, printed);
+            }
+            PrintForms.SaveAsPdf(form, pdf);
+
+            var pages = TestSupport.PdfPageTexts(pdf);
+            var strings = pages.SelectMany(p => p.Split('\n')).ToList();
+            Assert.Contains("TRACE-SUB9", strings);
+            Assert.Contains("TRACE-TWO", strings);
+            Assert.Contains("Claim 2 Information", strings);
+            Assert.Equal(9, strings.Count(t => t == "a. Line Category:"));
+        }
+
+        [Fact]
         public void PrintFormsPreviewsEveryParsedRequest()
         {
             Assert.Equal(2, RunFile("01000", TestSupport.NewFolder()));
