@@ -4,10 +4,12 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using DynamicArrayNamespace;
 using EDI_Exchange.Classes;
 using HIPAAClaimStatus.Classes;
 using HIPAAClaimStatusResponder.Classes;
 using HIPAAUtilities;
+using HIPAAUtilities.Database;
 using Xunit;
 
 namespace HIPAAClaimStatusResponder.Tests
@@ -193,6 +195,35 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.Contains(segments, s => string.Join("*", s) == "STC*F2:88:PR*20240310");
             // A claim of one service date keeps that date, not its status date.
             Assert.Contains(segments, s => string.Join("*", s) == "DTP*472*D8*20240201");
+        }
+
+        [Fact]
+        public void WithBothSourcesChosenTheClaimSearchUsesTheClaimMasterTables()
+        {
+            TestSupport.Licensed();
+            string dir = TestSupport.UseResponseSettings();
+            TestSupport.Execute("DROP TABLE IF EXISTS EDI_Claims");
+            TestSupport.Execute("CREATE TABLE EDI_Claims (ID INT, ClaimNo VARCHAR(30), BillProvID VARCHAR(30), TypeOfBill VARCHAR(10), Amount DECIMAL(12,2),"
+                + " ServiceDateFrom VARCHAR(10), ServiceDateTo VARCHAR(10))");
+            TestSupport.Execute("INSERT INTO EDI_Claims VALUES (7, 'PCN001', '1234567893', '111', 150, '01/01/2024', '01/02/2024')");
+            Registry276 reg = Registry276.GetRegistryWrapper();
+            reg["UseClaimMasterTables"] = true;
+            reg["ResponseClaimHeader"] = "EDI_Claims";
+            reg["ResponseClaimDetail"] = "EDI_ClaimDetail";
+            using (var header = new TreeView())
+            {
+                new SqlFieldsCS(false).FillTreeViewResponseCMHeader(header);
+                SQLSetupUtil.SelectAll(header);
+                reg.SetFieldInArray("ResponseClaimFields", SQLSetupUtil.CheckedNodesInArrays(header));
+            }
+            var parse = new Command276 { Path = TestSupport.RespTestFile("requests5010.276", dir), NeedToShowOnScreen = true };
+            Assert.True(parse.Initialize());
+            parse.Execute();
+
+            // The first request has no D9 reference, so its EJ reference is the claim number.
+            DataTable found = new SqlToArray277().FindClaims(new DynamicArray(HandlerCS.colCSI[1]));
+
+            Assert.Equal(7, found.Rows.Cast<DataRow>().Single()["ID"]);
         }
 
         [Fact]

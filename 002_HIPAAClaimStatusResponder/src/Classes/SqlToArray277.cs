@@ -178,10 +178,10 @@ namespace HIPAAClaimStatusResponder.Classes
                 return false;
             }
 
-            // Both checks always run. Each returns true when its own source is not enabled. If
-            // both options are set, the source check runs last, so its table names replace the
-            // claim-master ones.
-            return CheckSettings837() && CheckSettingsSource();
+            // Each check returns true when its own source is not enabled. If both options are
+            // set, claim-master tables take precedence, as in Initialize, so the source check is
+            // skipped and its table names do not replace the claim-master ones.
+            return CheckSettings837() && (_reg.BooleanValue("UseClaimMasterTables") || CheckSettingsSource());
         }
 
         protected bool CheckSettings837()
