@@ -1107,8 +1107,8 @@ namespace HIPAAClaimStatusResponder
 
                 if (!_wizard.Tables.Exists(r => r.TableName == txtSourceHeader.Text))
                 {
-                    _wizard.Tables.Add(new DbTable(txtSourceHeader.Text, txtSourceHeader.Text, "Response Claim Header", "ClaimStatusSourceHeader", "ResponseClaimFields"));
-                    _wizard.Tables.Add(new DbTable(txtSourceDetail.Text, txtSourceDetail.Text, "Response Claim Details", "ClaimStatusSourceHeader", "ResponseClaimDetailFields"));
+                    _wizard.Tables.Add(new DbTable(txtSourceHeader.Text, txtSourceHeader.Text, "Response Claim Header", "ResponseClaimHeader", "ResponseClaimFields"));
+                    _wizard.Tables.Add(new DbTable(txtSourceDetail.Text, txtSourceDetail.Text, "Response Claim Details", "ResponseClaimDetail", "ResponseClaimDetailFields"));
                 }
             }
         }

@@ -257,6 +257,11 @@ namespace HIPAAClaimStatusResponder.Tests
                 Button next = TestSupport.Descendants(wizard).OfType<Button>().Single(b => b.Text == "Next >");
 
                 next.PerformClick();
+                // The claim-master choice gives the wizard its tables under their own keys; Back, and the source tables are chosen.
+                TestSupport.Descendants(wizard).OfType<RadioButton>().Single(r => r.Text.Contains("claim-master")).Checked = true;
+                next.PerformClick();
+                Assert.Equal(new[] { "ResponseClaimHeader", "ResponseClaimDetail" }, wizard.Tables.Skip(2).Select(t => t.RegistryKey));
+                TestSupport.Descendants(wizard).OfType<Button>().Single(b => b.Text == "< Back").PerformClick();
                 TestSupport.Descendants(wizard).OfType<RadioButton>().Single(r => r.Text.Contains("source tables")).Checked = true;
                 next.PerformClick();
                 next.PerformClick();
