@@ -200,7 +200,7 @@ namespace HIPAAClaimStatusResponder
         /// Browsing starts at the saved Outbox, or at the current directory when none is saved. A
         /// cancelled dialog returns "".
         /// </summary>
-        protected string GetFolderPath()
+        protected string GetFolderPath(bool outbox)
         {
             using (FolderBrowserDialog folderDlg = new FolderBrowserDialog
             {
@@ -214,9 +214,9 @@ namespace HIPAAClaimStatusResponder
                     return "";
                 }
 
-                // The choice is written to the registry as soon as the dialog is confirmed,
+                // A response folder is written to the registry as soon as the dialog is confirmed,
                 // whether or not Save follows.
-                _reg["Outbox"] = folderDlg.SelectedPath;
+                if (outbox) _reg["Outbox"] = folderDlg.SelectedPath;
                 FolderName = folderDlg.SelectedPath;
             }
 
@@ -298,9 +298,9 @@ namespace HIPAAClaimStatusResponder
         {
             try
             {
-                // Cancelling the dialog returns "", which replaces the current text.
-                FolderName = GetFolderPath();
-                txtDirResFile.Text = FolderName;
+                // Cancelling the dialog returns "", which leaves the current text.
+                FolderName = GetFolderPath(true);
+                if (FolderName != "") txtDirResFile.Text = FolderName;
             }
             catch (Exception exception)
             {
@@ -312,8 +312,8 @@ namespace HIPAAClaimStatusResponder
         {
             try
             {
-                FolderName = GetFolderPath();
-                txtMovedFileDir.Text = FolderName;
+                FolderName = GetFolderPath(false);
+                if (FolderName != "") txtMovedFileDir.Text = FolderName;
             }
             catch (Exception exception)
             {

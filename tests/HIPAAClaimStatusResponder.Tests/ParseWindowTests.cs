@@ -108,8 +108,21 @@ namespace HIPAAClaimStatusResponder.Tests
                 {
                     Assert.Equal(choice == "optLeave", Find<CheckBox>(frm, box).Checked);
                 }
+                // A processed folder browsed for (the dialog's first folder), then the form closed unsaved.
+                if (choice == "optLeave")
+                {
+                    TestSupport.WhileDialog<Form>(Find<Button>(frm, "btnBrowse").PerformClick, dialog =>
+                    {
+                        TreeView folders = TestSupport.Descendants(dialog).OfType<TreeView>().Single();
+                        folders.SelectedNode = folders.Nodes[0];
+                        TestSupport.Descendants(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    });
+                    Assert.NotEqual(processed, Find<TextBox>(frm, "txtMovedFileDir").Text);
+                }
                 frm.Close();
             }
+            // The response folder stays as saved.
+            Assert.Equal(Path.Combine(dir, "outbox"), Registry276.GetRegistryWrapper().RegistryValue("Outbox"));
 
             // Without "show on screen" the run ends by leaving, moving or deleting the file.
             string file = ParseTests.WriteFile(ParseTests.X12("005010X212", ParseTests.Requests5010), dir);
