@@ -90,10 +90,13 @@ namespace HIPAAClaimStatusResponder.Tests
                 Assert.Equal(new[] { "Id", "TradingPartnerID", "ClaimNo", "ClaimID" },
                     TestSupport.FieldNodes(header).Concat(TestSupport.FieldNodes(detail)).Where(n => n.ForeColor == Color.Red).Select(n => n.Name));
 
+                // An unsaved change stays through showing the selected fields only and back.
+                header.Nodes.Find("PayerName", true).Single().Checked = false;
                 setup.chkSelectedOnly.Checked = true;
-                Assert.Equal(new[] { "Id", "TradingPartnerID", "PayerName", "ClaimNo" }, TestSupport.FieldNodes(header).Select(n => n.Name));
+                Assert.Equal(new[] { "Id", "TradingPartnerID", "ClaimNo" }, TestSupport.FieldNodes(header).Select(n => n.Name));
                 setup.chkSelectedOnly.Checked = false;
                 Assert.Contains("SubscriberName", TestSupport.FieldNodes(header).Select(n => n.Name));
+                Assert.Equal(new[] { "Id", "TradingPartnerID", "ClaimNo" }, Checked(header));
 
                 TestSupport.Find<Button>(setup, "btnSelectNoHeader").PerformClick();
                 Assert.Equal(new[] { "Id", "TradingPartnerID", "ClaimNo" }, Checked(header));

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace HIPAAClaimStatusResponder.DataImport
@@ -243,10 +244,12 @@ namespace HIPAAClaimStatusResponder.DataImport
                 ShowOnlySelectedFields();
                 return;
             }
-            // Rebuilds both trees from _fields, because filtering removed nodes. The selection is
-            // then re-applied from what _reg holds.
+            // Rebuilds both trees from _fields, because filtering removed nodes. The selection
+            // shown before, saved or not, is then applied again.
+            TreeNode[] header = tvwHeader.Nodes.Cast<TreeNode>().ToArray(), detail = tvwDetail.Nodes.Cast<TreeNode>().ToArray();
             FillTreeView();
-            CheckSelectedFields();
+            CheckAsShown(tvwHeader.Nodes, header);
+            CheckAsShown(tvwDetail.Nodes, detail);
             ExpandTreeForRequiredFields(tvwHeader);
             ExpandTreeForRequiredFields(tvwDetail);
         }
@@ -274,6 +277,20 @@ namespace HIPAAClaimStatusResponder.DataImport
             else
             {
                 e.Node.Parent.Checked = true;
+            }
+        }
+
+        /// <summary>
+        /// Checks each node as its namesake among shown was. A node not among them had been
+        /// filtered out as unchecked.
+        /// </summary>
+        private static void CheckAsShown(TreeNodeCollection nodes, IEnumerable<TreeNode> shown)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                TreeNode before = shown.FirstOrDefault(n => n.Name == node.Name);
+                node.Checked = before != null && before.Checked;
+                CheckAsShown(node.Nodes, before == null ? new TreeNode[0] : before.Nodes.Cast<TreeNode>());
             }
         }
 
