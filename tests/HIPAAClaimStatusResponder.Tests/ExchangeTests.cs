@@ -101,7 +101,7 @@ namespace HIPAAClaimStatusResponder.Tests
                 // Behind the licence, too few items are logged as an error, which makes the exit code -1.
                 TestSupport.Licensed();
                 var log = TestSupport.WatchLog();
-                CommandLine("soap,in.276,DebugMode:False");
+                CommandLine("soap, in.276, DebugMode:False");
                 CommandLine("in.276");
                 Assert.False(LogUtil.DebugMode);
                 Assert.Equal(2, log().Split(new[] { "Not enough parameters in command." }, StringSplitOptions.None).Length - 1);
@@ -124,7 +124,7 @@ namespace HIPAAClaimStatusResponder.Tests
             var log = TestSupport.WatchLog();
 
             CommandLine("soap," + Path.Combine(Data, "accepted.999") + ",P-1,999");
-            CommandLine("soap," + Path.Combine(Data, "rejected.999") + ",P-2,999");
+            CommandLine("soap, " + Path.Combine(Data, "rejected.999") + ", P-2, 999");
 
             DataTable rows = TestSupport.Query("SELECT AckStatus, AckFile FROM TRANS_LOG ORDER BY ID");
             Assert.Equal("Accepted", rows.Rows[0]["AckStatus"]);
