@@ -126,7 +126,7 @@ namespace HIPAAClaimStatusResponder.DataImport
                     HIPAAMessageBox.ShowError("Selected file has invalid fields", "Warning");
                     return;
                 }
-                ImportData(excelData);
+                if (!ImportData(excelData)) return;
                 HIPAAMessageBox.ShowInformation("Data import process has completed", "Process Status");
                 Hide();
                 var frmStatus = new Frm276ExcelImportStatus(excelData);
@@ -183,12 +183,12 @@ namespace HIPAAClaimStatusResponder.DataImport
             return true;
         }
 
-        private void ImportData(DataSet ds) {
+        private bool ImportData(DataSet ds) {
             var db = new DatabaseCS();
             if (!db.OpenDataConnection(false))
             {
                 HIPAAMessageBox.ShowError("No connection with database", "");
-                return;
+                return false;
             }
 
             var dtHeader = ds.Tables[HEADER_TABLE_NAME];
@@ -239,6 +239,7 @@ namespace HIPAAClaimStatusResponder.DataImport
                 }
             }
             db.CloseConnection();
+            return true;
         }
 
         private void SetFailedStatusToClaimDetail(DataSet ds, string ID)
