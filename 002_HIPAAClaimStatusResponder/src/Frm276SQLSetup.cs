@@ -667,9 +667,14 @@ namespace HIPAAClaimStatusResponder
                     return;
                 }
 
-                testDatabase.OpenDataConnection(false);
+                if (!testDatabase.OpenDataConnection(false))
+                {
+                    HIPAAMessageBox.ShowError("Error has occurred while establishing connection", "Error");
+                    return;
+                }
 
                 TestFields(testDatabase);
+                testDatabase.CloseSQLConnection();
             }
             catch (Exception err)
             {
