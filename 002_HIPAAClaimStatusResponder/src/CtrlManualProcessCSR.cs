@@ -398,13 +398,19 @@ namespace HIPAAClaimStatusResponder
             {
                 if (_sqlDoesNotWork)
                     return 0;
-                // The count applies only the period and ResponseFlag filters, not the send-state
-                // filter, so _totalRowCount can exceed what the page query returns.
+                // The count applies the period, send-state and ResponseFlag filters of the page
+                // query, so _totalRowCount matches what the pages return.
                 var queryCount = "SELECT Count(ID) FROM " + headerTable;
                 var and1 = false;
                 if (chkPeriod.Checked)
                 {
                     queryCount += " WHERE " + _db.DatePeriod(DatabaseCS.mDictClaimTable["ProcessDate"], dtpQueryStart.Value, dtpQueryEnd.Value);
+                    and1 = true;
+                }
+                if (chkStatus.Checked)
+                {
+                    var statusColumn = _db.QuatName(DatabaseCS.mDictClaimTable["SendState"]);
+                    queryCount += (and1 ? " AND " : " WHERE ") + "(" + statusColumn + " IS NULL OR " + statusColumn + "< " + ((int)ResponseStatus.Sent) + ")";
                     and1 = true;
                 }
                 queryCount += (and1 ? " AND " : " WHERE ") + "ResponseFlag IS NULL";
