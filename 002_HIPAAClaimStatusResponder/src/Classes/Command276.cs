@@ -327,7 +327,7 @@ namespace HIPAAClaimStatusResponder.Classes
             if (_stopFlag) return;
 
             // Counts are logged and recorded only for files parsed without errors. The exporter is
-            // finished only in that case.
+            // finished for every file in EndWorkWithFile.
             if (_hndl != null && !_hndl.ErrorsInFile && NeedToExportToDb && _sqlExp != null)
             {
                 
@@ -341,8 +341,6 @@ namespace HIPAAClaimStatusResponder.Classes
                             LogCS.Instance.LogEvent("\t" + _sqlExp.UpdateRecordCount.ToString() + " Claim Status Request Record" + (_sqlExp.UpdateRecordCount == 1 ? " has" : "s have") + " been updated in database");
                         ProcessingInLog(_sqlExp.RecordIDs, _hndl.TraidingPartnerID, _sqlExp.NewRecordsCount + _sqlExp.UpdateRecordCount, "276", PayloadID);                        
                     }                
-
-                _sqlExp.Finish();
             }
 
             EndWorkWithFile();
@@ -354,6 +352,7 @@ namespace HIPAAClaimStatusResponder.Classes
         {            
             if(_hndl != null)
                 tempCounter = _hndl.RecordCounter;
+            _sqlExp?.Finish();
             if (!NeedToShowOnScreen)
             {
                 // The file is deleted or moved only when not showing on screen and only if the
