@@ -212,10 +212,7 @@ namespace HIPAAClaimStatusResponder.Classes
                 mitemInquiry.Iconv(TotalCov, "MR2", 105, 1, 1);
 
                 requests.Rows.Add(mitemInquiry.Field(40).StringValue, "Not Found");
-
-                // A not-found reply also counts as one response, on top of what Loop2200D_2200E
-                // adds.
-                ResponseCount++;
+                // The not-found reply is counted once, by Loop2200D_2200E, as its A4 entry.
             }
             Loop2000B();
             Loop2000C();
@@ -468,8 +465,8 @@ namespace HIPAAClaimStatusResponder.Classes
             string sn_9 = mitemCompany.SourceID;
             // MES(5) stands in for the empty name elements between the name and the id qualifier.
             // Trailing empty elements are trimmed before the terminator is added.
-            string NM1Segment = "NM1" + ES + sn_1 + ES + "2" + ES + sn_3 + MES(5) + sn_8 + ES + sn_9 + ST;
-            NM1Segment = NM1Segment.TrimEnd(ChES);
+            string NM1Segment = "NM1" + ES + sn_1 + ES + "2" + ES + sn_3 + MES(5) + sn_8 + ES + sn_9;
+            NM1Segment = NM1Segment.TrimEnd(ChES) + ST;
             mlngSegmentCounter++;
             return NM1Segment;
         }
@@ -735,10 +732,10 @@ namespace HIPAAClaimStatusResponder.Classes
             {
                 string Segment = "STC" + ES;
                 string STCSegment = mitemInquiry.TextValue(120, claimIndex, claimLineIndex, X).StringValue + SS + mitemInquiry.TextValue(121, claimIndex, claimLineIndex, X).StringValue;
-                // If both code parts are empty, this returns at once and throws away any segments
-                // already built by earlier loop passes.
+                // If both code parts are empty, this status is skipped; segments already built by
+                // earlier loop passes are kept.
                 if (STCSegment == SS)
-                    return "";                
+                    continue;                
                 if (mitemCompany.EntityType != "")
                     STCSegment = STCSegment + SS + Unidata.Field(mitemCompany.EntityType, "-", 1);
                 Segment = Segment + STCSegment + ES;
@@ -752,7 +749,11 @@ namespace HIPAAClaimStatusResponder.Classes
                     else
                         Segment += string.Format("{0:yyyyMMdd}", DateTime.Now);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    LogCS.Instance.ErrorMessage(ex);
+                    Segment += string.Format("{0:yyyyMMdd}", DateTime.Now);
+                }
                 Segment += MES(8);
                 if (!string.IsNullOrEmpty((string)mitemInquiry.TextValue(126, claimIndex, claimLineIndex, X)))
                 {
