@@ -593,7 +593,7 @@ namespace HIPAAClaimStatusResponder
                             _showCompanySetup();
                             return;
                         }
-                        _create277.Create_277_Header(edits[x]);
+                        if (!_create277.Create_277_Header(edits[x])) return;
                     }
 
                     _create277.Create_277_Body(edits[x]);

@@ -241,7 +241,12 @@ namespace HIPAAClaimStatusResponder.Classes
                         return;
                     }
                     
-                    _create277.Create_277_Header(_hndl.gitemCSI);
+                    if (!_create277.Create_277_Header(_hndl.gitemCSI))
+                    {
+                        NeedToCreateResponse = false;
+                        _hndl.Stop = true;
+                        return;
+                    }
                     LogCS.Instance.LogEvent("Response Header created");
                 }                
 

@@ -109,9 +109,9 @@ namespace HIPAAClaimStatusResponder.Classes
         /// Resets every counter and the name caches that decide when a new HL level opens, so each
         /// header starts a fresh interchange. ISA and GS are built before the counter reset, so
         /// they do not count toward SE01. The HL counter starts at 1 because the payer HL below
-        /// takes number 1.
+        /// takes number 1. Returns false, after logging, when the header could not be built.
         /// </summary>
-        public void Create_277_Header(ArrayObject InquiryRec)
+        public bool Create_277_Header(ArrayObject InquiryRec)
         {
             try
             {
@@ -146,10 +146,12 @@ namespace HIPAAClaimStatusResponder.Classes
                 TransactionSet.Append(HL_277(string.Empty, "20", "1"));
                 TransactionSet.Append(NM1_277_Payer());
                 TransactionSet.Append(PER_277_Payer());
+                return true;
             }
             catch (Exception ex)
             {
                 LogCS.Instance.ErrorMessage(ex);
+                return false;
             }
         }
 
