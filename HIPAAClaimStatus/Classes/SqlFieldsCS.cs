@@ -384,53 +384,53 @@ namespace HIPAAClaimStatus.Classes
         /// </summary>
         private void FillResponseTreeNode(TreeView tvwHeader)
         {
-            TreeNode treeNodePayer = tvwHeader.Nodes.Add("Response", "Response");
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "StatusCategory", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "Status", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "EntityID", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "EffectiveDate", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "ActionCode", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "AdjudicationDate", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "PaidAmount", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "PaidDate", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "CheckNo", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "PaymentMethod", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "AddStatusCategory1", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "AddStatus1", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "AddEntityID1", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "AddStatusCategory2", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "AddStatus2", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "AddEntityID2", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "SubmittedCharges", false);
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "StatusMessage", false);
+            TreeNode treeNodeResponse = tvwHeader.Nodes.Add("Response", "Response");
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "StatusCategory", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "Status", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "EntityID", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "EffectiveDate", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "ActionCode", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "AdjudicationDate", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "PaidAmount", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "PaidDate", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "CheckNo", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "PaymentMethod", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "AddStatusCategory1", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "AddStatus1", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "AddEntityID1", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "AddStatusCategory2", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "AddStatus2", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "AddEntityID2", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "SubmittedCharges", false);
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "StatusMessage", false);
             // Unnumbered fields above make up the first status entry, so the loop starts at 2:
             // nine repeats of 17 fields, 153 nodes in all.
             for (int i = 2; i <= 10; i++)
             {
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}StatusCategory", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}Status", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}EntityID", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}EffectiveDate", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}AdjudicationDate", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}PaidAmount", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}PaidDate", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}CheckNo", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}AddStatusCategory1", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}AddStatus1", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}AddEntityID1", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}AddStatusCategory2", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}AddStatus2", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}AddEntityID2", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}ActionCode", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}SubmittedCharges", false);
-                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, $"STC{i}StatusMessage", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}StatusCategory", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}Status", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}EntityID", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}EffectiveDate", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}AdjudicationDate", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}PaidAmount", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}PaidDate", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}CheckNo", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}AddStatusCategory1", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}AddStatus1", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}AddEntityID1", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}AddStatusCategory2", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}AddStatus2", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}AddEntityID2", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}ActionCode", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}SubmittedCharges", false);
+                HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, $"STC{i}StatusMessage", false);
             }
-            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodePayer, "VoucherID", false);
-            ColorFields(treeNodePayer);
-            treeNodePayer.ExpandAll();
+            HIPAAUtilities.Database.SQLSetupUtil.AddNode(treeNodeResponse, "VoucherID", false);
+            ColorFields(treeNodeResponse);
+            treeNodeResponse.ExpandAll();
             // The whole Response group is tracked as one entry against the tree's root collection,
             // so the show and hide logic removes or restores it as a unit.
-            _headerResponseNodes.Add(new ResponseField(treeNodePayer, tvwHeader.Nodes));
+            _headerResponseNodes.Add(new ResponseField(treeNodeResponse, tvwHeader.Nodes));
         }
 
         /// <summary>
