@@ -31,8 +31,8 @@ namespace HIPAAClaimStatus.Classes
         private DataTable _claimTable;
         private DbDataAdapter _claimAdapter;
 
-        private DataTable _benefitsTable;
-        private DbDataAdapter _benefitsAdapter;
+        private DataTable _detailsTable;
+        private DbDataAdapter _detailsAdapter;
 
         private bool _claimTableHasPK;
         #endregion Database table variables
@@ -284,19 +284,19 @@ namespace HIPAAClaimStatus.Classes
                 // Existing detail rows are matched to response lines by position in ID order: row
                 // 0 takes line 1, and so on. Response lines beyond the stored rows are not
                 // written.
-                int numBenefits = _benefitsTable.Rows.Count;
-                if (numBenefits > 0)
+                int detailRowCount = _detailsTable.Rows.Count;
+                if (detailRowCount > 0)
                 {
-                    for (int index = 0; index < numBenefits; index++)
+                    for (int index = 0; index < detailRowCount; index++)
                     {
-                        DataRow row1 = _benefitsTable.Rows[index];
-                        SaveResponseDetails(Claim, row1, claimIndex, index + 1);
+                        DataRow detailRow = _detailsTable.Rows[index];
+                        SaveResponseDetails(Claim, detailRow, claimIndex, index + 1);
                     }
 
                     try
                     {
-                        _benefitsAdapter.Update(_benefitsTable);
-                        _benefitsTable.Dispose();
+                        _detailsAdapter.Update(_detailsTable);
+                        _detailsTable.Dispose();
                     }
                     catch (Exception ex)
                     {
@@ -373,16 +373,16 @@ namespace HIPAAClaimStatus.Classes
                 _claimAdapter = null;
             }
 
-            if (_benefitsTable != null)
+            if (_detailsTable != null)
             {
-                _benefitsTable.Dispose();
-                _benefitsTable = null;
+                _detailsTable.Dispose();
+                _detailsTable = null;
             }
 
-            if (_benefitsAdapter != null)
+            if (_detailsAdapter != null)
             {
-                _benefitsAdapter.Dispose();
-                _benefitsAdapter = null;
+                _detailsAdapter.Dispose();
+                _detailsAdapter = null;
             }
 
             if (RecordIDs != null)
@@ -932,7 +932,7 @@ namespace HIPAAClaimStatus.Classes
         }
         #endregion Claim Table
 
-        #region Benefits Table
+        #region Details Table
 
         private bool InitializeDetails(string id)
         {
@@ -944,8 +944,8 @@ namespace HIPAAClaimStatus.Classes
             {
                 // create select command to select records
                 DbCommand selectCmd;
-                _benefitsAdapter?.SelectCommand?.Dispose();
-                _benefitsAdapter?.Dispose();
+                _detailsAdapter?.SelectCommand?.Dispose();
+                _detailsAdapter?.Dispose();
                 selectCmd = provider.CreateCommand();
                 if (selectCmd != null)
                 {
@@ -958,10 +958,10 @@ namespace HIPAAClaimStatus.Classes
                     return false;
                 }
 
-                _benefitsAdapter = provider.CreateDataAdapter();
-                if (_benefitsAdapter != null)
+                _detailsAdapter = provider.CreateDataAdapter();
+                if (_detailsAdapter != null)
                 {
-                    _benefitsAdapter.SelectCommand = selectCmd;
+                    _detailsAdapter.SelectCommand = selectCmd;
                 }
                 else
                 {
@@ -973,11 +973,11 @@ namespace HIPAAClaimStatus.Classes
                 builder = provider.CreateCommandBuilder();
                 if (builder != null)
                 {
-                    builder.DataAdapter = _benefitsAdapter;
-                    _benefitsAdapter.InsertCommand = builder.GetInsertCommand();
+                    builder.DataAdapter = _detailsAdapter;
+                    _detailsAdapter.InsertCommand = builder.GetInsertCommand();
 
                     if (needUpdateCmd)
-                        _benefitsAdapter.UpdateCommand = builder.GetUpdateCommand();
+                        _detailsAdapter.UpdateCommand = builder.GetUpdateCommand();
                 }
                 else
                 {
@@ -985,9 +985,9 @@ namespace HIPAAClaimStatus.Classes
                     return false;
                 }
 
-                _benefitsTable = new DataTable();
-                _benefitsAdapter.FillSchema(_benefitsTable, SchemaType.Mapped);
-                _benefitsAdapter.Fill(_benefitsTable);
+                _detailsTable = new DataTable();
+                _detailsAdapter.FillSchema(_detailsTable, SchemaType.Mapped);
+                _detailsAdapter.Fill(_detailsTable);
             }
             catch (Exception ex)
             {
@@ -1001,7 +1001,7 @@ namespace HIPAAClaimStatus.Classes
 
         private void WriteInLineRow(DataRow newRow, int line, string currentField, string currentValue)
         {
-            WriteInTableRow(_benefitsTable, newRow, mDictDetailTable, StatusDetailsTableName, "WriteDetails",
+            WriteInTableRow(_detailsTable, newRow, mDictDetailTable, StatusDetailsTableName, "WriteDetails",
                 currentField, currentValue, LogCS.Instance, line);
         }
 
@@ -1014,14 +1014,14 @@ namespace HIPAAClaimStatus.Classes
                 bool needAddRow;
                 // A new claim always adds rows. An existing one reuses the loaded rows by position
                 // and appends any extra lines.
-                if (!_isNewClaim && _benefitsTable.Rows.Count >= lineNo)
+                if (!_isNewClaim && _detailsTable.Rows.Count >= lineNo)
                 {
-                    newRow = _benefitsTable.Rows[lineNo - 1];
+                    newRow = _detailsTable.Rows[lineNo - 1];
                     needAddRow = false;
                 }
                 else
                 {
-                    newRow = _benefitsTable.NewRow();
+                    newRow = _detailsTable.NewRow();
                     needAddRow = true;
                 }
 
@@ -1045,7 +1045,7 @@ namespace HIPAAClaimStatus.Classes
                 try
                 {
                     if (needAddRow)
-                        _benefitsTable.Rows.Add(newRow);
+                        _detailsTable.Rows.Add(newRow);
                 }
                 catch (Exception ex)
                 {
@@ -1061,15 +1061,15 @@ namespace HIPAAClaimStatus.Classes
             // update claim detail table
             try
             {
-                _benefitsAdapter.Update(_benefitsTable);
+                _detailsAdapter.Update(_detailsTable);
 
                 // Cleared after saving so rows do not carry over into the next claim's lines.
-                _benefitsTable.Rows.Clear();
+                _detailsTable.Rows.Clear();
             }
             catch (Exception ex)
             {
                 // clear pending changes
-                _benefitsTable.Rows.Clear();
+                _detailsTable.Rows.Clear();
 
                 string msg = "Error while updating table '" + StatusDetailsTableName + "'" + Environment.NewLine;
                 msg += "Error: " + ex.Message + " in method 'WriteDetails'" + Environment.NewLine + Environment.NewLine;
@@ -1106,7 +1106,7 @@ namespace HIPAAClaimStatus.Classes
             }
         }
 
-        #endregion Benefits Table
+        #endregion Details Table
 
         public void UpdateResponseInfoInRequest(string TRN, RequestStatus status, string responseID)
         {
