@@ -543,9 +543,9 @@ namespace HIPAAClaimStatus.Classes
             return true;
         }
 
-        private void WriteInRow(DataRow newRow, string currentField, string currentValue)
+        private void WriteInRow(DataRow row, string currentField, string currentValue)
         {
-            WriteInTableRow(_claimTable, newRow, mDictClaimTable, ClaimStatusTableName, "WriteHeader", currentField, currentValue, LogCS.Instance);
+            WriteInTableRow(_claimTable, row, mDictClaimTable, ClaimStatusTableName, "WriteHeader", currentField, currentValue, LogCS.Instance);
         }
 
         private bool WriteHeader(DynamicArray Claim, string responseClaimID, string version, int claimIndex = 1)
@@ -565,33 +565,33 @@ namespace HIPAAClaimStatus.Classes
             _isNewClaim = (_claimTable.Rows.Count < 1);
             // When a row was loaded, that single row is edited in place instead of inserting a new
             // one.
-            DataRow newRow = _isNewClaim ? _claimTable.NewRow() : _claimTable.Rows[0];
+            DataRow row = _isNewClaim ? _claimTable.NewRow() : _claimTable.Rows[0];
 
 
-            WriteInRow(newRow, "ResponseFlag", responseIsReady ? "Y" : "");
+            WriteInRow(row, "ResponseFlag", responseIsReady ? "Y" : "");
 
             // modify existing record if response is not ready
             if (_isNewClaim || (!_isNewClaim && !responseIsReady))
-                WriteInRowHeaderInfo(Claim, version, newRow);
+                WriteInRowHeaderInfo(Claim, version, row);
 
-            WriteInRowPayerInfo(Claim, newRow);
+            WriteInRowPayerInfo(Claim, row);
 
-            WriteInRowReceiverInfo(Claim, newRow);
+            WriteInRowReceiverInfo(Claim, row);
 
-            WriteInRowProviderInfo(Claim, newRow);
+            WriteInRowProviderInfo(Claim, row);
 
-            WriteInRowSubscriberInfo(Claim, newRow);
+            WriteInRowSubscriberInfo(Claim, row);
 
-            WriteInRowDependentInfo(Claim, newRow);
+            WriteInRowDependentInfo(Claim, row);
 
-            WriteClaimInfo(Claim, newRow, claimIndex);
+            WriteClaimInfo(Claim, row, claimIndex);
 
 
             // write data to database
             try
             {
                 if (_isNewClaim)
-                    _claimTable.Rows.Add(newRow);
+                    _claimTable.Rows.Add(row);
 
                 _claimAdapter.Update(_claimTable);
 
@@ -999,9 +999,9 @@ namespace HIPAAClaimStatus.Classes
             return true;
         }
 
-        private void WriteInLineRow(DataRow newRow, int line, string currentField, string currentValue)
+        private void WriteInLineRow(DataRow row, int line, string currentField, string currentValue)
         {
-            WriteInTableRow(_detailsTable, newRow, mDictDetailTable, StatusDetailsTableName, "WriteDetails",
+            WriteInTableRow(_detailsTable, row, mDictDetailTable, StatusDetailsTableName, "WriteDetails",
                 currentField, currentValue, LogCS.Instance, line);
         }
 
@@ -1010,42 +1010,42 @@ namespace HIPAAClaimStatus.Classes
             // The line count comes from the procedures (field 66) at this claim index.
             for (int lineNo = 1; lineNo <= Claim.Value(66, claimIndex).count; lineNo++)
             {
-                DataRow newRow;
+                DataRow row;
                 bool needAddRow;
                 // A new claim always adds rows. An existing one reuses the loaded rows by position
                 // and appends any extra lines.
                 if (!_isNewClaim && _detailsTable.Rows.Count >= lineNo)
                 {
-                    newRow = _detailsTable.Rows[lineNo - 1];
+                    row = _detailsTable.Rows[lineNo - 1];
                     needAddRow = false;
                 }
                 else
                 {
-                    newRow = _detailsTable.NewRow();
+                    row = _detailsTable.NewRow();
                     needAddRow = true;
                 }
 
                 // Links the line to the header row written by the preceding WriteHeader call.
-                WriteInLineRow(newRow, lineNo, "ClaimID", _claimId);
-                WriteInLineRow(newRow, lineNo, "ProcedureIDQual", Claim.TextValue(66, claimIndex, lineNo, 1).StringValue);
-                WriteInLineRow(newRow, lineNo, "ProcedureID", Claim.TextValue(66, claimIndex, lineNo, 2).StringValue);
-                WriteInLineRow(newRow, lineNo, "LineCharge", Claim.Oconv("MR2", 67, claimIndex, lineNo));
-                WriteInLineRow(newRow, lineNo, "RevenueCode", Claim.SubValue(68, claimIndex, lineNo).StringValue);
-                WriteInLineRow(newRow, lineNo, "QuantityOfUnits", Claim.SubValue(69, claimIndex, lineNo).StringValue);
-                WriteInLineRow(newRow, lineNo, "ServiceDateFrom", Claim.Oconv("D4/", 71, claimIndex, lineNo));
-                WriteInLineRow(newRow, lineNo, "ServiceDateTo", Claim.Oconv("D4/", 72, claimIndex, lineNo));
-                WriteInLineRow(newRow, lineNo, "LineItemControlNo", Claim.SubValue(70, claimIndex, lineNo).StringValue);
+                WriteInLineRow(row, lineNo, "ClaimID", _claimId);
+                WriteInLineRow(row, lineNo, "ProcedureIDQual", Claim.TextValue(66, claimIndex, lineNo, 1).StringValue);
+                WriteInLineRow(row, lineNo, "ProcedureID", Claim.TextValue(66, claimIndex, lineNo, 2).StringValue);
+                WriteInLineRow(row, lineNo, "LineCharge", Claim.Oconv("MR2", 67, claimIndex, lineNo));
+                WriteInLineRow(row, lineNo, "RevenueCode", Claim.SubValue(68, claimIndex, lineNo).StringValue);
+                WriteInLineRow(row, lineNo, "QuantityOfUnits", Claim.SubValue(69, claimIndex, lineNo).StringValue);
+                WriteInLineRow(row, lineNo, "ServiceDateFrom", Claim.Oconv("D4/", 71, claimIndex, lineNo));
+                WriteInLineRow(row, lineNo, "ServiceDateTo", Claim.Oconv("D4/", 72, claimIndex, lineNo));
+                WriteInLineRow(row, lineNo, "LineItemControlNo", Claim.SubValue(70, claimIndex, lineNo).StringValue);
                 // This reads line values by lineNo alone, without claimIndex.
-                WriteInLineRow(newRow, lineNo, "PharmacyPrescriptionNo", Claim.Value(73, lineNo).StringValue);
+                WriteInLineRow(row, lineNo, "PharmacyPrescriptionNo", Claim.Value(73, lineNo).StringValue);
 
                 // save response values
                 if (_saveToResponseFields)
-                    SaveResponseDetails(Claim, newRow, claimIndex, lineNo);
+                    SaveResponseDetails(Claim, row, claimIndex, lineNo);
 
                 try
                 {
                     if (needAddRow)
-                        _detailsTable.Rows.Add(newRow);
+                        _detailsTable.Rows.Add(row);
                 }
                 catch (Exception ex)
                 {
