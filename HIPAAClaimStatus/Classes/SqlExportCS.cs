@@ -506,8 +506,7 @@ namespace HIPAAClaimStatus.Classes
                     return false;
                 }
 
-                DbCommandBuilder builder = null;
-                builder = provider.CreateCommandBuilder();
+                DbCommandBuilder builder = provider.CreateCommandBuilder();
                 if (builder != null)
                 {
                     builder.DataAdapter = _claimAdapter;
@@ -969,8 +968,7 @@ namespace HIPAAClaimStatus.Classes
                     return false;
                 }
 
-                DbCommandBuilder builder = null;
-                builder = provider.CreateCommandBuilder();
+                DbCommandBuilder builder = provider.CreateCommandBuilder();
                 if (builder != null)
                 {
                     builder.DataAdapter = _detailsAdapter;
