@@ -1114,28 +1114,28 @@ namespace HIPAAClaimStatus.Classes
                 if (string.IsNullOrEmpty(TRN))
                     return;
 
-                string fieldName = "TransactionID";
+                string transactionIdField = "TransactionID";
                 // Each needed column must be present in the field dictionary; otherwise the update
                 // is skipped and only logged.
-                if (!mDictClaimTable.ContainsKey(fieldName))
+                if (!mDictClaimTable.ContainsKey(transactionIdField))
                 {
-                    var msg = string.Format("Table {0} doesn't contain field '{1}'", ClaimStatusTableName, fieldName);
+                    var msg = string.Format("Table {0} doesn't contain field '{1}'", ClaimStatusTableName, transactionIdField);
                     LogCS.Instance.LogEvent(msg);
                     return;
                 }
 
-                string fieldName1 = "ResponseID";
-                if (!mDictClaimTable.ContainsKey(fieldName1))
+                string responseIdField = "ResponseID";
+                if (!mDictClaimTable.ContainsKey(responseIdField))
                 {
-                    var msg = string.Format("Table {0} doesn't contain field '{1}'", ClaimStatusTableName, fieldName1);
+                    var msg = string.Format("Table {0} doesn't contain field '{1}'", ClaimStatusTableName, responseIdField);
                     LogCS.Instance.LogEvent(msg);
                     return;
                 }
 
-                string fieldName2 = "SendState";
-                if (!mDictClaimTable.ContainsKey(fieldName2))
+                string sendStateField = "SendState";
+                if (!mDictClaimTable.ContainsKey(sendStateField))
                 {
-                    var msg = string.Format("Table {0} doesn't contain field '{1}'", ClaimStatusTableName, fieldName2);
+                    var msg = string.Format("Table {0} doesn't contain field '{1}'", ClaimStatusTableName, sendStateField);
                     LogCS.Instance.LogEvent(msg);
                     return;
                 }
@@ -1145,7 +1145,7 @@ namespace HIPAAClaimStatus.Classes
                 // with this transaction number is updated.
                 query = String.Format("UPDATE {0} SET {1}={2}, {3}={4} WHERE {5} = '{6}'",
                     ClaimStatusTableName, mDictClaimTable["SendState"], (int)status,
-                    mDictClaimTable[fieldName1], ToSqlValue(responseID), mDictClaimTable[fieldName], EscapeSql(TRN));
+                    mDictClaimTable[responseIdField], ToSqlValue(responseID), mDictClaimTable[transactionIdField], EscapeSql(TRN));
                 int nRows = ExecuteCommand(query, false);
                 if (nRows == 0)
                     LogCS.Instance.LogEvent("\tRecords are not updated: SendState was not changed!");
