@@ -876,23 +876,23 @@ namespace HIPAAClaimStatus.Classes
             {
                 // Repeat 1 writes to the unprefixed columns, and repeats 2 to 10 use the "STC2" to
                 // "STC10" prefixes.
-                string sti = i == 1 ? "" : "STC" + i;
+                string stcPrefix = i == 1 ? "" : "STC" + i;
 
                 // cleared on response creation
-                WriteInRow(row, sti + "StatusCategory", Claim.TextValue(100, claimIndex, i, 1).StringValue);
-                WriteInRow(row, sti + "Status", Claim.TextValue(101, claimIndex, i, 1).StringValue);
-                WriteInRow(row, sti + "EntityID", Claim.TextValue(102, claimIndex, i, 1).StringValue);
-                WriteInRow(row, sti + "EffectiveDate", Claim.Oconv("D4/", 103, claimIndex, i));
-                WriteInRow(row, sti + "AdjudicationDate", Claim.Oconv("D4/", 106, claimIndex, i));
-                WriteInRow(row, sti + "PaidAmount", Claim.Oconv("MR2", 105, claimIndex, i));
-                WriteInRow(row, sti + "PaidDate", Claim.Oconv("D4/", 108, claimIndex, i));
-                WriteInRow(row, sti + "CheckNo", Claim.SubValue(109, claimIndex, i).StringValue);
-                WriteInRow(row, sti + "ActionCode", Claim.SubValue(110, claimIndex, i).StringValue);
-                WriteInRow(row, sti + "SubmittedCharges", Claim.Oconv("MR2", 104, claimIndex, i));
+                WriteInRow(row, stcPrefix + "StatusCategory", Claim.TextValue(100, claimIndex, i, 1).StringValue);
+                WriteInRow(row, stcPrefix + "Status", Claim.TextValue(101, claimIndex, i, 1).StringValue);
+                WriteInRow(row, stcPrefix + "EntityID", Claim.TextValue(102, claimIndex, i, 1).StringValue);
+                WriteInRow(row, stcPrefix + "EffectiveDate", Claim.Oconv("D4/", 103, claimIndex, i));
+                WriteInRow(row, stcPrefix + "AdjudicationDate", Claim.Oconv("D4/", 106, claimIndex, i));
+                WriteInRow(row, stcPrefix + "PaidAmount", Claim.Oconv("MR2", 105, claimIndex, i));
+                WriteInRow(row, stcPrefix + "PaidDate", Claim.Oconv("D4/", 108, claimIndex, i));
+                WriteInRow(row, stcPrefix + "CheckNo", Claim.SubValue(109, claimIndex, i).StringValue);
+                WriteInRow(row, stcPrefix + "ActionCode", Claim.SubValue(110, claimIndex, i).StringValue);
+                WriteInRow(row, stcPrefix + "SubmittedCharges", Claim.Oconv("MR2", 104, claimIndex, i));
 
                 // STC5 
                 if (i == 1)
-                    WriteInRow(row, sti + "StatusMessage", Claim.SubValue(111, claimIndex, 1).StringValue);
+                    WriteInRow(row, stcPrefix + "StatusMessage", Claim.SubValue(111, claimIndex, 1).StringValue);
 
                 if (i == 1)
                     WriteInRow(row, "PaymentMethod", Claim.SubValue(107, claimIndex, 1).StringValue);
@@ -902,10 +902,10 @@ namespace HIPAAClaimStatus.Classes
                 int additionalCnt = Claim.SubValue(100, claimIndex, i).count;
                 for (int j = 2; j <= additionalCnt; j++)
                 {
-                    string index = (j - 1).ToString(StringFunc.EngCulture);
-                    WriteInRow(row, sti + "AddStatusCategory" + index, Claim.TextValue(100, claimIndex, i, j).StringValue);
-                    WriteInRow(row, sti + "AddStatus" + index, Claim.TextValue(101, claimIndex, i, j).StringValue);
-                    WriteInRow(row, sti + "AddEntityID" + index, Claim.TextValue(102, claimIndex, i, j).StringValue);
+                    string suffix = (j - 1).ToString(StringFunc.EngCulture);
+                    WriteInRow(row, stcPrefix + "AddStatusCategory" + suffix, Claim.TextValue(100, claimIndex, i, j).StringValue);
+                    WriteInRow(row, stcPrefix + "AddStatus" + suffix, Claim.TextValue(101, claimIndex, i, j).StringValue);
+                    WriteInRow(row, stcPrefix + "AddEntityID" + suffix, Claim.TextValue(102, claimIndex, i, j).StringValue);
                 }
             }
 
@@ -1083,24 +1083,24 @@ namespace HIPAAClaimStatus.Classes
             // STCn prefixes.
             for (int i = 1; i <= 10; i++)
             {
-                string sti = i == 1 ? "" : "STC" + i;
-                WriteInLineRow(row, claimLineIndex, sti + "StatusCategory", Claim.TextValue(120, claimIndex, claimLineIndex, i).StringValue);
-                WriteInLineRow(row, claimLineIndex, sti + "Status", Claim.TextValue(121, claimIndex, claimLineIndex, i).StringValue);
-                WriteInLineRow(row, claimLineIndex, sti + "EntityID", Claim.TextValue(122, claimIndex, claimLineIndex, i).StringValue);
-                WriteInLineRow(row, claimLineIndex, sti + "CodeListQualifier", Claim.TextValue(119, claimIndex, claimLineIndex, i).StringValue);
-                WriteInLineRow(row, claimLineIndex, sti + "EffectiveDate", Claim.Oconv("D4/", 123, claimIndex, claimLineIndex, i));
-                WriteInLineRow(row, claimLineIndex, sti + "ActionCode", Claim.TextValue(135, claimIndex, claimLineIndex, i).StringValue);
-                WriteInLineRow(row, claimLineIndex, sti + "BilledAmount", Claim.Oconv("MR2", 124, claimIndex, claimLineIndex, i));
-                WriteInLineRow(row, claimLineIndex, sti + "PaidAmount", Claim.Oconv("MR2", 125, claimIndex, claimLineIndex, i));
-                WriteInLineRow(row, claimLineIndex, sti + "AddStatusCategory1", Claim.TextValue(126, claimIndex, claimLineIndex, i).StringValue);
-                WriteInLineRow(row, claimLineIndex, sti + "AddStatus1", Claim.TextValue(127, claimIndex, claimLineIndex, i).StringValue);
-                WriteInLineRow(row, claimLineIndex, sti + "AddEntityID1", Claim.TextValue(128, claimIndex, claimLineIndex, i).StringValue);
-                WriteInLineRow(row, claimLineIndex, sti + "AddCodeListQualifier1", Claim.TextValue(129, claimIndex, claimLineIndex, i).StringValue);
-                WriteInLineRow(row, claimLineIndex, sti + "AddStatusCategory2", Claim.TextValue(130, claimIndex, claimLineIndex, i).StringValue);
-                WriteInLineRow(row, claimLineIndex, sti + "AddStatus2", Claim.TextValue(131, claimIndex, claimLineIndex, i).StringValue);
-                WriteInLineRow(row, claimLineIndex, sti + "AddEntityID2", Claim.TextValue(132, claimIndex, claimLineIndex, i).StringValue);
-                WriteInLineRow(row, claimLineIndex, sti + "AddCodeListQualifier2", Claim.TextValue(133, claimIndex, claimLineIndex, i).StringValue);
-                WriteInLineRow(row, claimLineIndex, sti + "Message", Claim.TextValue(134, claimIndex, claimLineIndex, i).StringValue);
+                string stcPrefix = i == 1 ? "" : "STC" + i;
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "StatusCategory", Claim.TextValue(120, claimIndex, claimLineIndex, i).StringValue);
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "Status", Claim.TextValue(121, claimIndex, claimLineIndex, i).StringValue);
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "EntityID", Claim.TextValue(122, claimIndex, claimLineIndex, i).StringValue);
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "CodeListQualifier", Claim.TextValue(119, claimIndex, claimLineIndex, i).StringValue);
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "EffectiveDate", Claim.Oconv("D4/", 123, claimIndex, claimLineIndex, i));
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "ActionCode", Claim.TextValue(135, claimIndex, claimLineIndex, i).StringValue);
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "BilledAmount", Claim.Oconv("MR2", 124, claimIndex, claimLineIndex, i));
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "PaidAmount", Claim.Oconv("MR2", 125, claimIndex, claimLineIndex, i));
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "AddStatusCategory1", Claim.TextValue(126, claimIndex, claimLineIndex, i).StringValue);
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "AddStatus1", Claim.TextValue(127, claimIndex, claimLineIndex, i).StringValue);
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "AddEntityID1", Claim.TextValue(128, claimIndex, claimLineIndex, i).StringValue);
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "AddCodeListQualifier1", Claim.TextValue(129, claimIndex, claimLineIndex, i).StringValue);
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "AddStatusCategory2", Claim.TextValue(130, claimIndex, claimLineIndex, i).StringValue);
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "AddStatus2", Claim.TextValue(131, claimIndex, claimLineIndex, i).StringValue);
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "AddEntityID2", Claim.TextValue(132, claimIndex, claimLineIndex, i).StringValue);
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "AddCodeListQualifier2", Claim.TextValue(133, claimIndex, claimLineIndex, i).StringValue);
+                WriteInLineRow(row, claimLineIndex, stcPrefix + "Message", Claim.TextValue(134, claimIndex, claimLineIndex, i).StringValue);
             }
         }
 
