@@ -62,10 +62,10 @@ namespace HIPAAClaimStatus.Classes
         }
 
         /// <summary>
-        /// Loads the maps on first use. For example, a key mapped to column "CLM_ID" with add ","
+        /// Loads the maps on first use. For example, a key mapped to column "CLM_ID" with suffix ","
         /// returns "CLM_ID,". An unmapped key returns "".
         /// </summary>
-        public static string IfKeyInDict(string key, string add)
+        public static string IfKeyInDict(string key, string suffix)
         {
             if (mDictClaimTable == null)
             {
@@ -73,7 +73,7 @@ namespace HIPAAClaimStatus.Classes
             }
 
             if (mDictClaimTable != null && mDictClaimTable.ContainsKey(key))
-                return mDictClaimTable[key] + add;
+                return mDictClaimTable[key] + suffix;
 
             return "";
         }
