@@ -211,8 +211,8 @@ namespace HIPAAClaimStatus.Classes
 						// HL01 of "1", including leading zeros as in "001", is the first level and
 						// has nothing to emit yet; any other value, or null, emits the pending
 						// record first.
-						string hl041 = Elements[0].DataAsString;
-						if (hl041 == null || hl041.TrimStart(new [] {'0'}) != "1")
+						string hl01 = Elements[0].DataAsString;
+						if (hl01 == null || hl01.TrimStart(new [] {'0'}) != "1")
 						{
 							Wrap_up_CSI();
 
@@ -680,8 +680,7 @@ namespace HIPAAClaimStatus.Classes
                 
 				// Listeners run before the record is stored and may read colCSI for earlier
 				// records only.
-				var eventArg = new StatusIsReadyEventArgs(transactionEnd);
-				InvokeStatusIsReady(eventArg);
+				InvokeStatusIsReady(new StatusIsReadyEventArgs(transactionEnd));
 
 				// Remove first so a repeated counter replaces the stored record instead of making
 				// Add throw.
