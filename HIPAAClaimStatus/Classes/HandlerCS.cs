@@ -435,27 +435,27 @@ namespace HIPAAClaimStatus.Classes
 		{
 			try
 			{
-				// Contacts are stored only while in the information source name loop; up to three
-				// name and number pairs.
+				// Contacts are stored only while in the information source name loop: the contact
+				// name, then up to three qualifier and number pairs.
 				if ( gstrLoopID == "2100A" || gstrLoopID == "2200A" )
 				{
-					gitemCSI.Field( (int) HipaaRecordCS.CommunicationNumberQualifier ).StringValue = Elements[ 1 ].DataAsString;
+					gitemCSI.Field( (int) HipaaRecordCS.PayerContactName ).StringValue = Elements[ 1 ].DataAsString;
 
-					gitemCSI.Value( (int) HipaaRecordCS.SubmitterContactEntityName, 1 ).StringValue = Elements[ 2 ].DataAsString;
-					gitemCSI.Value( (int) HipaaRecordCS.SubmitterContactPhonNum, 1 ).StringValue = Elements[ 3 ].DataAsString;
+					gitemCSI.Value( (int) HipaaRecordCS.PayerCommunicationNumberQualifier, 1 ).StringValue = Elements[ 2 ].DataAsString;
+					gitemCSI.Value( (int) HipaaRecordCS.PayerCommunicationNumber, 1 ).StringValue = Elements[ 3 ].DataAsString;
 
 					// A count of exactly 5 makes Elements[5] throw; the handler swallows that, so
-					// the second name is stored without a number.
+					// the second qualifier is stored without a number.
 					if ( Elements.Count >= 5 )
 					{
-						gitemCSI.Value( (int) HipaaRecordCS.SubmitterContactEntityName, 2 ).StringValue = Elements[ 4 ].DataAsString;
-						gitemCSI.Value( (int) HipaaRecordCS.SubmitterContactPhonNum, 2 ).StringValue = Elements[ 5 ].DataAsString;
+						gitemCSI.Value( (int) HipaaRecordCS.PayerCommunicationNumberQualifier, 2 ).StringValue = Elements[ 4 ].DataAsString;
+						gitemCSI.Value( (int) HipaaRecordCS.PayerCommunicationNumber, 2 ).StringValue = Elements[ 5 ].DataAsString;
 					}
 
 					if ( Elements.Count >= 7 )
 					{
-						gitemCSI.Value( (int) HipaaRecordCS.SubmitterContactEntityName, 3 ).StringValue = Elements[ 6 ].DataAsString;
-						gitemCSI.Value( (int) HipaaRecordCS.SubmitterContactPhonNum, 3 ).StringValue = Elements[ 7 ].DataAsString;
+						gitemCSI.Value( (int) HipaaRecordCS.PayerCommunicationNumberQualifier, 3 ).StringValue = Elements[ 6 ].DataAsString;
+						gitemCSI.Value( (int) HipaaRecordCS.PayerCommunicationNumber, 3 ).StringValue = Elements[ 7 ].DataAsString;
 					}
 				}
 			}
@@ -564,7 +564,7 @@ namespace HIPAAClaimStatus.Classes
 
 					if ( Elements[ 0 ].DataAsString == "XZ" )
 					{
-						gitemCSI.Value( (int) HipaaRecordCS.PaymentReference, LineCounter ).StringValue = Elements[ 1 ].DataAsString;
+						gitemCSI.Value( (int) HipaaRecordCS.PharmacyPrescriptionNumber, LineCounter ).StringValue = Elements[ 1 ].DataAsString;
 					}
 
 					break;
@@ -639,7 +639,7 @@ namespace HIPAAClaimStatus.Classes
 				gitemCSI.Iconv( Elements[ 1 ].DataAsString, "MR2", (int) HipaaRecordCS.LineAmountTotal, LineCounter );
 
 				if ( Elements.Count > 3 )
-					gitemCSI.Value( (int) HipaaRecordCS.LineUnitTotal, LineCounter ).StringValue = Elements[ 3 ].DataAsString;
+					gitemCSI.Value( (int) HipaaRecordCS.LineRevenueCode, LineCounter ).StringValue = Elements[ 3 ].DataAsString;
 
 				if ( Elements.Count > 6 )
 				{
