@@ -168,11 +168,11 @@ namespace HIPAAClaimStatus.Classes
 		/// </summary>
 		public DynamicArray RecordFromSQL(string ID)
         {
-            // Local _command and _adapter shadow the fields so this method's objects are disposed
-            // in finally without touching the shared ones.
+            // Local command and adapter, not the _command and _adapter fields, so this method's
+            // objects are disposed in finally without touching the shared ones.
             DataTable dt = null, details = null;
-            DbCommand _command = null;
-            DbDataAdapter _adapter = null;
+            DbCommand command = null;
+            DbDataAdapter adapter = null;
 
             try
             {
@@ -189,25 +189,25 @@ namespace HIPAAClaimStatus.Classes
 
                 // Get header
                 // Create and fill a DataTable
-                _command = provider.CreateCommand();
-                if (_command == null)
+                command = provider.CreateCommand();
+                if (command == null)
                 {
                     LogCS.Instance.ErrorMessage("Read record from SQL: can't create a command object");
                     return null;
                 }
 
-                _command.Connection = CurrentConnection;
-                _command.CommandText = "Select * from " + ClaimStatusTableName + " where ID ='" + SqlQuote(ID) + "'";
+                command.Connection = CurrentConnection;
+                command.CommandText = "Select * from " + ClaimStatusTableName + " where ID ='" + SqlQuote(ID) + "'";
 
-                _adapter = provider.CreateDataAdapter();
-                if (_adapter == null)
+                adapter = provider.CreateDataAdapter();
+                if (adapter == null)
                 {
                     LogCS.Instance.ErrorMessage("Read record from SQL: can't create a data adapter object");
                     return null;
                 }
-                _adapter.SelectCommand = _command;
+                adapter.SelectCommand = command;
                 dt = new DataTable();
-                _adapter.Fill(dt);
+                adapter.Fill(dt);
 
                 DynamicArray Claim = new DynamicArray();
                 // A missing record shows a message and returns an empty array, not null. Callers
@@ -223,20 +223,20 @@ namespace HIPAAClaimStatus.Classes
                 Claim.ItemID = ID;
 
                 // Get the details
-                _command.CommandText = "Select * from " + StatusDetailsTableName + " where ClaimID ='" + SqlQuote(ID) + "'";
+                command.CommandText = "Select * from " + StatusDetailsTableName + " where ClaimID ='" + SqlQuote(ID) + "'";
 
                 // The header's adapter is released before the details get their own, which is
                 // released in finally.
-                _adapter.Dispose();
-                _adapter = provider.CreateDataAdapter();
-                if (_adapter == null)
+                adapter.Dispose();
+                adapter = provider.CreateDataAdapter();
+                if (adapter == null)
                 {
                     LogCS.Instance.ErrorMessage("Read line records from SQL: can't create a data adapter object");
                     return null;
                 }
-                _adapter.SelectCommand = _command;
+                adapter.SelectCommand = command;
                 details = new DataTable();
-                _adapter.Fill(details);
+                adapter.Fill(details);
 
                 // Get the details
                 GetDetailsData(details, Claim);
@@ -260,13 +260,13 @@ namespace HIPAAClaimStatus.Classes
             }
             finally
             {
-                if (_command != null)
+                if (command != null)
                 {
-                    _command.Dispose();
+                    command.Dispose();
                 }
-                if (_adapter != null)
+                if (adapter != null)
                 {
-                    _adapter.Dispose();
+                    adapter.Dispose();
                 }
                 if (dt != null)
                 {
@@ -287,8 +287,8 @@ namespace HIPAAClaimStatus.Classes
         public DynamicArray GetResponsesFromSQLByResponseId(string responseId)
         {
             DataTable dt = null, details = null;
-            DbCommand _command = null;
-            DbDataAdapter _adapter = null;
+            DbCommand command = null;
+            DbDataAdapter adapter = null;
 
             try
             {
@@ -306,28 +306,28 @@ namespace HIPAAClaimStatus.Classes
 
                 // Get header
                 // Create and fill a DataTable
-                _command = provider.CreateCommand();
-                if (_command == null)
+                command = provider.CreateCommand();
+                if (command == null)
                 {
                     LogCS.Instance.ErrorMessage("Read record from SQL: can't create a command object");
                     return null;
                 }
 
-                _command.Connection = CurrentConnection;
+                command.Connection = CurrentConnection;
                 // Only rows flagged as responses are read, so request rows with the same
                 // ResponseID are ignored.
-                _command.CommandText = "SELECT * FROM " + ClaimStatusTableName + " where ResponseID = '" + SqlQuote(responseId) + "' AND ResponseFlag = 'Y'";
+                command.CommandText = "SELECT * FROM " + ClaimStatusTableName + " where ResponseID = '" + SqlQuote(responseId) + "' AND ResponseFlag = 'Y'";
 
-                _adapter = provider.CreateDataAdapter();
-                if (_adapter == null)
+                adapter = provider.CreateDataAdapter();
+                if (adapter == null)
                 {
                     LogCS.Instance.ErrorMessage("Read record from SQL: can't create a data adapter object");
                     return null;
                 }
 
-                _adapter.SelectCommand = _command;
+                adapter.SelectCommand = command;
                 dt = new DataTable();
-                _adapter.Fill(dt);
+                adapter.Fill(dt);
 
                 DynamicArray recordItem = new DynamicArray();
                 if (dt.Rows.Count == 0)
@@ -345,21 +345,21 @@ namespace HIPAAClaimStatus.Classes
                     GetHeaderData(dt.Rows[claimIndex], recordItem, currentClaimIndex);
 
                     // Get the details
-                    _command.CommandText = "SELECT * FROM " + StatusDetailsTableName + " where ClaimID ='" + SqlQuote(dt.Rows[claimIndex]["ID"]?.ToString()) + "'";
+                    command.CommandText = "SELECT * FROM " + StatusDetailsTableName + " where ClaimID ='" + SqlQuote(dt.Rows[claimIndex]["ID"]?.ToString()) + "'";
 
-                    _adapter.Dispose();
-                    _adapter = provider.CreateDataAdapter();
-                    if (_adapter == null)
+                    adapter.Dispose();
+                    adapter = provider.CreateDataAdapter();
+                    if (adapter == null)
                     {
                         LogCS.Instance.ErrorMessage("Read line records from SQL: can't create a data adapter object");
                         return null;
                     }
-                    _adapter.SelectCommand = _command;
+                    adapter.SelectCommand = command;
                     // details is reassigned on every pass, the earlier table released first. The
                     // final table is disposed in finally.
                     details?.Dispose();
                     details = new DataTable();
-                    _adapter.Fill(details);
+                    adapter.Fill(details);
 
                     // Get the details
                     GetDetailsData(details, recordItem, currentClaimIndex);
@@ -374,8 +374,8 @@ namespace HIPAAClaimStatus.Classes
             }
             finally
             {
-                _command?.Dispose();
-                _adapter?.Dispose();
+                command?.Dispose();
+                adapter?.Dispose();
                 dt?.Dispose();
                 dt = null;
                 details?.Dispose();
@@ -638,18 +638,18 @@ namespace HIPAAClaimStatus.Classes
             {
                 // The first status set uses unprefixed column names ("Status"), later sets use
                 // "STC2Status" through "STC10Status".
-                string strSTC = ind == 1 ? "" : "STC" + ind.ToString();
-                FieldInArray(row, strSTC + "StatusCategory", Claim.TextValue(100, claimIndex, ind, 1));
-                FieldInArray(row, strSTC + "Status", Claim.TextValue(101, claimIndex, ind, 1));
-                FieldInArray(row, strSTC + "EntityID", Claim.TextValue(102, claimIndex, ind, 1));
-                Iconv(row, strSTC + "EffectiveDate", Claim, "D", 103, claimIndex, ind);
+                string stcPrefix = ind == 1 ? "" : "STC" + ind.ToString();
+                FieldInArray(row, stcPrefix + "StatusCategory", Claim.TextValue(100, claimIndex, ind, 1));
+                FieldInArray(row, stcPrefix + "Status", Claim.TextValue(101, claimIndex, ind, 1));
+                FieldInArray(row, stcPrefix + "EntityID", Claim.TextValue(102, claimIndex, ind, 1));
+                Iconv(row, stcPrefix + "EffectiveDate", Claim, "D", 103, claimIndex, ind);
 
-                Iconv(row, strSTC + "AdjudicationDate", Claim, "D", 106, claimIndex, ind);
-                Iconv(row, strSTC + "PaidAmount", Claim, "MR2", 105, claimIndex, ind);
-                Iconv(row, strSTC + "PaidDate", Claim, "D", 108, claimIndex, ind);
-                FieldInArray(row, strSTC + "CheckNo", Claim.SubValue(109, claimIndex, ind));
-                FieldInArray(row, strSTC + "ActionCode", Claim.SubValue(110, claimIndex, ind));
-                Iconv(row, strSTC + "SubmittedCharges", Claim, "MR2", 104, claimIndex, ind);
+                Iconv(row, stcPrefix + "AdjudicationDate", Claim, "D", 106, claimIndex, ind);
+                Iconv(row, stcPrefix + "PaidAmount", Claim, "MR2", 105, claimIndex, ind);
+                Iconv(row, stcPrefix + "PaidDate", Claim, "D", 108, claimIndex, ind);
+                FieldInArray(row, stcPrefix + "CheckNo", Claim.SubValue(109, claimIndex, ind));
+                FieldInArray(row, stcPrefix + "ActionCode", Claim.SubValue(110, claimIndex, ind));
+                Iconv(row, stcPrefix + "SubmittedCharges", Claim, "MR2", 104, claimIndex, ind);
                 if (ind == 1)
                 {
                     // Payment method exists only once per claim, so it is stored only in the first
@@ -662,12 +662,12 @@ namespace HIPAAClaimStatus.Classes
                     // Text values 2 and 3 hold the additional statuses, whose columns are numbered
                     // 1 and 2 (e.g. j=2 reads "AddStatus1").
                     string index = (j - 1).ToString();
-                    FieldInArray(row, strSTC + "AddStatusCategory" + index, Claim.TextValue(100, claimIndex, ind, j));
-                    FieldInArray(row, strSTC + "AddStatus" + index, Claim.TextValue(101, claimIndex, ind, j));
-                    FieldInArray(row, strSTC + "AddEntityID" + index, Claim.TextValue(102, claimIndex, ind, j));
+                    FieldInArray(row, stcPrefix + "AddStatusCategory" + index, Claim.TextValue(100, claimIndex, ind, j));
+                    FieldInArray(row, stcPrefix + "AddStatus" + index, Claim.TextValue(101, claimIndex, ind, j));
+                    FieldInArray(row, stcPrefix + "AddEntityID" + index, Claim.TextValue(102, claimIndex, ind, j));
                 }
 
-                FieldInArray(row, strSTC + "StatusMessage", Claim.SubValue(111, claimIndex, ind));
+                FieldInArray(row, stcPrefix + "StatusMessage", Claim.SubValue(111, claimIndex, ind));
             }
 
             WriteClaimInfoREF(Claim, row, "VV", "VoucherID", claimIndex, pos);
@@ -716,49 +716,49 @@ namespace HIPAAClaimStatus.Classes
         {
             // Detail rows map in table order to line positions 1..N. An empty table adds no lines.
             int LinesCount = claimDetailsTable.Rows.Count;
-            for (int ind = 1; ind <= LinesCount; ind++)
+            for (int line = 1; line <= LinesCount; line++)
             {
                 // Read line row
                 // Info is spread in WriteInLineRow methods for better readability
-                DataRow lineRow = claimDetailsTable.Rows[ind - 1];
+                DataRow lineRow = claimDetailsTable.Rows[line - 1];
 
-                WriteInLineRow(lineRow, "ProcedureIDQual", Claim.TextValue(66, claimIndex, ind, 1));
-                WriteInLineRow(lineRow, "ProcedureID", Claim.TextValue(66, claimIndex, ind, 2));
-                IconvLine(lineRow, "LineCharge", Claim, "MR2", 67, claimIndex, ind);
-                WriteInLineRow(lineRow, "RevenueCode", Claim.SubValue(68, claimIndex, ind));
-                WriteInLineRow(lineRow, "QuantityOfUnits", Claim.SubValue(69, claimIndex, ind));
-                IconvLine(lineRow, "ServiceDateFrom", Claim, "D", 71, claimIndex, ind);
-                IconvLine(lineRow, "ServiceDateTo", Claim, "D", 72, claimIndex, ind);
-                WriteInLineRow(lineRow, "LineItemControlNo", Claim.SubValue(70, claimIndex, ind));
-                WriteInLineRow(lineRow, "PharmacyPrescriptionNo", Claim.SubValue(73, claimIndex, ind));
+                WriteInLineRow(lineRow, "ProcedureIDQual", Claim.TextValue(66, claimIndex, line, 1));
+                WriteInLineRow(lineRow, "ProcedureID", Claim.TextValue(66, claimIndex, line, 2));
+                IconvLine(lineRow, "LineCharge", Claim, "MR2", 67, claimIndex, line);
+                WriteInLineRow(lineRow, "RevenueCode", Claim.SubValue(68, claimIndex, line));
+                WriteInLineRow(lineRow, "QuantityOfUnits", Claim.SubValue(69, claimIndex, line));
+                IconvLine(lineRow, "ServiceDateFrom", Claim, "D", 71, claimIndex, line);
+                IconvLine(lineRow, "ServiceDateTo", Claim, "D", 72, claimIndex, line);
+                WriteInLineRow(lineRow, "LineItemControlNo", Claim.SubValue(70, claimIndex, line));
+                WriteInLineRow(lineRow, "PharmacyPrescriptionNo", Claim.SubValue(73, claimIndex, line));
 
                 // STC data - 10 sets
                 for (int st = 1; st <= 10; st++)
                 {
-                    string strSTC = st == 1 ? "" : "STC" + st.ToString();
-                    WriteInLineRow(lineRow, strSTC + "StatusCategory", Claim.TextValue(120, claimIndex, ind, st));
-                    WriteInLineRow(lineRow, strSTC + "Status", Claim.TextValue(121, claimIndex, ind, st));
-                    WriteInLineRow(lineRow, strSTC + "EntityID", Claim.TextValue(122, claimIndex, ind, st));
-                    WriteInLineRow(lineRow, strSTC + "CodeListQualifier", Claim.TextValue(119, claimIndex, ind, st));
-                    IconvLine(lineRow, strSTC + "EffectiveDate", Claim, "D", 123, claimIndex, ind, st);
+                    string stcPrefix = st == 1 ? "" : "STC" + st.ToString();
+                    WriteInLineRow(lineRow, stcPrefix + "StatusCategory", Claim.TextValue(120, claimIndex, line, st));
+                    WriteInLineRow(lineRow, stcPrefix + "Status", Claim.TextValue(121, claimIndex, line, st));
+                    WriteInLineRow(lineRow, stcPrefix + "EntityID", Claim.TextValue(122, claimIndex, line, st));
+                    WriteInLineRow(lineRow, stcPrefix + "CodeListQualifier", Claim.TextValue(119, claimIndex, line, st));
+                    IconvLine(lineRow, stcPrefix + "EffectiveDate", Claim, "D", 123, claimIndex, line, st);
 
-                    WriteInLineRow(lineRow, strSTC + "Message", Claim.TextValue(118, claimIndex, ind, st));
-                    WriteInLineRow(lineRow, strSTC + "ActionCode", Claim.TextValue(135, claimIndex, ind, st));
-                    IconvLine(lineRow, strSTC + "BilledAmount", Claim, "MR2", 124, claimIndex, ind, st);
-                    IconvLine(lineRow, strSTC + "PaidAmount", Claim, "MR2", 125, claimIndex, ind, st);
+                    WriteInLineRow(lineRow, stcPrefix + "Message", Claim.TextValue(118, claimIndex, line, st));
+                    WriteInLineRow(lineRow, stcPrefix + "ActionCode", Claim.TextValue(135, claimIndex, line, st));
+                    IconvLine(lineRow, stcPrefix + "BilledAmount", Claim, "MR2", 124, claimIndex, line, st);
+                    IconvLine(lineRow, stcPrefix + "PaidAmount", Claim, "MR2", 125, claimIndex, line, st);
 
-                    WriteInLineRow(lineRow, strSTC + "AddStatusCategory1", Claim.TextValue(126, claimIndex, ind, st));
-                    WriteInLineRow(lineRow, strSTC + "AddStatus1", Claim.TextValue(127, claimIndex, ind, st));
-                    WriteInLineRow(lineRow, strSTC + "AddEntityID1", Claim.TextValue(128, claimIndex, ind, st));
-                    WriteInLineRow(lineRow, strSTC + "AddCodeListQualifier1", Claim.TextValue(129, claimIndex, ind, st));
+                    WriteInLineRow(lineRow, stcPrefix + "AddStatusCategory1", Claim.TextValue(126, claimIndex, line, st));
+                    WriteInLineRow(lineRow, stcPrefix + "AddStatus1", Claim.TextValue(127, claimIndex, line, st));
+                    WriteInLineRow(lineRow, stcPrefix + "AddEntityID1", Claim.TextValue(128, claimIndex, line, st));
+                    WriteInLineRow(lineRow, stcPrefix + "AddCodeListQualifier1", Claim.TextValue(129, claimIndex, line, st));
 
-                    WriteInLineRow(lineRow, strSTC + "AddStatusCategory2", Claim.TextValue(130, claimIndex, ind, st));
-                    WriteInLineRow(lineRow, strSTC + "AddStatus2", Claim.TextValue(131, claimIndex, ind, st));
-                    WriteInLineRow(lineRow, strSTC + "AddEntityID2", Claim.TextValue(132, claimIndex, ind, st));
-                    WriteInLineRow(lineRow, strSTC + "AddCodeListQualifier2", Claim.TextValue(133, claimIndex, ind, st));
+                    WriteInLineRow(lineRow, stcPrefix + "AddStatusCategory2", Claim.TextValue(130, claimIndex, line, st));
+                    WriteInLineRow(lineRow, stcPrefix + "AddStatus2", Claim.TextValue(131, claimIndex, line, st));
+                    WriteInLineRow(lineRow, stcPrefix + "AddEntityID2", Claim.TextValue(132, claimIndex, line, st));
+                    WriteInLineRow(lineRow, stcPrefix + "AddCodeListQualifier2", Claim.TextValue(133, claimIndex, line, st));
                     // Sub-value 134 is read from the same "Message" column already copied into
                     // 118.
-                    WriteInLineRow(lineRow, strSTC + "Message", Claim.TextValue(134, claimIndex, ind, st));
+                    WriteInLineRow(lineRow, stcPrefix + "Message", Claim.TextValue(134, claimIndex, line, st));
                 }
             }
         }
@@ -769,11 +769,11 @@ namespace HIPAAClaimStatus.Classes
         /// <returns>True if such settings found, false otherwise</returns>
         private bool FieldInArray(Dictionary<string, string> dict, DataRow row, string CurrentField, DynamicArrayElement arrayElement, string value = "", string dateFormat = "")
         {
-            if (FieldInString(dict, row, CurrentField, out string dummy, dateFormat))
+            if (FieldInString(dict, row, CurrentField, out string dbValue, dateFormat))
             {
                 // A non-empty value argument replaces the database text but is written only when
                 // the column has data.
-                arrayElement.StringValue = (value == "" ? dummy : value);
+                arrayElement.StringValue = (value == "" ? dbValue : value);
                 return true;
             }
             return false;
@@ -821,28 +821,28 @@ namespace HIPAAClaimStatus.Classes
                 if (dict.ContainsKey(CurrentField))
                 {
                     string dbField = dict[CurrentField];
-                    object tempField = row[dbField];
+                    object cellValue = row[dbField];
                     // DBNull is not null, but its ToString is empty, so the blank check below also
                     // skips database nulls.
-                    if (tempField != null)
+                    if (cellValue != null)
                     {
-                        if (tempField.ToString().Trim() != "")
+                        if (cellValue.ToString().Trim() != "")
                         {
-                            Type type = tempField.GetType();
+                            Type type = cellValue.GetType();
                             if (type == Type.GetType("System.DateTime"))
                             {
-                                DateTime tempDate = Convert.ToDateTime(tempField);
+                                DateTime date = Convert.ToDateTime(cellValue);
                                 // Without an explicit format, dates with no time part become
                                 // MM/dd/yyyy, otherwise MM/dd/yyyy HH:mm:ss, always in the English
                                 // culture. DateFieldInArray forces yyyyMMdd instead.
-                                string format = dateFormat == "" ? (tempDate.TimeOfDay == TimeSpan.Zero ? "MM/dd/yyyy" : "MM/dd/yyyy HH:mm:ss") : dateFormat;
-                                value = tempDate.ToString(format, HIPAAUtilities.StringFunc.EngCulture);
+                                string format = dateFormat == "" ? (date.TimeOfDay == TimeSpan.Zero ? "MM/dd/yyyy" : "MM/dd/yyyy HH:mm:ss") : dateFormat;
+                                value = date.ToString(format, HIPAAUtilities.StringFunc.EngCulture);
                             }
                             else
                             {
                                 // Double and Decimal values pass through NumberFormat. Everything
                                 // else is stored trimmed.
-                                value = type == Type.GetType("System.Double") || type == Type.GetType("System.Decimal") ? HIPAAUtilities.StringFunc.NumberFormat(tempField.ToString().Trim()) : tempField.ToString().Trim();
+                                value = type == Type.GetType("System.Double") || type == Type.GetType("System.Decimal") ? HIPAAUtilities.StringFunc.NumberFormat(cellValue.ToString().Trim()) : cellValue.ToString().Trim();
                             }
 
                             return true;
