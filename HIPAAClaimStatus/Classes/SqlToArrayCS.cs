@@ -417,28 +417,28 @@ namespace HIPAAClaimStatus.Classes
         /// </summary>
         private void WriteInRowHeaderInfo(DynamicArray Claim, DataRow row)
         {
-            FieldInArray(row, "TradingPartnerID", Claim.Field(2));
-            FieldInArray(row, "TradingPartnerIDQual", Claim.Field(1));
-            Iconv(row, "FileDate", Claim, "D", 7);
-            Iconv(row, "FileTime", Claim, "MT", 8);
-            Iconv(row, "ProcessDate", Claim, "D", 9);
-            Iconv(row, "ProcessTime", Claim, "MT", 10);
-            FieldInArray(row, "TransactionID", Claim.Field(12));
-            FieldInArray(row, "Version", Claim.Field(13));
-            FieldInArray(row, "AuthInfoType", Claim.SubValue(14, 1, 1));
-            FieldInArray(row, "AuthInfo", Claim.SubValue(14, 1, 2));
-            FieldInArray(row, "SecurityInfoType", Claim.SubValue(14, 1, 3));
-            FieldInArray(row, "SecurityInfo", Claim.SubValue(14, 1, 4));
-            FieldInArray(row, "InterchangeReceiverIDType", Claim.Field(3));
-            FieldInArray(row, "InterchangeReceiverID", Claim.Field(4));
-            FieldInArray(row, "InterchangeDate", Claim.SubValue(14, 1, 5));
-            FieldInArray(row, "InterchangeTime", Claim.SubValue(14, 1, 6));
-            FieldInArray(row, "InterchangeControlNo", Claim.SubValue(14, 1, 7));
-            FieldInArray(row, "AckRequested", Claim.SubValue(14, 1, 8));
-            FieldInArray(row, "AppSenderCode", Claim.Field(5));
-            FieldInArray(row, "AppRecieverCode", Claim.Field(6));
-            FieldInArray(row, "GroupControlNo", Claim.Value(14, 2));
-            FieldInArray(row, "TransactionSetControlNo", Claim.Value(14, 3));
+            FieldInArray(row, "TradingPartnerID", Claim.Field((int)HipaaRecordCS.HI_ISA02));
+            FieldInArray(row, "TradingPartnerIDQual", Claim.Field((int)HipaaRecordCS.HI_ISA01));
+            Iconv(row, "FileDate", Claim, "D", (int)HipaaRecordCS.HI_GS04);
+            Iconv(row, "FileTime", Claim, "MT", (int)HipaaRecordCS.DD_GS05);
+            Iconv(row, "ProcessDate", Claim, "D", (int)HipaaRecordCS.DD_StartedDate);
+            Iconv(row, "ProcessTime", Claim, "MT", (int)HipaaRecordCS.DD_StartedTime);
+            FieldInArray(row, "TransactionID", Claim.Field((int)HipaaRecordCS.BHT03));
+            FieldInArray(row, "Version", Claim.Field((int)HipaaRecordCS.UpdateCounter));
+            FieldInArray(row, "AuthInfoType", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 1));
+            FieldInArray(row, "AuthInfo", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 2));
+            FieldInArray(row, "SecurityInfoType", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 3));
+            FieldInArray(row, "SecurityInfo", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 4));
+            FieldInArray(row, "InterchangeReceiverIDType", Claim.Field((int)HipaaRecordCS.HI_ISA03));
+            FieldInArray(row, "InterchangeReceiverID", Claim.Field((int)HipaaRecordCS.HI_ISA04));
+            FieldInArray(row, "InterchangeDate", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 5));
+            FieldInArray(row, "InterchangeTime", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 6));
+            FieldInArray(row, "InterchangeControlNo", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 7));
+            FieldInArray(row, "AckRequested", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 8));
+            FieldInArray(row, "AppSenderCode", Claim.Field((int)HipaaRecordCS.HI_GS02));
+            FieldInArray(row, "AppRecieverCode", Claim.Field((int)HipaaRecordCS.HI_GS03));
+            FieldInArray(row, "GroupControlNo", Claim.Value((int)HipaaRecordCS.SecuritySegment, 2));
+            FieldInArray(row, "TransactionSetControlNo", Claim.Value((int)HipaaRecordCS.SecuritySegment, 3));
         }
 
         /// <summary>
@@ -446,12 +446,12 @@ namespace HIPAAClaimStatus.Classes
         /// </summary>
         private void WriteInRowPayerInfo(DynamicArray Claim, DataRow row)
         {
-            FieldInArray(row, "PayerEntityID", Claim.Value(20, 1));
-            FieldInArray(row, "PayerName", Claim.Value(20, 2));
-            FieldInArray(row, "PayerIdQual", Claim.Value(20, 3));
-            FieldInArray(row, "PayerID", Claim.Value(20, 4));
+            FieldInArray(row, "PayerEntityID", Claim.Value((int)HipaaRecordCS.ObjectInfo, 1));
+            FieldInArray(row, "PayerName", Claim.Value((int)HipaaRecordCS.ObjectInfo, 2));
+            FieldInArray(row, "PayerIdQual", Claim.Value((int)HipaaRecordCS.ObjectInfo, 3));
+            FieldInArray(row, "PayerID", Claim.Value((int)HipaaRecordCS.ObjectInfo, 4));
 
-            FieldInArray(row, "PayerContact", Claim.Field(15));
+            FieldInArray(row, "PayerContact", Claim.Field((int)HipaaRecordCS.PayerContactName));
             int posPer = 1;
             posPer = WritePayerContact(Claim, row, "TE", "PayerPhone", posPer);
             posPer = WritePayerContact(Claim, row, "EX", "PayerExt", posPer);
@@ -469,12 +469,12 @@ namespace HIPAAClaimStatus.Classes
         /// </summary>
         private void WriteInRowReceiverInfo(DynamicArray Claim, DataRow row)
         {
-            FieldInArray(row, "ReceiverName", Claim.Value(25, 3));
-            FieldInArray(row, "ReceiverFirstName", Claim.Value(25, 4));
-            FieldInArray(row, "ReceiverMiddleName", Claim.Value(25, 5));
-            FieldInArray(row, "ReceiverSuffix", Claim.Value(25, 7));
-            FieldInArray(row, "ReceiverIDQual", Claim.Value(25, 8));
-            FieldInArray(row, "ReceiverID", Claim.Value(25, 9));
+            FieldInArray(row, "ReceiverName", Claim.Value((int)HipaaRecordCS.ICR_Info, 3));
+            FieldInArray(row, "ReceiverFirstName", Claim.Value((int)HipaaRecordCS.ICR_Info, 4));
+            FieldInArray(row, "ReceiverMiddleName", Claim.Value((int)HipaaRecordCS.ICR_Info, 5));
+            FieldInArray(row, "ReceiverSuffix", Claim.Value((int)HipaaRecordCS.ICR_Info, 7));
+            FieldInArray(row, "ReceiverIDQual", Claim.Value((int)HipaaRecordCS.ICR_Info, 8));
+            FieldInArray(row, "ReceiverID", Claim.Value((int)HipaaRecordCS.ICR_Info, 9));
 
             FieldInArray(row, "ClaimTransactionBatchNo", Claim.Field(26));
 
@@ -510,12 +510,12 @@ namespace HIPAAClaimStatus.Classes
         /// </summary>
         private void WriteInRowProviderInfo(DynamicArray Claim, DataRow row)
         {
-            FieldInArray(row, "ProviderName", Claim.Value(30, 3));
-            FieldInArray(row, "ProviderFirstName", Claim.Value(30, 4));
-            FieldInArray(row, "ProviderMiddleName", Claim.Value(30, 5));
-            FieldInArray(row, "ProviderSuffix", Claim.Value(30, 7));
-            FieldInArray(row, "ProviderIDQual", Claim.Value(30, 8));
-            FieldInArray(row, "ProviderID", Claim.Value(30, 9));
+            FieldInArray(row, "ProviderName", Claim.Value((int)HipaaRecordCS.IPR_Info, 3));
+            FieldInArray(row, "ProviderFirstName", Claim.Value((int)HipaaRecordCS.IPR_Info, 4));
+            FieldInArray(row, "ProviderMiddleName", Claim.Value((int)HipaaRecordCS.IPR_Info, 5));
+            FieldInArray(row, "ProviderSuffix", Claim.Value((int)HipaaRecordCS.IPR_Info, 7));
+            FieldInArray(row, "ProviderIDQual", Claim.Value((int)HipaaRecordCS.IPR_Info, 8));
+            FieldInArray(row, "ProviderID", Claim.Value((int)HipaaRecordCS.IPR_Info, 9));
 
             FieldInArray(row, "ProviderInfoTraceID", Claim.Field(31));
             // STC data - 10 sets
@@ -576,14 +576,14 @@ namespace HIPAAClaimStatus.Classes
         /// </summary>
         private void WriteInRowSubscriberInfo(DynamicArray Claim, DataRow row)
         {
-            FieldInArray(row, "SubscriberSex", Claim.Field(59));
-            FieldInArray(row, "SubscriberName", Claim.Field(43));
-            Iconv(row, "SubscriberBirthDate", Claim, "D", 58);
-            FieldInArray(row, "SubscriberFirstName", Claim.Field(44));
-            FieldInArray(row, "SubscriberMiddleName", Claim.Field(45));
-            FieldInArray(row, "SubscriberSuffix", Claim.Field(46));
-            FieldInArray(row, "SubscriberIDQual", Claim.Field(47));
-            FieldInArray(row, "SubscriberID", Claim.Field(48));
+            FieldInArray(row, "SubscriberSex", Claim.Field((int)HipaaRecordCS.SubSex));
+            FieldInArray(row, "SubscriberName", Claim.Field((int)HipaaRecordCS.SubLastName));
+            Iconv(row, "SubscriberBirthDate", Claim, "D", (int)HipaaRecordCS.SubDob);
+            FieldInArray(row, "SubscriberFirstName", Claim.Field((int)HipaaRecordCS.SubFirstName));
+            FieldInArray(row, "SubscriberMiddleName", Claim.Field((int)HipaaRecordCS.SubMiddleName));
+            FieldInArray(row, "SubscriberSuffix", Claim.Field((int)HipaaRecordCS.SubSuffix));
+            FieldInArray(row, "SubscriberIDQual", Claim.Field((int)HipaaRecordCS.SubIDCodeQualifier));
+            FieldInArray(row, "SubscriberID", Claim.Field((int)HipaaRecordCS.SubID));
         }
 
         /// <summary>
@@ -591,24 +591,24 @@ namespace HIPAAClaimStatus.Classes
         /// </summary>
         private void WriteInRowDependentInfo(DynamicArray Claim, DataRow row)
         {
-            FieldInArray(row, "DependentSex", Claim.Field(91));
-            Iconv(row, "DependentBirthDate", Claim, "D", 90);
-            FieldInArray(row, "DependentName", Claim.Field(75));
-            FieldInArray(row, "DependentFirstName", Claim.Field(76));
-            FieldInArray(row, "DependentMiddleName", Claim.Field(77));
-            FieldInArray(row, "DependentSuffix", Claim.Field(78));
-            FieldInArray(row, "DependentIDQual", Claim.Field(79));
-            FieldInArray(row, "DependentID", Claim.Field(80));
-            FieldInArray(row, "TraceNumber", Claim.Field(40));
+            FieldInArray(row, "DependentSex", Claim.Field((int)HipaaRecordCS.DepSex));
+            Iconv(row, "DependentBirthDate", Claim, "D", (int)HipaaRecordCS.DepDob);
+            FieldInArray(row, "DependentName", Claim.Field((int)HipaaRecordCS.DepLastName));
+            FieldInArray(row, "DependentFirstName", Claim.Field((int)HipaaRecordCS.DepFirstName));
+            FieldInArray(row, "DependentMiddleName", Claim.Field((int)HipaaRecordCS.DepMiddleName));
+            FieldInArray(row, "DependentSuffix", Claim.Field((int)HipaaRecordCS.DepSuffix));
+            FieldInArray(row, "DependentIDQual", Claim.Field((int)HipaaRecordCS.DepIDCodeQualifier));
+            FieldInArray(row, "DependentID", Claim.Field((int)HipaaRecordCS.DepID));
+            FieldInArray(row, "TraceNumber", Claim.Field((int)HipaaRecordCS.TraceNumber));
             // A non-empty dependent name marks the subscriber as not the patient; without one the
             // subscriber is the patient.
-            if (!String.IsNullOrEmpty(Claim.Field(75).StringValue))
+            if (!String.IsNullOrEmpty(Claim.Field((int)HipaaRecordCS.DepLastName).StringValue))
             {
-                Claim.Field(60).StringValue = "N"; // Subscriber relationship       
+                Claim.Field((int)HipaaRecordCS.PAT_RequestReason).StringValue = "N"; // Subscriber relationship       
             }
             else
             {
-                Claim.Field(60).StringValue = "Y";
+                Claim.Field((int)HipaaRecordCS.PAT_RequestReason).StringValue = "Y";
             }
         }
 
@@ -629,9 +629,9 @@ namespace HIPAAClaimStatus.Classes
             pos = WriteClaimInfoREF(Claim, row, "XZ", "PharmacyPrescriptionNo", claimIndex, pos);
             pos = WriteClaimInfoREF(Claim, row, "D9", "ClaimNo", claimIndex, pos);
 
-            Iconv(row, "ClaimCharges", Claim, "MR2", 65, claimIndex);
-            Iconv(row, "ServiceDateFrom", Claim, "D", 63, claimIndex);
-            Iconv(row, "ServiceDateTo", Claim, "D", 64, claimIndex);
+            Iconv(row, "ClaimCharges", Claim, "MR2", (int)HipaaRecordCS.CurrentClaimStatusAmount, claimIndex);
+            Iconv(row, "ServiceDateFrom", Claim, "D", (int)HipaaRecordCS.StatusDateFrom, claimIndex);
+            Iconv(row, "ServiceDateTo", Claim, "D", (int)HipaaRecordCS.StatusDateTo, claimIndex);
 
             // STC data - 10 sets
             for (int ind = 1; ind <= 10; ind++)
@@ -679,9 +679,9 @@ namespace HIPAAClaimStatus.Classes
         /// </summary>
         private int WriteClaimInfoREF(DynamicArray Claim, DataRow row, string qual, string fieldName, int claimIndex, int pos)
         {
-            if (FieldInArray(row, fieldName, Claim.SubValue(39, claimIndex, pos)))
+            if (FieldInArray(row, fieldName, Claim.SubValue((int)HipaaRecordCS.DetailInfoValue, claimIndex, pos)))
             {
-                Claim.SubValue(38, claimIndex, pos).StringValue = qual;
+                Claim.SubValue((int)HipaaRecordCS.DetailInfoQual, claimIndex, pos).StringValue = qual;
                 return pos + 1;
             }
             return pos;
@@ -700,9 +700,9 @@ namespace HIPAAClaimStatus.Classes
         {
             // Contacts are packed like references: the qualifier (TE, EX, FX...) goes in the same
             // position as the value, and only filled contacts consume a slot.
-            if (FieldInArray(row, fieldName, Claim.Value(17, posPer)))
+            if (FieldInArray(row, fieldName, Claim.Value((int)HipaaRecordCS.PayerCommunicationNumber, posPer)))
             {
-                Claim.Value(16, posPer).StringValue = qualifier;
+                Claim.Value((int)HipaaRecordCS.PayerCommunicationNumberQualifier, posPer).StringValue = qualifier;
                 return posPer + 1;
             }
 
@@ -722,15 +722,15 @@ namespace HIPAAClaimStatus.Classes
                 // Info is spread in WriteInLineRow methods for better readability
                 DataRow lineRow = claimDetailsTable.Rows[line - 1];
 
-                WriteInLineRow(lineRow, "ProcedureIDQual", Claim.TextValue(66, claimIndex, line, 1));
-                WriteInLineRow(lineRow, "ProcedureID", Claim.TextValue(66, claimIndex, line, 2));
-                IconvLine(lineRow, "LineCharge", Claim, "MR2", 67, claimIndex, line);
-                WriteInLineRow(lineRow, "RevenueCode", Claim.SubValue(68, claimIndex, line));
-                WriteInLineRow(lineRow, "QuantityOfUnits", Claim.SubValue(69, claimIndex, line));
-                IconvLine(lineRow, "ServiceDateFrom", Claim, "D", 71, claimIndex, line);
-                IconvLine(lineRow, "ServiceDateTo", Claim, "D", 72, claimIndex, line);
-                WriteInLineRow(lineRow, "LineItemControlNo", Claim.SubValue(70, claimIndex, line));
-                WriteInLineRow(lineRow, "PharmacyPrescriptionNo", Claim.SubValue(73, claimIndex, line));
+                WriteInLineRow(lineRow, "ProcedureIDQual", Claim.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, line, 1));
+                WriteInLineRow(lineRow, "ProcedureID", Claim.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, line, 2));
+                IconvLine(lineRow, "LineCharge", Claim, "MR2", (int)HipaaRecordCS.LineAmountTotal, claimIndex, line);
+                WriteInLineRow(lineRow, "RevenueCode", Claim.SubValue((int)HipaaRecordCS.LineRevenueCode, claimIndex, line));
+                WriteInLineRow(lineRow, "QuantityOfUnits", Claim.SubValue((int)HipaaRecordCS.UnitType, claimIndex, line));
+                IconvLine(lineRow, "ServiceDateFrom", Claim, "D", (int)HipaaRecordCS.ServiceDateFrom, claimIndex, line);
+                IconvLine(lineRow, "ServiceDateTo", Claim, "D", (int)HipaaRecordCS.ServiceDateTo, claimIndex, line);
+                WriteInLineRow(lineRow, "LineItemControlNo", Claim.SubValue((int)HipaaRecordCS.LineItemControlNumber, claimIndex, line));
+                WriteInLineRow(lineRow, "PharmacyPrescriptionNo", Claim.SubValue((int)HipaaRecordCS.PharmacyPrescriptionNumber, claimIndex, line));
 
                 // STC data - 10 sets
                 for (int st = 1; st <= 10; st++)
