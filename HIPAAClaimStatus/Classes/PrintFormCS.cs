@@ -38,7 +38,7 @@ namespace HIPAAClaimStatus.Classes
 
     public abstract void EndPrint();
 
-    public Int32 ServiseLines { get; set; }
+    public Int32 ServiceLines { get; set; }
 
     public event EventHandler<RecordPrintedEventArgs> RecordIsPrinted;
 
@@ -198,12 +198,12 @@ namespace HIPAAClaimStatus.Classes
             if (mClaimsNewPage)
                 return;
             Single xPos = 30;
-            Font ft = new Font("Arial", 12, FontStyle.Bold);
+            Font indexFont = new Font("Arial", 12, FontStyle.Bold);
             if (isCA)
             {
               BoldLine(20, 55);
               BoldLine(138, 55);
-              oPrinter.DrawString("Claim Acknowledgment   " + _currentId.ToString(), ft, _blackBrush, 50 + xPos, _segmentHeight);
+              oPrinter.DrawString("Claim Acknowledgment   " + _currentId.ToString(), indexFont, _blackBrush, 50 + xPos, _segmentHeight);
             }
             else
             {
@@ -212,9 +212,9 @@ namespace HIPAAClaimStatus.Classes
               String status = isResponse ? "Response " : "Request ";
               StringFormat format = new StringFormat() { Alignment = StringAlignment.Center };
               RectangleF CenterInRect = new RectangleF(55 + xPos, _segmentHeight, 40, 7);
-              oPrinter.DrawString(status + _currentId.ToString(), ft, _blackBrush, CenterInRect, format);
+              oPrinter.DrawString(status + _currentId.ToString(), indexFont, _blackBrush, CenterInRect, format);
             }
-            ft.Dispose();
+            indexFont.Dispose();
             _segmentHeight += 7;
         }
 
@@ -270,14 +270,14 @@ namespace HIPAAClaimStatus.Classes
         /// character, 1.6 past 20 characters, at most pos+80 and never left of minpos. For example
         /// a 10 character label at pos 110 gives 129, raised to a minpos of 130.
         /// </summary>
-        protected Single DefineRefPosition(String typeRef, Single pos, Single minpos)
+        protected Single DefineRefPosition(String label, Single pos, Single minpos)
         {
-           if (typeRef == null || typeRef.Length == 0)
+           if (label == null || label.Length == 0)
               return pos;
 
-           Single cntW = typeRef.Length > 20 ? pos + ((Single)typeRef.Length * 1.6F): pos + ((Single)typeRef.Length * 1.9F);
-           if (cntW > pos + 80) cntW = pos + 80;
-           return cntW < minpos ? minpos : cntW;
+           Single valueStart = label.Length > 20 ? pos + (label.Length * 1.6F): pos + (label.Length * 1.9F);
+           if (valueStart > pos + 80) valueStart = pos + 80;
+           return valueStart < minpos ? minpos : valueStart;
         }
   }
 }
