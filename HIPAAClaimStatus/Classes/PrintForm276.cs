@@ -291,14 +291,14 @@ namespace HIPAAClaimStatus.Classes
             // rows.
             for (Int32 i = 1; i <= claimItem.Value(38, 1).count; i++)
             {
-              Int32 clmN = (i - 1) % 2;
-              if (clmN == 0)
+              Int32 column = (i - 1) % 2;
+              if (column == 0)
                 _segmentHeight += 5;
               // Qualifier codes come from field 38 and their values from field 39 at the same
               // sub-value position.
               String refNum = DictionariesMethods.RefLookUpInDict(DictionariesCS.REFCode, claimItem.SubValue(38, 1, i).StringValue) + ":";
-              oPrinter.DrawString(refNum, _labelFont, PaintBrush, 10 + (clmN * 100), _segmentHeight);
-              oPrinter.DrawString(claimItem.SubValue(39, 1, i).StringValue, _dataFont, _blackBrush, DefineRefPosition(refNum, 10 + (clmN * 100), 40 + (clmN * 100)), _segmentHeight);
+              oPrinter.DrawString(refNum, _labelFont, PaintBrush, 10 + (column * 100), _segmentHeight);
+              oPrinter.DrawString(claimItem.SubValue(39, 1, i).StringValue, _dataFont, _blackBrush, DefineRefPosition(refNum, 10 + (column * 100), 40 + (column * 100)), _segmentHeight);
             }
           }
           _segmentHeight += 5;
