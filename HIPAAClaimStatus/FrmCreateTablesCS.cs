@@ -177,7 +177,7 @@ namespace HIPAAClaimStatus
             }
         }
         
-        private void Frm270CreateTable_HelpRequested(object sender, HelpEventArgs hlpevent)
+        private void FrmCreateTablesCS_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
             ShowHelp();
         }
@@ -387,7 +387,7 @@ namespace HIPAAClaimStatus
             this.ShowIcon = false;
             this.Text = "Create SQL Tables";
             this.Load += new System.EventHandler(this.FrmCreateTablesCS_Load);
-            this.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.Frm270CreateTable_HelpRequested);
+            this.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.FrmCreateTablesCS_HelpRequested);
             this.grpDB.ResumeLayout(false);
             this.grpDB.PerformLayout();
             this.ResumeLayout(false);
