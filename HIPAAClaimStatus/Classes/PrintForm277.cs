@@ -115,7 +115,7 @@ namespace HIPAAClaimStatus.Classes
         private bool PaintPayer(DynamicArrayNamespace.DynamicArray claimItem)
         {
             try { var x1 = 10f;  var x3 = 110f;  var x4 = 130f;
-                int pPos;
+                int contactPos;
                 float y1 = _segmentHeight;  _segmentHeight += 1;
                 oPrinter.DrawString("Payer:", _labelFont, PaintBrush, x1, _segmentHeight);
 
@@ -134,24 +134,24 @@ namespace HIPAAClaimStatus.Classes
                     oPrinter.DrawString(claimItem.Field(15).StringValue, _dataFont, _blackBrush, x2, _segmentHeight);
                     // Locate finds the qualifier's position in field 16, and that position indexes
                     // the matching number in field 17, which runs parallel to it.
-                    if (claimItem.Field(16).Locate("ED", out pPos, "AL")) {
+                    if (claimItem.Field(16).Locate("ED", out contactPos, "AL")) {
                         oPrinter.DrawString("EDI Access No:", _labelFont, PaintBrush, x4, _segmentHeight);
-                        oPrinter.DrawString(claimItem.Value(17, pPos).StringValue, _dataFont, _blackBrush, 155, _segmentHeight); }
+                        oPrinter.DrawString(claimItem.Value(17, contactPos).StringValue, _dataFont, _blackBrush, 155, _segmentHeight); }
                     _segmentHeight += 5;
                     var Phone = "";
-                    if (claimItem.Field(16).Locate("TE", out pPos, "AL")) { Phone = StringFunc.Phone(claimItem.Value(17, pPos).StringValue); }
+                    if (claimItem.Field(16).Locate("TE", out contactPos, "AL")) { Phone = StringFunc.Phone(claimItem.Value(17, contactPos).StringValue); }
                     // The extension is appended even when no "TE" number was found, giving " Ext.
                     // 123" on its own.
-                    if (claimItem.Field(16).Locate("EX", out pPos, "AL")) {  Phone += " Ext. " + claimItem.Value(17, pPos).StringValue; }
+                    if (claimItem.Field(16).Locate("EX", out contactPos, "AL")) {  Phone += " Ext. " + claimItem.Value(17, contactPos).StringValue; }
                     oPrinter.DrawString("Tel:", _labelFont, PaintBrush, x1, _segmentHeight);
                     if (Phone != "") { oPrinter.DrawString(Phone, _dataFont, _blackBrush, 17, _segmentHeight); }
                     Phone = "";
-                    if (claimItem.Field(16).Locate("FX", out pPos, "AL")) {  Phone = StringFunc.Phone(claimItem.Value(17, pPos).StringValue); }
+                    if (claimItem.Field(16).Locate("FX", out contactPos, "AL")) {  Phone = StringFunc.Phone(claimItem.Value(17, contactPos).StringValue); }
                     oPrinter.DrawString("Fax:", _labelFont, PaintBrush, 60, _segmentHeight);
                     if (Phone != "") {   oPrinter.DrawString(Phone, _dataFont, _blackBrush, 70, _segmentHeight);  }
                       oPrinter.DrawString("Email:", _labelFont, PaintBrush, 100, _segmentHeight);
-                   if (claimItem.Field(16).Locate("EM", out pPos, "AL")) {   
-                        oPrinter.DrawString(claimItem.Value(17, pPos).StringValue, _dataFont, _blackBrush, 132, _segmentHeight);    }
+                   if (claimItem.Field(16).Locate("EM", out contactPos, "AL")) {   
+                        oPrinter.DrawString(claimItem.Value(17, contactPos).StringValue, _dataFont, _blackBrush, 132, _segmentHeight);    }
                     _segmentHeight += 5;
                 }
 
@@ -223,8 +223,8 @@ namespace HIPAAClaimStatus.Classes
             var x1 = 10f;  var x11 = 35f;  var x3 = 110f;  
             var x13 = 65f;  var x14 = 77f;  var x15 = 130f; var x16 = 165f;
 
-            int fCount = claimItem.Field(fieldIndex).count;
-            for (int i = _stcPos; i <= fCount; i++) {
+            int stcCount = claimItem.Field(fieldIndex).count;
+            for (int i = _stcPos; i <= stcCount; i++) {
                 int maxCount = 0;
                 // Finds the highest non-empty triple slot. maxCount stays 0 when all are empty, so
                 // nothing prints in the inner loop.
@@ -270,27 +270,27 @@ namespace HIPAAClaimStatus.Classes
             if (!_headerIsPrinted) { 
                 var x1 = 10f; var x2 = 37f; var x3 = 110f; var x4 = 130f; var x5 = 50f;
                 var x21 = 10f; var x23 = 50f; var x31 = 110f; var x33 = 150f;
-              	// rCount sets both the page-break check and the grey rectangle height, so every
+              	// boxHeight sets both the page-break check and the grey rectangle height, so every
               	// optional row below must add its 5 units here. For example, with a trace number
               	// and 3 reference pairs: 6 + 5 + (3/2)*5 = 16.
-              	int rCount = 6;
-                var Receipt = claimItem.Field(31).StringValue;
-                if (Receipt != "")  { rCount += 5; }
-                bool display3 = false, display4 = false;
+              	int boxHeight = 6;
+                var traceNumber = claimItem.Field(31).StringValue;
+                if (traceNumber != "")  { boxHeight += 5; }
+                bool showQuantities = false, showAmounts = false;
 	            if (_isCA) {
                     // The count is divided by 2 because references are drawn two per row. The
                     // integer division drops the last row when the count is odd, so the estimate
                     // can run one row short.
-                    int cCount = claimItem.Value(33, 1).count / 2;
-                    rCount += cCount * 5;
-                    display3 = claimItem.Field(34).StringValue != "";
-                    display4 = claimItem.Field(35).StringValue != "";
+                    int refRows = claimItem.Value(33, 1).count / 2;
+                    boxHeight += refRows * 5;
+                    showQuantities = claimItem.Field(34).StringValue != "";
+                    showAmounts = claimItem.Field(35).StringValue != "";
 		            // Both ifs are separate statements on one line. Each adds its own 5.
-		            if (display3)  rCount += 5; if (display4)  rCount += 5;
+		            if (showQuantities)  boxHeight += 5; if (showAmounts)  boxHeight += 5;
 	            }
 
-                if (CheckForNewPage(rCount)) { return false; }
-                DrawGreyRectangle(_segmentHeight, rCount);
+                if (CheckForNewPage(boxHeight)) { return false; }
+                DrawGreyRectangle(_segmentHeight, boxHeight);
                 _segmentHeight += 1;
                 oPrinter.DrawString("Provider Name:", _labelFont, PaintBrush, x1, _segmentHeight);
 
@@ -306,27 +306,27 @@ namespace HIPAAClaimStatus.Classes
                 _segmentHeight += 5;
                 // The trace number shares the row already advanced above, so no extra line is
                 // added here.
-                PaintTRN(Receipt, false);
+                PaintTRN(traceNumber, false);
                   
                 if (_isCA) {
-                    var cCount = claimItem.Value(33, 1).count;
-                    for (var idx = 1; idx <= cCount; idx++)
+                    var refCount = claimItem.Value(33, 1).count;
+                    for (var idx = 1; idx <= refCount; idx++)
                     {
                         // References alternate between the left column (odd idx, offset 100) and
                         // the right column (even idx, offset 0). A new row starts before each even
                         // index.
                         if (idx % 2 == 0) _segmentHeight += 5;
                         // With idx%2, odd indexes get offset 100 and even indexes get 0.
-                        int erIDX = 100 * (idx % 2);
-                        DrawLabel(DictionariesMethods.RefLookUpInDict(DictionariesCS.REFCode, (string)claimItem.SubValue(33, 1, idx)) + ":", erIDX + x1);
-                         DrawText(claimItem.SubValue(33, 2, idx).StringValue, erIDX + x5);
+                        int columnOffset = 100 * (idx % 2);
+                        DrawLabel(DictionariesMethods.RefLookUpInDict(DictionariesCS.REFCode, (string)claimItem.SubValue(33, 1, idx)) + ":", columnOffset + x1);
+                         DrawText(claimItem.SubValue(33, 2, idx).StringValue, columnOffset + x5);
                     }
                     _segmentHeight += 5;
 
-                    if (display3) { DrawLabel("Total Accepted Quantity:", x21);  DrawText(claimItem.Value(34, 1).StringValue, x23);
+                    if (showQuantities) { DrawLabel("Total Accepted Quantity:", x21);  DrawText(claimItem.Value(34, 1).StringValue, x23);
                         DrawLabel("Total Rejected Quantity:", x31);  DrawText(claimItem.Value(34, 2).StringValue, x33);  _segmentHeight += 5; }
 
-                    if (display4) { DrawLabel("Total Accepted Amount:", x21);  DrawText(StringFunc.FormatC(claimItem.Value(35, 1).StringValue), x23);
+                    if (showAmounts) { DrawLabel("Total Accepted Amount:", x21);  DrawText(StringFunc.FormatC(claimItem.Value(35, 1).StringValue), x23);
                         DrawLabel("Total Rejected Amount:", x31);  DrawText(StringFunc.FormatC(claimItem.Value(35, 2).StringValue), x33);  _segmentHeight += 5; }
                 }  else { _segmentHeight += 5; }
 
@@ -360,12 +360,12 @@ namespace HIPAAClaimStatus.Classes
             var patName = claimItem.Field(75).StringValue; var pDOB = claimItem.Oconv("D4/", 90);
             // Height is 8, plus 5 for DOB, plus 5 for a separate patient name, plus 5 more if that
             // patient has a DOB. All four together give 23.
-            var rCount = 8 + (DOB != "" ? 5 : 0) + (patName != "" ? 5 + (pDOB != "" ? 5 : 0) : 0);  
+            var boxHeight = 8 + (DOB != "" ? 5 : 0) + (patName != "" ? 5 + (pDOB != "" ? 5 : 0) : 0);  
             // Acknowledgements label the primary person "Patient", and responses label them
             // "Subscriber".
-            var pid = _isCA ? "Patient" : "Subscriber";
-            if (CheckForNewPage(rCount))  {  return false;  }
-            oPrinter.DrawString(pid + " Name:", _labelFont, PaintBrush, x1, _segmentHeight);
+            var personLabel = _isCA ? "Patient" : "Subscriber";
+            if (CheckForNewPage(boxHeight))  {  return false;  }
+            oPrinter.DrawString(personLabel + " Name:", _labelFont, PaintBrush, x1, _segmentHeight);
 
             var Name = claimItem.Field(44).StringValue +" "+ claimItem.Field(45).StringValue +" "+ 
                 claimItem.Field(46).StringValue +" "+ claimItem.Field(43).StringValue;
@@ -378,9 +378,9 @@ namespace HIPAAClaimStatus.Classes
 
             _segmentHeight += 5;
             if (DOB != "")
-             {  oPrinter.DrawString(pid + " DOB:", _labelFont, PaintBrush, x1, _segmentHeight);
+             {  oPrinter.DrawString(personLabel + " DOB:", _labelFont, PaintBrush, x1, _segmentHeight);
                 oPrinter.DrawString(DOB, _dataFont, _blackBrush, 42, _segmentHeight);
-                oPrinter.DrawString(pid + " Sex:", _labelFont, PaintBrush, x3, _segmentHeight);
+                oPrinter.DrawString(personLabel + " Sex:", _labelFont, PaintBrush, x3, _segmentHeight);
                 oPrinter.DrawString(DictionariesMethods.RefLookUpInDict(DictionariesCS.GenderCode, claimItem.Field(59).StringValue), 
                     _dataFont, _blackBrush, 145, _segmentHeight); _segmentHeight += 5;
             }
@@ -423,20 +423,20 @@ namespace HIPAAClaimStatus.Classes
         private bool PaintClaim(DynamicArrayNamespace.DynamicArray claimItem)
         {
             var x1 = 10f; var x3 = 110f; var x5 = 50f; var x11 = 40f; var x13 = 65f; var x21 = 100f;
-            var x12 = 40f; var x16 = 1;
+            var x12 = 40f;
 
             // Field 100 (the claim status codes) sets how many claims are iterated.
             for (int i = _claimPos; i <= claimItem.Field(100).count; i++) {
                 if (!_claimHeaderPrinted) {
-                    int j, rCount;
-                    rCount = claimItem.Value(38, i).count; int rCount1 = rCount;
+                    int j, refCount;
+                    refCount = claimItem.Value(38, i).count;
 
                     var DOS = claimItem.Oconv("D4/", 63, i);
                     // The title and the trace number take 11 units and reference pairs print two
                     // per row of 5, so 5 reference values need ceil(5/2) = 3 rows, 15 units, plus
                     // 5 when a service date exists.
-                    var statementDates = 11 + 5 * (int)Math.Ceiling(rCount1 / 2d) + (DOS != "" ? 5 : 0);
-                    if (CheckForNewPage(statementDates)) { _claimPos = i; return false; }
+                    var headerHeight = 11 + 5 * (int)Math.Ceiling(refCount / 2d) + (DOS != "" ? 5 : 0);
+                    if (CheckForNewPage(headerHeight)) { _claimPos = i; return false; }
                     oPrinter.DrawString($"Claim {i} Information", _headerFont, _blackBrush, 8, _segmentHeight);
                     _segmentHeight += 5;
                     var y1 = _segmentHeight;
@@ -446,7 +446,7 @@ namespace HIPAAClaimStatus.Classes
                     oPrinter.DrawString(claimItem.Value(40, i).StringValue, _dataFont, _blackBrush, x12, _segmentHeight);
                     _headerIsPrinted = true;
 
-                    for (j = 1; j <= rCount; j++) { var spot = (j - 1) % 2;
+                    for (j = 1; j <= refCount; j++) { var spot = (j - 1) % 2;
                         if (spot == 0) { _segmentHeight += 5; }
                         var Desc = DictionariesMethods.RefLookUpInDict(DictionariesCS.REFCode, claimItem.SubValue(38, i, j).StringValue) + ":";
 
@@ -468,15 +468,15 @@ namespace HIPAAClaimStatus.Classes
 
                 if (!_claimSTCPrinted)
                 {
-                    var cStatus = claimItem.Value(107, i).StringValue; var cStatusDate = claimItem.Oconv("D4/", 106, i);
+                    var paymentMethod = claimItem.Value(107, i).StringValue; var paymentDate = claimItem.Oconv("D4/", 106, i);
                     var checkNumber = claimItem.Value(109, i).StringValue; var checkDate = claimItem.Oconv("D4/", 108, i);
-                    var cCount = claimItem.Value(100, i).count;
+                    var statusCount = claimItem.Value(100, i).count;
                     
                     // Estimate: 6 plus 13 for each status code, 5 for the payment row and 5 for the
                     // check row when they exist, 10 for the total rows and 5 for each message line.
-                    var rCount = 16 + cCount * 13 + StringFunc.Split(claimItem.SubValue(111, i, 1).StringValue, 96).Length * 5;
-                    if (cStatus != "" || cStatusDate != "") { rCount += 5; }  if (checkNumber != "" || checkDate != "") { rCount += 5; }
-                    if (CheckForNewPage(rCount)) { _claimPos = i; return false; }
+                    var boxHeight = 16 + statusCount * 13 + StringFunc.Split(claimItem.SubValue(111, i, 1).StringValue, 96).Length * 5;
+                    if (paymentMethod != "" || paymentDate != "") { boxHeight += 5; }  if (checkNumber != "" || checkDate != "") { boxHeight += 5; }
+                    if (CheckForNewPage(boxHeight)) { _claimPos = i; return false; }
 
                     var y1 = _segmentHeight;  _segmentHeight += 1;
                     if (_isCA) {
@@ -495,14 +495,14 @@ namespace HIPAAClaimStatus.Classes
                         oPrinter.DrawString(claimItem.Oconv("D4/", 103, i, 1), _dataFont, _blackBrush, x5 + 135, _segmentHeight);                             
                     }
 
-                    if (cStatus != "" || cStatusDate != "")  {
+                    if (paymentMethod != "" || paymentDate != "")  {
                         _segmentHeight += 5;
                         oPrinter.DrawString("Payment Method:", _labelFont, PaintBrush, x1, _segmentHeight);
-                        oPrinter.DrawString(DictionariesMethods.RefLookUpInDict(DictionariesCS.PaymentMethod, cStatus), 
+                        oPrinter.DrawString(DictionariesMethods.RefLookUpInDict(DictionariesCS.PaymentMethod, paymentMethod), 
                             _dataFont, _blackBrush, x11, _segmentHeight);
 
                         oPrinter.DrawString("Pay/Adjudication Date:", _labelFont, PaintBrush, x3 + 30, _segmentHeight);
-                        oPrinter.DrawString(cStatusDate, _dataFont, _blackBrush, x5 + 135, _segmentHeight);
+                        oPrinter.DrawString(paymentDate, _dataFont, _blackBrush, x5 + 135, _segmentHeight);
                     }
 
                     if (checkNumber != "" || checkDate != "") {
@@ -514,9 +514,9 @@ namespace HIPAAClaimStatus.Classes
                         oPrinter.DrawString(checkDate, _dataFont, _blackBrush, x5 + 135, _segmentHeight);
                     }
 
-                    for (int j = 1; j <= cCount; j++) {
-                        PaintClaimStatus(claimItem.TextValue(100, i, j, x16).StringValue, 
-                            claimItem.TextValue(101, i, j, x16).StringValue, claimItem.TextValue(102, i, j, x16).StringValue); }
+                    for (int j = 1; j <= statusCount; j++) {
+                        PaintClaimStatus(claimItem.TextValue(100, i, j, 1).StringValue, 
+                            claimItem.TextValue(101, i, j, 1).StringValue, claimItem.TextValue(102, i, j, 1).StringValue); }
                     _segmentHeight += 5;
 
                     oPrinter.DrawString("Total Accepted Quantity:", _labelFont, PaintBrush, x1, _segmentHeight + 1);
@@ -601,8 +601,8 @@ namespace HIPAAClaimStatus.Classes
                 // _lineHeaderIsPrinted keeps the line summary from repeating when only its status
                 // composites spill onto the next page.
                 if (!_lineHeaderIsPrinted) {
-                    const int headerHeight1 = 34;
-                    if (CheckForNewPage(headerHeight1))  {  _claimPos = claimIndex;  _currentPosition = lPos;  return false; }
+                    const int lineHeaderHeight = 34;
+                    if (CheckForNewPage(lineHeaderHeight))  {  _claimPos = claimIndex;  _currentPosition = lPos;  return false; }
 
                     oPrinter.DrawString(lPos.ToString(), _dataFont, _blackBrush, x3, _segmentHeight);
                     oPrinter.DrawString("Proc.:", _labelFont, PaintBrush, x4, _segmentHeight);
@@ -668,11 +668,11 @@ namespace HIPAAClaimStatus.Classes
                         claimItem.TextValue(124, claimIndex, lPos, lCatPos).StringValue + ":" +
                         claimItem.TextValue(125, claimIndex, lPos, lCatPos).StringValue;
 
-                    const int paintLineID = 15;
+                    const int baseHeight = 15;
                     // Height: 15 base, 15 for each extra category, 5 for each 64-character message
                     // line, 5 for the sublevel. Because subLevel always contains "::", its 5 is
                     // always added.
-                    if (CheckForNewPage(paintLineID + (categoryCode1 != "" ? 15 : 0) + (categoryCode2 != "" ? 15 : 0) + 
+                    if (CheckForNewPage(baseHeight + (categoryCode1 != "" ? 15 : 0) + (categoryCode2 != "" ? 15 : 0) + 
                         (messageText == "" ? 0 : messageLines.Length * 5) + (subLevel == "" ? 0 : 5)))
                     {
                         // Before breaking, the outlines are closed around what was drawn of this
