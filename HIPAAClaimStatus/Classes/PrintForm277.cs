@@ -563,30 +563,30 @@ namespace HIPAAClaimStatus.Classes
         {
             // Claims without procedure entries in field 66 skip the line section entirely.
             if (claimItem.Value(66, claimIndex).count == 0) return true;
-            var x1 = 8f;
-            var x2 = 13f;
-            var x3 = 9f;
-            var x4 = 14f;
-            var x5 = 51f;
-            var x6 = 50f;
-            var x7 = 23f;
-            var x8 = 64f;
-            var x9 = 100f;
-            var x10 = 128f;
-            var x11 = 61f;
-            var x12 = 55f;
-            var x13 = 127f;
-            var x14 = 165f;
-            var x15 = 177f;
-            var x16 = 110f;
-            var x17 = 186f;
-            var x18 = 71f;
-            var x19 = 159f;
-            var x20 = 48f;
-            var x21 = 31f;
-            var x22 = 118f;
-            var x23 = 142f;
-            var x24 = 146f;
+            var frameLeft = 8f;
+            var lineBoxLeft = 13f;
+            var lineNumberX = 9f;
+            var labelX = 14f;
+            var chargeLabelX = 51f;
+            var chargeBoxLeft = 50f;
+            var procedureX = 23f;
+            var chargeX = 64f;
+            var middleLabelX = 100f;
+            var revCodeLabelX = 128f;
+            var controlNumberX = 61f;
+            var statementFromX = 55f;
+            var revCodeBoxLeft = 127f;
+            var unitsLabelX = 165f;
+            var unitsX = 177f;
+            var prescriptionBoxLeft = 110f;
+            var eftDateX = 186f;
+            var chargeAmountX = 71f;
+            var eftDateLabelX = 159f;
+            var chargeAmountLabelX = 48f;
+            var actionCodeX = 31f;
+            var paidAmountX = 118f;
+            var statementToX = 142f;
+            var revCodeX = 146f;
 
 			// Header information
 			if (!_headerIsPrinted) {  const int headerHeight = 39;  if (CheckForNewPage(headerHeight)) { _claimPos = claimIndex;  return false; }
@@ -604,46 +604,46 @@ namespace HIPAAClaimStatus.Classes
                     const int lineHeaderHeight = 34;
                     if (CheckForNewPage(lineHeaderHeight))  {  _claimPos = claimIndex;  _currentPosition = lPos;  return false; }
 
-                    oPrinter.DrawString(lPos.ToString(), _dataFont, _blackBrush, x3, _segmentHeight);
-                    oPrinter.DrawString("Proc.:", _labelFont, PaintBrush, x4, _segmentHeight);
+                    oPrinter.DrawString(lPos.ToString(), _dataFont, _blackBrush, lineNumberX, _segmentHeight);
+                    oPrinter.DrawString("Proc.:", _labelFont, PaintBrush, labelX, _segmentHeight);
                     // The component separator inside the procedure code is shown as ":".
                     oPrinter.DrawString(claimItem.SubValue(66, claimIndex, lPos).StringValue.Replace(Unidata.TM, ":"), 
-                        _dataFont, _blackBrush, x7, _segmentHeight);
-                    oPrinter.DrawRectangle(DrawPen, x2, _segmentHeight - 1, 37, 6);
+                        _dataFont, _blackBrush, procedureX, _segmentHeight);
+                    oPrinter.DrawRectangle(DrawPen, lineBoxLeft, _segmentHeight - 1, 37, 6);
 
-                    oPrinter.DrawString("Charge:", _labelFont, PaintBrush, x5, _segmentHeight);
+                    oPrinter.DrawString("Charge:", _labelFont, PaintBrush, chargeLabelX, _segmentHeight);
                     oPrinter.DrawString(StringFunc.FormatC(claimItem.Oconv("MR2", 67, claimIndex, lPos)), 
-                        _dataFont, _blackBrush, x8, _segmentHeight);
-                    oPrinter.DrawRectangle(DrawPen, x6, _segmentHeight - 1, 38, 6);
+                        _dataFont, _blackBrush, chargeX, _segmentHeight);
+                    oPrinter.DrawRectangle(DrawPen, chargeBoxLeft, _segmentHeight - 1, 38, 6);
 
-                    oPrinter.DrawString("Rev Code:", _labelFont, PaintBrush, x10, _segmentHeight);
-                    oPrinter.DrawString(claimItem.SubValue(68, claimIndex, lPos).StringValue, _dataFont, _blackBrush, x24, _segmentHeight);
-                    oPrinter.DrawRectangle(DrawPen, x13, _segmentHeight - 1, 37, 6);
+                    oPrinter.DrawString("Rev Code:", _labelFont, PaintBrush, revCodeLabelX, _segmentHeight);
+                    oPrinter.DrawString(claimItem.SubValue(68, claimIndex, lPos).StringValue, _dataFont, _blackBrush, revCodeX, _segmentHeight);
+                    oPrinter.DrawRectangle(DrawPen, revCodeBoxLeft, _segmentHeight - 1, 37, 6);
 
-                    oPrinter.DrawString("Units:", _labelFont, PaintBrush, x14, _segmentHeight);
-                    oPrinter.DrawString(claimItem.SubValue(69, claimIndex, lPos).StringValue, _dataFont, _blackBrush, x15, _segmentHeight);
-                    oPrinter.DrawRectangle(DrawPen, x2, _segmentHeight - 1, 195, 6);  
+                    oPrinter.DrawString("Units:", _labelFont, PaintBrush, unitsLabelX, _segmentHeight);
+                    oPrinter.DrawString(claimItem.SubValue(69, claimIndex, lPos).StringValue, _dataFont, _blackBrush, unitsX, _segmentHeight);
+                    oPrinter.DrawRectangle(DrawPen, lineBoxLeft, _segmentHeight - 1, 195, 6);  
                     
                     if (claimItem.SubValue(71, claimIndex, lPos).StringValue != "")  {  _segmentHeight += 6;
-                        oPrinter.DrawString("Line Statement From:", _labelFont, PaintBrush, x4, _segmentHeight);
-                        oPrinter.DrawString(claimItem.Oconv("D4/", 71, claimIndex, lPos), _dataFont, _blackBrush, x12, _segmentHeight);
+                        oPrinter.DrawString("Line Statement From:", _labelFont, PaintBrush, labelX, _segmentHeight);
+                        oPrinter.DrawString(claimItem.Oconv("D4/", 71, claimIndex, lPos), _dataFont, _blackBrush, statementFromX, _segmentHeight);
 
                         if (claimItem.SubValue(72, claimIndex, lPos).StringValue != "") {
-                            oPrinter.DrawString("Line Statement To:", _labelFont, PaintBrush, x9, _segmentHeight);
-                            oPrinter.DrawString(claimItem.Oconv("D4/", 72, claimIndex, lPos), _dataFont, _blackBrush, x23, _segmentHeight);
+                            oPrinter.DrawString("Line Statement To:", _labelFont, PaintBrush, middleLabelX, _segmentHeight);
+                            oPrinter.DrawString(claimItem.Oconv("D4/", 72, claimIndex, lPos), _dataFont, _blackBrush, statementToX, _segmentHeight);
                         }
-                        oPrinter.DrawRectangle(DrawPen, x2, _segmentHeight - 1, 195, 6);
+                        oPrinter.DrawRectangle(DrawPen, lineBoxLeft, _segmentHeight - 1, 195, 6);
                     }
 
                     // The prescription number is indexed by line only, not by claim, unlike the
                     // neighbouring fields.
                     var prescriptionNo = claimItem.Value(73, lPos).StringValue;
                     if (claimItem.SubValue(70, claimIndex, lPos).StringValue != "" || prescriptionNo != "") {  _segmentHeight += 6;
-                        oPrinter.DrawString("Provider's Line Item Control No:", _labelFont, PaintBrush, x4, _segmentHeight);
-                        oPrinter.DrawString(claimItem.SubValue(70, claimIndex, lPos).StringValue, _dataFont, _blackBrush, x11, _segmentHeight);
+                        oPrinter.DrawString("Provider's Line Item Control No:", _labelFont, PaintBrush, labelX, _segmentHeight);
+                        oPrinter.DrawString(claimItem.SubValue(70, claimIndex, lPos).StringValue, _dataFont, _blackBrush, controlNumberX, _segmentHeight);
 
-                        oPrinter.DrawRectangle(DrawPen, x16, _segmentHeight - 1, 98, 6);
-                        oPrinter.DrawRectangle(DrawPen, x2, _segmentHeight - 1, 195, 6);
+                        oPrinter.DrawRectangle(DrawPen, prescriptionBoxLeft, _segmentHeight - 1, 98, 6);
+                        oPrinter.DrawRectangle(DrawPen, lineBoxLeft, _segmentHeight - 1, 195, 6);
 
                         if (prescriptionNo != "") {
                             DrawLabel("Pharmacy Prescription No:", 111);
@@ -677,23 +677,23 @@ namespace HIPAAClaimStatus.Classes
                     {
                         // Before breaking, the outlines are closed around what was drawn of this
                         // line so far on this page.
-                        oPrinter.DrawRectangle(DrawPen, x2, y1, 195, y2 - y1 - 1);  oPrinter.DrawRectangle(DrawPen, x1, y1, 200, y2 - y1 - 1);
+                        oPrinter.DrawRectangle(DrawPen, lineBoxLeft, y1, 195, y2 - y1 - 1);  oPrinter.DrawRectangle(DrawPen, frameLeft, y1, 200, y2 - y1 - 1);
                         _claimPos = claimIndex;  _currentPosition = lPos;  _lineStcPos = lCatPos;  return false;
                     }
                     var y3 = _segmentHeight - 1;
 
-                    oPrinter.DrawString("Check/EFT Date:", _labelFont, PaintBrush, x19, _segmentHeight);
-                    oPrinter.DrawString(claimItem.Oconv("D4/", 123, claimIndex, lPos, lCatPos), _dataFont, _blackBrush, x17, _segmentHeight);
+                    oPrinter.DrawString("Check/EFT Date:", _labelFont, PaintBrush, eftDateLabelX, _segmentHeight);
+                    oPrinter.DrawString(claimItem.Oconv("D4/", 123, claimIndex, lPos, lCatPos), _dataFont, _blackBrush, eftDateX, _segmentHeight);
 
-                    oPrinter.DrawString("Action Code:", _labelFont, PaintBrush, x4, _segmentHeight);
-                    oPrinter.DrawString(claimItem.TextValue(135, claimIndex, lPos, lCatPos).StringValue, _dataFont, _blackBrush, x21, _segmentHeight);
+                    oPrinter.DrawString("Action Code:", _labelFont, PaintBrush, labelX, _segmentHeight);
+                    oPrinter.DrawString(claimItem.TextValue(135, claimIndex, lPos, lCatPos).StringValue, _dataFont, _blackBrush, actionCodeX, _segmentHeight);
 
-                    oPrinter.DrawString("Charge Amount:", _labelFont, PaintBrush, x20, _segmentHeight);
-                    oPrinter.DrawString(claimItem.Oconv("MR2", 124, claimIndex, lPos, lCatPos), _dataFont, _blackBrush, x18, _segmentHeight);
+                    oPrinter.DrawString("Charge Amount:", _labelFont, PaintBrush, chargeAmountLabelX, _segmentHeight);
+                    oPrinter.DrawString(claimItem.Oconv("MR2", 124, claimIndex, lPos, lCatPos), _dataFont, _blackBrush, chargeAmountX, _segmentHeight);
 
-                    oPrinter.DrawString("Paid Amount:", _labelFont, PaintBrush, x9, _segmentHeight);
+                    oPrinter.DrawString("Paid Amount:", _labelFont, PaintBrush, middleLabelX, _segmentHeight);
                     oPrinter.DrawString(claimItem.Oconv("MR2", 125, claimIndex, lPos, lCatPos), 
-                        _dataFont, _blackBrush, x22, _segmentHeight);
+                        _dataFont, _blackBrush, paidAmountX, _segmentHeight);
 
                     _segmentHeight += 5;
 
@@ -708,9 +708,9 @@ namespace HIPAAClaimStatus.Classes
                     PaintLineClaimStatus(categoryCode2, claimItem.TextValue(131, claimIndex, lPos, lCatPos).StringValue, 
                         claimItem.TextValue(132, claimIndex, lPos, lCatPos).StringValue);
 
-                    oPrinter.DrawRectangle(DrawPen, x2, y3, 195, _segmentHeight - y3 - 1);
+                    oPrinter.DrawRectangle(DrawPen, lineBoxLeft, y3, 195, _segmentHeight - y3 - 1);
                 }
-                oPrinter.DrawRectangle(DrawPen, x2, y1, 195, _segmentHeight - y1); oPrinter.DrawRectangle(DrawPen, x1, y1, 200, _segmentHeight - y1);
+                oPrinter.DrawRectangle(DrawPen, lineBoxLeft, y1, 195, _segmentHeight - y1); oPrinter.DrawRectangle(DrawPen, frameLeft, y1, 200, _segmentHeight - y1);
                 _lineHeaderIsPrinted = false;  _lineStcPos = 1;
             }
             // The line has finished, so the next claim starts at its first line.
