@@ -19,7 +19,7 @@ namespace HIPAAClaimStatusResponder.Classes
     internal class SqlToArray277 : SqlToArrayCS
     {
         private readonly Registry276 _reg = Registry276.GetRegistryWrapper();
-        public DataTable FoundedResponses;
+        public DataTable FoundResponses;
         public string[] ClaimIDs;
         private bool _useCMTables;
         private bool _useSourceTables;
@@ -121,7 +121,7 @@ namespace HIPAAClaimStatusResponder.Classes
             }
             try
             {
-                FoundedResponses = new DataTable();
+                FoundResponses = new DataTable();
 
                 // First we search based off of claimNo
                 var dbQuery = ConstructQueryFindClaims(StatusRequest, true);
@@ -134,13 +134,13 @@ namespace HIPAAClaimStatusResponder.Classes
                     // FillSchema runs before Fill so that the column types and keys come from the
                     // table. The second search fills the same DataTable, which the first search
                     // left without rows.
-                    _adapter.FillSchema(FoundedResponses, SchemaType.Mapped);
-                    _adapter.Fill(FoundedResponses);
+                    _adapter.FillSchema(FoundResponses, SchemaType.Mapped);
+                    _adapter.Fill(FoundResponses);
 
-                    if (FoundedResponses.Rows.Count > 0)
+                    if (FoundResponses.Rows.Count > 0)
                     {
-                        GetClaimIDsFromDataTable(FoundedResponses);
-                        return FoundedResponses;
+                        GetClaimIDsFromDataTable(FoundResponses);
+                        return FoundResponses;
                     }
                 }
 
@@ -148,16 +148,16 @@ namespace HIPAAClaimStatusResponder.Classes
                 dbQuery = ConstructQueryFindClaims(StatusRequest, false);
                 _command.CommandText = dbQuery;
                 _adapter.SelectCommand = _command;
-                _adapter.FillSchema(FoundedResponses, SchemaType.Mapped);
-                _adapter.Fill(FoundedResponses);
+                _adapter.FillSchema(FoundResponses, SchemaType.Mapped);
+                _adapter.Fill(FoundResponses);
 
                 // Duplicates are filtered only when rows were found, so ClaimIDs is not reset on
                 // an empty result.
-                if (FoundedResponses.Rows.Count > 0)
+                if (FoundResponses.Rows.Count > 0)
                 {
-                    GetClaimIDsFromDataTable(FoundedResponses);
+                    GetClaimIDsFromDataTable(FoundResponses);
                 }
-                return FoundedResponses;
+                return FoundResponses;
             }
             catch (Exception exception)
             {
@@ -444,9 +444,9 @@ namespace HIPAAClaimStatusResponder.Classes
                 }
             }
 
-            var queryRnd = stringBuilder.ToString();
-            LogCS.Instance.LogEvent("\t\tQuery to find Claim(s) : " + queryRnd);
-            return queryRnd;
+            var query = stringBuilder.ToString();
+            LogCS.Instance.LogEvent("\t\tQuery to find Claim(s) : " + query);
+            return query;
         }
 
         private string Quote(string fieldValue)
@@ -506,14 +506,14 @@ namespace HIPAAClaimStatusResponder.Classes
             return uniqueClaimDic.Count;
         }
 
-        public static string ConvertFromDBValToString(object obj)
+        public static string ConvertFromDBValToString(object value)
         {
             // DBNull and null both become null, so they join to the same duplicate key.
-            if (obj == null || obj == (object)DBNull.Value)
+            if (value == null || value == DBNull.Value)
             {
                 return null;
             }
-            return obj.ToString();
+            return value.ToString();
         }
 
         /// <summary>
@@ -522,7 +522,7 @@ namespace HIPAAClaimStatusResponder.Classes
         /// </summary>
         public bool LoadStatus(DynamicArray StatusRequest, DataRow headerRow, string ID, int headerRowIndex = 1)
         {
-            var R00 = false;
+            var noLineStatus = false;
             try
             {
                 // Response fields are cleared only for the first header row, so the data for later
@@ -559,7 +559,7 @@ namespace HIPAAClaimStatusResponder.Classes
                 if (allCategories.Trim().Length == 0)
                 {
                     LogCS.Instance.LogEvent("No Status information found on the service line level for claim ID: " + ID);
-                    R00 = true;
+                    noLineStatus = true;
                 }
                 else
                 {
@@ -578,11 +578,11 @@ namespace HIPAAClaimStatusResponder.Classes
                             StatusRequest.TextValue(121, headerRowIndex, serviceLine, 1).StringValue = DefaultStatus;
                             continue;
                         }
-                        string[] items = { "ClaimStatusCategory", "ClaimStatus", "ClaimStatusEntity" };
+                        string[] statusKeys = { "ClaimStatusCategory", "ClaimStatus", "ClaimStatusEntity" };
                         // Claim-master tables hold three status groups per line. Source tables
                         // hold six, split into two repetitions of three.
-                        int CC = _useCMTables ? 3 : 6;
-                        for (var group = 1; group <= CC; group++)
+                        int groupCount = _useCMTables ? 3 : 6;
+                        for (var group = 1; group <= groupCount; group++)
                         {
                             string GetLineFieldKey(string baseKey)
                             {
@@ -596,20 +596,20 @@ namespace HIPAAClaimStatusResponder.Classes
                                 return (group == 1) ? baseKey : $"{baseKey}{group - 1}";
                             }
 
-                            int val1 = 0, val2 = 0;
+                            int repetition = 0, position = 0;
                             int R;
                             if (_useCMTables)
                             {
-                                val1 = 1;
-                                val2 = group;
+                                repetition = 1;
+                                position = group;
                             }
                             else
                             {
                                 // In source tables, groups 1 to 3 go to repetition 1 and groups 4
-                                // to 6 go to repetition 2, with val2 restarting at 1. For example,
-                                // group 5 gives val1 = 2 and val2 = 2.
-                                val1 = (group <= 3) ? 1 : 2;
-                                val2 = (group <= 3) ? group : group - 3;
+                                // to 6 go to repetition 2, with position restarting at 1. For example,
+                                // group 5 gives repetition = 2 and position = 2.
+                                repetition = (group <= 3) ? 1 : 2;
+                                position = (group <= 3) ? group : group - 3;
                             }
 
                             var process = true;
@@ -625,34 +625,34 @@ namespace HIPAAClaimStatusResponder.Classes
 
                             if (process)
                             {
-                                for (R = 0; R < items.Length; R++)
+                                for (R = 0; R < statusKeys.Length; R++)
                                 {
-                                    var key = GetLineFieldKey(items[R]);
+                                    var key = GetLineFieldKey(statusKeys[R]);
                                     var fieldRef = mDictResponseDetailTable[key];
-                                    // val2 chooses the target block (1 goes to 120, 2 to 126, 3 to
+                                    // position chooses the target block (1 goes to 120, 2 to 126, 3 to
                                     // 130), and R adds 0, 1 or 2 for category, status and entity.
-                                    // For example, val2 = 2 writes fields 126, 127 and 128.
-                                    if (val2 == 1)
+                                    // For example, position = 2 writes fields 126, 127 and 128.
+                                    if (position == 1)
                                     {
-                                        StatusRequest.TextValue(120 + R, headerRowIndex, serviceLine, val1).StringValue = row[fieldRef].ToString();
+                                        StatusRequest.TextValue(120 + R, headerRowIndex, serviceLine, repetition).StringValue = row[fieldRef].ToString();
                                     }
-                                    else if (val2 == 2)
+                                    else if (position == 2)
                                     {
-                                        StatusRequest.TextValue(126 + R, headerRowIndex, serviceLine, val1).StringValue = row[fieldRef].ToString();
+                                        StatusRequest.TextValue(126 + R, headerRowIndex, serviceLine, repetition).StringValue = row[fieldRef].ToString();
                                     }
-                                    else if (val2 == 3)
+                                    else if (position == 3)
                                     {
-                                        StatusRequest.TextValue(130 + R, headerRowIndex, serviceLine, val1).StringValue = row[fieldRef].ToString();
+                                        StatusRequest.TextValue(130 + R, headerRowIndex, serviceLine, repetition).StringValue = row[fieldRef].ToString();
                                     }
                                 }
                             }
                         }
                         StatusRequest.Iconv(row[mDictResponseDetailTable["EffectiveDate"]].ToString(), "D", 123, headerRowIndex, serviceLine);
                         StatusRequest.Iconv(row[mDictResponseDetailTable["PaidAmount"]].ToString(), "MR2", 125, headerRowIndex, serviceLine);
-                        var procQual = _useCMTables ? "ProcedureQual" : "ProcedureIDQual";
-                        StatusRequest.TextValue(66, headerRowIndex, serviceLine, 1).StringValue = row[mDictResponseDetailTable[procQual]].ToString();
-                        var procCode = _useCMTables ? "ProcedureCode" : "ProcedureId";
-                        StatusRequest.TextValue(66, headerRowIndex, serviceLine, 2).StringValue = row[mDictResponseDetailTable[procCode]].ToString();
+                        var procQualKey = _useCMTables ? "ProcedureQual" : "ProcedureIDQual";
+                        StatusRequest.TextValue(66, headerRowIndex, serviceLine, 1).StringValue = row[mDictResponseDetailTable[procQualKey]].ToString();
+                        var procCodeKey = _useCMTables ? "ProcedureCode" : "ProcedureId";
+                        StatusRequest.TextValue(66, headerRowIndex, serviceLine, 2).StringValue = row[mDictResponseDetailTable[procCodeKey]].ToString();
                         // Modifiers 1 to 4 go into subvalues 3 to 6, after the qualifier (1) and
                         // the code (2). Blank modifiers are skipped, so their slots stay as they
                         // were.
@@ -663,11 +663,11 @@ namespace HIPAAClaimStatusResponder.Classes
                                 StatusRequest.TextValue(66, headerRowIndex, serviceLine, i + 2).StringValue = row[mDictResponseDetailTable["Modifier" + i]].ToString().TrimEnd();
                             }
                         }
-                        var amount = _useCMTables ? "Amount" : "LineCharge";
+                        var amountKey = _useCMTables ? "Amount" : "LineCharge";
                         // The same line amount is written both as the line charge (67) and into
                         // the status block (124).
-                        StatusRequest.Iconv(row[mDictResponseDetailTable[amount]].ToString(), "MR2", 67, headerRowIndex, serviceLine);
-                        StatusRequest.Iconv(row[mDictResponseDetailTable[amount]].ToString(), "MR2", 124, headerRowIndex, serviceLine);
+                        StatusRequest.Iconv(row[mDictResponseDetailTable[amountKey]].ToString(), "MR2", 67, headerRowIndex, serviceLine);
+                        StatusRequest.Iconv(row[mDictResponseDetailTable[amountKey]].ToString(), "MR2", 124, headerRowIndex, serviceLine);
                         StatusRequest.SubValue(68, headerRowIndex, serviceLine).StringValue = row[mDictResponseDetailTable["RevenueCode"]].ToString();
                         var quantityKey = _useCMTables ? "Quantity" : "QuantityOfUnits";
                         StatusRequest.SubValue(69, headerRowIndex, serviceLine).StringValue = row[mDictResponseDetailTable[quantityKey]].ToString();
@@ -680,7 +680,7 @@ namespace HIPAAClaimStatusResponder.Classes
                 }
                 // Both operands are evaluated here. Header defaults apply only when the header has
                 // no category and no service line had any status either.
-                if (headerRow[mDictResponseHeaderTable["ClaimStatusCategory"]].ToString() == "" & R00)
+                if (headerRow[mDictResponseHeaderTable["ClaimStatusCategory"]].ToString() == "" & noLineStatus)
                 {
                     LogCS.Instance.LogEvent($"Claim with ID: {ID} has no Status information. Applying defaults");
                     StatusRequest.TextValue(100, headerRowIndex, 1, 1).StringValue = DefaultStatusCategory;
@@ -690,9 +690,9 @@ namespace HIPAAClaimStatusResponder.Classes
                 }
                 else
                 {
-                    string[] items2 = { "ClaimStatusCategory", "ClaimStatus", "ClaimStatusEntity" };
-                    int CC = _useCMTables ? 3 : 6;
-                    for (var group = 1; group <= CC; group++)
+                    string[] statusKeys = { "ClaimStatusCategory", "ClaimStatus", "ClaimStatusEntity" };
+                    int groupCount = _useCMTables ? 3 : 6;
+                    for (var group = 1; group <= groupCount; group++)
                     {
                         string GetHeaderFieldKey(string baseKey)
                         {
@@ -703,16 +703,16 @@ namespace HIPAAClaimStatusResponder.Classes
                             return (group == 1) ? baseKey : $"{baseKey}{group - 1}";
                         }
 
-                        int val1 = 0, val2 = 0;
+                        int repetition = 0, position = 0;
                         if (_useCMTables)
                         {
-                            val1 = 1;
-                            val2 = group;
+                            repetition = 1;
+                            position = group;
                         }
                         else
                         {
-                            val1 = (group <= 3) ? 1 : 2;
-                            val2 = (group <= 3) ? group : group - 3;
+                            repetition = (group <= 3) ? 1 : 2;
+                            position = (group <= 3) ? group : group - 3;
                         }
 
                         var process = true;
@@ -725,11 +725,11 @@ namespace HIPAAClaimStatusResponder.Classes
 
                         if (process)
                         {
-                            for (var R = 0; R < items2.Length; R++)
+                            for (var R = 0; R < statusKeys.Length; R++)
                             {
-                                var key = GetHeaderFieldKey(items2[R]);
+                                var key = GetHeaderFieldKey(statusKeys[R]);
                                 var fieldRef = mDictResponseHeaderTable[key];
-                                StatusRequest.TextValue(100 + R, headerRowIndex, val1, val2).StringValue = headerRow[fieldRef].ToString();
+                                StatusRequest.TextValue(100 + R, headerRowIndex, repetition, position).StringValue = headerRow[fieldRef].ToString();
                             }
                         }
                     }
@@ -738,8 +738,8 @@ namespace HIPAAClaimStatusResponder.Classes
                     // status. In that case the header fields are written from whatever the header
                     // row holds, which may be empty values.
                     StatusRequest.Iconv(headerRow[mDictResponseHeaderTable["EffectiveDate"]].ToString(), "D", 103, headerRowIndex, 1);
-                    var responseKey = _useCMTables ? "Amount" : "ClaimCharges";
-                    StatusRequest.Iconv(headerRow[mDictResponseHeaderTable[responseKey]].ToString(), "MR2", 104, headerRowIndex, 1);
+                    var chargeKey = _useCMTables ? "Amount" : "ClaimCharges";
+                    StatusRequest.Iconv(headerRow[mDictResponseHeaderTable[chargeKey]].ToString(), "MR2", 104, headerRowIndex, 1);
                     StatusRequest.Iconv(headerRow[mDictResponseHeaderTable["PaidAmount"]].ToString(), "MR2", 105, headerRowIndex, 1);
                     StatusRequest.Iconv(headerRow[mDictResponseHeaderTable["AdjudicationDate"]].ToString(), "D", 106, headerRowIndex, 1);
                     StatusRequest.Iconv(headerRow[mDictResponseHeaderTable["PaidDate"]].ToString(), "D", 108, headerRowIndex, 1);
@@ -876,10 +876,10 @@ namespace HIPAAClaimStatusResponder.Classes
                 string databaseColumn = mDictResponseHeaderTable[columnName];
                 if (dataRow.Table.Columns.Contains(databaseColumn))
                 {
-                    string ftemp = dataRow[databaseColumn].ToString();
-                    if (!string.IsNullOrWhiteSpace(ftemp))
+                    string fieldValue = dataRow[databaseColumn].ToString();
+                    if (!string.IsNullOrWhiteSpace(fieldValue))
                     {
-                        dynamicArrayElement.StringValue = ftemp;
+                        dynamicArrayElement.StringValue = fieldValue;
                         return true;
                     }
                 }
