@@ -3,7 +3,7 @@ using System.Data;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using ArrayObject = DynamicArrayNamespace.DynamicArray;
+using DynamicArrayNamespace;
 using HIPAAClaimStatus.Classes;
 using EDI_Exchange.Classes;
 using HIPAAUtilities;
@@ -29,7 +29,7 @@ namespace HIPAAClaimStatusResponder.Classes
         private string OutboxRoot;
         public static string TradingPartnerID;
         public string ClaimID;
-        private ArrayObject mitemInquiry;
+        private DynamicArray mitemInquiry;
         private CompanySetup mitemCompany;
         static bool mbolSubEqPatient = false;
         static int mlngSegmentCounter = 0;
@@ -69,7 +69,7 @@ namespace HIPAAClaimStatusResponder.Classes
         {
             _reg = Registry276.GetRegistryWrapper();
             _sql = new SqlToArray277();
-            mitemInquiry = new ArrayObject();
+            mitemInquiry = new DynamicArray();
         }
 
         public string Initialize_276(string keyName)
@@ -111,7 +111,7 @@ namespace HIPAAClaimStatusResponder.Classes
         /// they do not count toward SE01. The HL counter starts at 1 because the payer HL below
         /// takes number 1. Returns false, after logging, when the header could not be built.
         /// </summary>
-        public bool Create_277_Header(ArrayObject InquiryRec)
+        public bool Create_277_Header(DynamicArray InquiryRec)
         {
             try
             {
@@ -160,7 +160,7 @@ namespace HIPAAClaimStatusResponder.Classes
         /// status 35 and today's date, so the inquiry gets a not-found reply. Each inquiry adds one
         /// row to requests: the trace from field 40 with either the claim id or "Not Found".
         /// </summary>
-        public void Auto_Create_277_Body(ArrayObject InquiryRec, DataTable requests)
+        public void Auto_Create_277_Body(DynamicArray InquiryRec, DataTable requests)
         {
             mitemInquiry.StringValue = InquiryRec.StringValue;
             mbolSubEqPatient = (mitemInquiry.Field(60).StringValue == "Y");
@@ -196,7 +196,7 @@ namespace HIPAAClaimStatusResponder.Classes
                         if (double.TryParse(mitemInquiry.Value(67, x).StringValue, out double d))
                             sum = sum + d;
                     }
-                    TapCode = ArrayObject.OconvStr(sum.ToString(), "MR2-EDI");
+                    TapCode = DynamicArray.OconvStr(sum.ToString(), "MR2-EDI");
                 }
                 // For 4010, empty amounts become "0". TotalCov is only forced to "0" here, so for
                 // 5010 it is passed as an empty string.
@@ -227,7 +227,7 @@ namespace HIPAAClaimStatusResponder.Classes
         /// defaults only when UseDefault is "Yes"; otherwise the record is skipped with no segments
         /// written. A missing registry key lands in the catch and is logged as missing defaults.
         /// </summary>
-        public void Create_277_Body(ArrayObject InquiryRec)
+        public void Create_277_Body(DynamicArray InquiryRec)
         {
             mitemInquiry.StringValue = InquiryRec.StringValue;
             mbolSubEqPatient = (mitemInquiry.Field(60).StringValue == "Y");
