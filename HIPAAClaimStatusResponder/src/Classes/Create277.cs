@@ -22,10 +22,10 @@ namespace HIPAAClaimStatusResponder.Classes
         private static string InfoReceiver = string.Empty;
         private static string BillProvider = string.Empty;
         private static string Subscriber = string.Empty;
-        private static string mstrLogID = string.Empty;
+        private static string mstrInterchangeID = string.Empty;
         private StringBuilder TransactionSet;
         private readonly SqlToArray277 _sql;
-		private FileNames.FileNameCreator _fc = new FileNames.FileNameCreator("277");
+		private FileNames.FileNameCreator _fc = new FileNames.FileNameCreator(FILE_TYPE);
         private string OutboxRoot;
         public static string TradingPartnerID;
         public string ClaimID;
@@ -56,7 +56,7 @@ namespace HIPAAClaimStatusResponder.Classes
 
         public string InterchangeID
         {
-            get { return mstrLogID;}
+            get { return mstrInterchangeID;}
         }
         private const string FILE_TYPE = "277";
 
@@ -126,7 +126,7 @@ namespace HIPAAClaimStatusResponder.Classes
                 _tradingPartner = null;
                 // One tick id is used as the ISA control number, the GS/GE group number with
                 // leading zeros removed, and the IEA number, so all three stay matched.
-                mstrLogID = CreateUtil.CreateTickId();
+                mstrInterchangeID = CreateUtil.CreateTickId();
                 TransactionSet.Append(ISA_277());
                 TransactionSet.Append(GS_277());
                 ResponseCount = 0;
@@ -164,13 +164,13 @@ namespace HIPAAClaimStatusResponder.Classes
         {
             mitemInquiry.StringValue = InquiryRec.StringValue;
             mbolSubEqPatient = (mitemInquiry.Field(60).StringValue == "Y");
-            DataTable ds = _sql.FindClaims(InquiryRec);
-            if (ds?.Rows?.Count > 0)
+            DataTable claims = _sql.FindClaims(InquiryRec);
+            if (claims?.Rows?.Count > 0)
             {
                 LogCS.Instance.LogEvent("Claim(s) found with ClaimID(s): " + string.Join(", ", _sql.ClaimIDs));
                 LogCS.Instance.LogSummaryMessage("Claim(s) found with ClaimID(s): " + string.Join(", ", _sql.ClaimIDs));
                 int i = 0;
-                foreach (DataRow dataRow in ds.Rows)
+                foreach (DataRow dataRow in claims.Rows)
                 {
                     i++;
                     ClaimID = dataRow.ItemArray[0].ToString();
@@ -182,36 +182,36 @@ namespace HIPAAClaimStatusResponder.Classes
             {
                 LogCS.Instance.LogEvent("Claim not found.");
                 LogCS.Instance.LogSummaryMessage("Claim not found.");
-                string TapCode = mitemInquiry.Oconv("MR2-EDI", 65);
-                string TotalCov = "";
+                string chargeAmount = mitemInquiry.Oconv("MR2-EDI", 65);
+                string paidAmount = "";
                 double sum = 0;
 
                 // With no amount in field 65, the charge is the sum of every numeric value in
                 // field 67; values that don't parse are skipped. For example, 10.50 and 4.25 give
                 // 14.75.
-                if (TapCode == "")
+                if (chargeAmount == "")
                 {
                     for (int x = 1; x <= mitemInquiry.Field(67).count; x++)
                     {
                         if (double.TryParse(mitemInquiry.Value(67, x).StringValue, out double d))
                             sum = sum + d;
                     }
-                    TapCode = DynamicArray.OconvStr(sum.ToString(), "MR2-EDI");
+                    chargeAmount = DynamicArray.OconvStr(sum.ToString(), "MR2-EDI");
                 }
-                // For 4010, empty amounts become "0". TotalCov is only forced to "0" here, so for
+                // For 4010, empty amounts become "0". paidAmount is only forced to "0" here, so for
                 // 5010 it is passed as an empty string.
                 if (HandlerCS.version.Contains("4010"))
                 {
-                    if (TapCode == "")
-                        TapCode = "0";
-                    TotalCov = "0";
+                    if (chargeAmount == "")
+                        chargeAmount = "0";
+                    paidAmount = "0";
                 }
 
                 mitemInquiry.SubValue(100, 1, 1).StringValue = "A4";
                 mitemInquiry.SubValue(101, 1, 1).StringValue = "35";
                 mitemInquiry.Iconv(DateTime.Now.ToShortDateString(), "D", 103, 1);
-                mitemInquiry.Iconv(TapCode, "MR2", 104, 1, 1);
-                mitemInquiry.Iconv(TotalCov, "MR2", 105, 1, 1);
+                mitemInquiry.Iconv(chargeAmount, "MR2", 104, 1, 1);
+                mitemInquiry.Iconv(paidAmount, "MR2", 105, 1, 1);
 
                 requests.Rows.Add(mitemInquiry.Field(40).StringValue, "Not Found");
                 // The not-found reply is counted once, by Loop2200D_2200E, as its A4 entry.
@@ -287,11 +287,11 @@ namespace HIPAAClaimStatusResponder.Classes
                 TransactionSet.Append(NM1_277_Receiver());
                 // The receiver STC is built before the TRN so TRN can be left out when there is no
                 // receiver status. Both are written together or not at all.
-                string stc_10 = STC_277_Receiver();
-                if (!string.IsNullOrWhiteSpace(stc_10))
+                string statusSegment = STC_277_Receiver();
+                if (!string.IsNullOrWhiteSpace(statusSegment))
                 {
                     TransactionSet.Append(TRN_277());
-                    TransactionSet.Append(stc_10);
+                    TransactionSet.Append(statusSegment);
                 }
             }
         }
@@ -306,11 +306,11 @@ namespace HIPAAClaimStatusResponder.Classes
                 mlng_HL_BillProv = mlng_HL_Counter;
                 TransactionSet.Append(HL_277(mlng_HL_Receiver.ToString(), "19", "1"));
                 TransactionSet.Append(NM1_277_Provider());
-                string stc_10 = STC_277_Provider();
-                if (!string.IsNullOrWhiteSpace(stc_10))
+                string statusSegment = STC_277_Provider();
+                if (!string.IsNullOrWhiteSpace(statusSegment))
                 {
                     TransactionSet.Append(TRN_277("1"));
-                    TransactionSet.Append(stc_10);
+                    TransactionSet.Append(statusSegment);
                 }
             }
         }
@@ -402,7 +402,7 @@ namespace HIPAAClaimStatusResponder.Classes
             return HIPAAUtilities.CreateFiles.EDIEnvelopeCreator.ISA(
                 mitemCompany, _tradingPartner,
                 HandlerCS.version.Contains("5010"),
-                DateTime.Now, mstrLogID,
+                DateTime.Now, mstrInterchangeID,
                 mitemInquiry.Field(1).StringValue,
                 mitemInquiry.Field(2).StringValue);
         }
@@ -416,8 +416,8 @@ namespace HIPAAClaimStatusResponder.Classes
             string GSegment = "GS" + ES + "HN" + ES + mitemCompany.EDINO + ES + mitemInquiry.Field(2).StringValue + ES;
             GSegment = GSegment + String.Format("{0:yyyyMMdd}", DateTime.Today) + ES + String.Format("{0:HHmmss}", DateTime.Now) + ES;
             return HandlerCS.version.Contains("5010")
-                ? GSegment + mstrLogID?.TrimStart('0') + ES + "X" + ES + "005010X212" + ST
-                : GSegment + mstrLogID?.TrimStart('0') + ES + "X" + ES + "004010X093A1" + ST;
+                ? GSegment + mstrInterchangeID?.TrimStart('0') + ES + "X" + ES + "005010X212" + ST
+                : GSegment + mstrInterchangeID?.TrimStart('0') + ES + "X" + ES + "004010X093A1" + ST;
         }
         /// <summary>
         /// ST02 is a zero-padded per-interchange count, for example 1 becomes "0001". SE repeats it
@@ -677,19 +677,19 @@ namespace HIPAAClaimStatusResponder.Classes
                 }
                 else
                     Segment = Segment + String.Format("{0:yyyyMMdd}", DateTime.Now) + ES + ES;
-                string TapCode = mitemInquiry.Oconv("MR2-EDI", 104, claimIndex, 1);
-                string TotalCov = mitemInquiry.Oconv("MR2-EDI", 105, claimIndex, 1);
+                string chargeAmount = mitemInquiry.Oconv("MR2-EDI", 104, claimIndex, 1);
+                string paidAmount = mitemInquiry.Oconv("MR2-EDI", 105, claimIndex, 1);
                 // An empty paid amount becomes "0" in every version, so the 4010 check below only
-                // ever changes TapCode.
-                if (string.IsNullOrWhiteSpace(TotalCov)) TotalCov = "0";
+                // ever changes chargeAmount.
+                if (string.IsNullOrWhiteSpace(paidAmount)) paidAmount = "0";
                 if (HandlerCS.version.Contains("4010"))
                 {
-                    if (TapCode == "")
-                        TapCode = "0";
-                    if (TotalCov == "")
-                        TotalCov = "0";
+                    if (chargeAmount == "")
+                        chargeAmount = "0";
+                    if (paidAmount == "")
+                        paidAmount = "0";
                 }
-                Segment = Segment + TapCode + ES + TotalCov + ES;
+                Segment = Segment + chargeAmount + ES + paidAmount + ES;
                 if (mitemInquiry.SubValue(106, claimIndex, 1).StringValue != "")
                 {
                     dt = Convert.ToDateTime(mitemInquiry.Oconv("D4/", 106, claimIndex, 1));
@@ -851,11 +851,11 @@ namespace HIPAAClaimStatusResponder.Classes
         }
         private string GE_277()
         {
-            return "GE" + ES + "1" + ES + mstrLogID?.TrimStart('0') + ST;
+            return "GE" + ES + "1" + ES + mstrInterchangeID?.TrimStart('0') + ST;
         }
         private string IEA_277()
         {
-            return "IEA" + ES + "1" + ES + mstrLogID + ST;
+            return "IEA" + ES + "1" + ES + mstrInterchangeID + ST;
         }
 
 		/// <summary>
@@ -869,18 +869,18 @@ namespace HIPAAClaimStatusResponder.Classes
 			if (EdiExchange.EdiExchangeIsUsed)
 				dir = FileNames.DefaultOutbox.GetOutboxDirForTP(TradingPartnerID,
 					FILE_TYPE, _tradingPartner, payloadID);
-			string coName = mitemCompany.FileID;
+			string companyFileId = mitemCompany.FileID;
 			if (string.IsNullOrEmpty(shortFileName))
 			{
-				shortFileName = _fc.CreateFileName(coName, _tradingPartner, mitemCompany, this, FILE_TYPE);
-				string objFileName = CreateUtil.CheckFileName(dir + @"\" + shortFileName, FILE_TYPE);
-				CreateUtil.WriteToFile(objFileName, TransactionSet.ToString(), LogCS.Instance, "File is saved: ");
-				return objFileName;
+				shortFileName = _fc.CreateFileName(companyFileId, _tradingPartner, mitemCompany, this, FILE_TYPE);
+				string filePath = CreateUtil.CheckFileName(dir + @"\" + shortFileName, FILE_TYPE);
+				CreateUtil.WriteToFile(filePath, TransactionSet.ToString(), LogCS.Instance, "File is saved: ");
+				return filePath;
 			}
 			else
 			{
 				return EdiExchange.WriteToFileResponse(dir, shortFileName, FILE_TYPE, TransactionSet.ToString(),
-					mstrLogID, mitemCompany, _tradingPartner, LogCS.Instance, out string _);
+					mstrInterchangeID, mitemCompany, _tradingPartner, LogCS.Instance, out string _);
 			}
 		}
 
