@@ -19,7 +19,7 @@ namespace HIPAAClaimStatusResponder.Classes
         private Handler276 _hndl;
         private SqlExportCS _sqlExp;
         private Create277 _create277;
-        private long tempCounter;
+        private long lastRecordCount;
 
         public string PayloadID;
         public DataTable requests;
@@ -32,9 +32,9 @@ namespace HIPAAClaimStatusResponder.Classes
         public long ClaimCount 
         { 
             // While a file is being parsed the count comes from the live handler; after
-            // EndWorkWithFile clears the handler, the count saved in tempCounter is returned, so
+            // EndWorkWithFile clears the handler, the count saved in lastRecordCount is returned, so
             // callers still see the last file's total.
-            get { return _hndl == null ? tempCounter : _hndl.RecordCounter; } 
+            get { return _hndl == null ? lastRecordCount : _hndl.RecordCounter; } 
         }
 
         public string FilePath
@@ -171,11 +171,11 @@ namespace HIPAAClaimStatusResponder.Classes
                 _hndl.MaxClaimQuantityExceeded += Hndl_MaxClaimQuantityExceeded;
 
                 _hndl.StartTime = DateTime.Now;
-                string tmp = "Processing of the file " + ShortFileName + " began at " + DateTime.Now.ToString() + "; User: " + WindowsIdentity.GetCurrent().Name + Environment.NewLine;
+                string startLine = "Processing of the file " + ShortFileName + " began at " + DateTime.Now.ToString() + "; User: " + WindowsIdentity.GetCurrent().Name + Environment.NewLine;
                 // The start line is indented when compliance checking is on, so it nests under the
                 // compliance output in the log.
-                if (NeedToCheckOnCompliance) tmp = "\t" + tmp;
-                if (!NeedToShowOnScreen) LogCS.Instance.LogEvent(tmp);
+                if (NeedToCheckOnCompliance) startLine = "\t" + startLine;
+                if (!NeedToShowOnScreen) LogCS.Instance.LogEvent(startLine);
 
                 if (NeedToExportToDb)
                 {                    
@@ -260,24 +260,24 @@ namespace HIPAAClaimStatusResponder.Classes
                     _create277.Create_277_Trailer();                    
 
                     if(_create277.CheckOutbox()){                        
-                        string tmpFile = _create277.WriteToFile(ShortFileName, PayloadID);
-                        if (tmpFile == "")
+                        string responseFile = _create277.WriteToFile(ShortFileName, PayloadID);
+                        if (responseFile == "")
                         {
                             LogCS.Instance.LogEvent("\tFile was not created.");
                         }
                         else
                         {
-                            LogCS.Instance.LogEvent("\tResponse file " + tmpFile + " was created.");                                                        
+                            LogCS.Instance.LogEvent("\tResponse file " + responseFile + " was created.");                                                        
                             
                             bool errorHappened;
                             // The response is sent directly only when there is no PayloadID. With
                             // a PayloadID, it goes back through the TRANS_LOG record below. This
                             // also means the "sent" message always logs an empty id.
-                            if (_chk.ProcessOutgoingFile(tmpFile, out errorHappened))
+                            if (_chk.ProcessOutgoingFile(responseFile, out errorHappened))
                             {
                                 if (string.IsNullOrEmpty(PayloadID))
                                 {
-                                    _create277.SendFileResponse(tmpFile);
+                                    _create277.SendFileResponse(responseFile);
                                     LogCS.Instance.LogEvent("\tResponse with PayloadID '" + PayloadID + "' sent.");
                                 }
                             }
@@ -287,7 +287,7 @@ namespace HIPAAClaimStatusResponder.Classes
                                 SqlToArrayExchange sqlToExchange = new SqlToArrayExchange();
                                 // The exit code is 1 if any error was logged during processing,
                                 // otherwise 0.
-                                if (sqlToExchange.WriteResponseAndExitCodeInTransLog(PayloadID, tmpFile, LogUtil.ErrorsHappened ? 1 : 0))
+                                if (sqlToExchange.WriteResponseAndExitCodeInTransLog(PayloadID, responseFile, LogUtil.ErrorsHappened ? 1 : 0))
                                 {
                                     LogCS.Instance.LogEvent("\tTRANS_LOG record with PayloadID '" + PayloadID + "' is updated.");
                                 }
@@ -356,7 +356,7 @@ namespace HIPAAClaimStatusResponder.Classes
         private void EndWorkWithFile()
         {            
             if(_hndl != null)
-                tempCounter = _hndl.RecordCounter;
+                lastRecordCount = _hndl.RecordCounter;
             _sqlExp?.Finish();
             if (!NeedToShowOnScreen)
             {
