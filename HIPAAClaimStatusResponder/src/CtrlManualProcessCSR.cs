@@ -401,19 +401,19 @@ namespace HIPAAClaimStatusResponder
                 // The count applies the period, send-state and ResponseFlag filters of the page
                 // query, so _totalRowCount matches what the pages return.
                 var queryCount = "SELECT Count(ID) FROM " + headerTable;
-                var and1 = false;
+                var hasWhere = false;
                 if (chkPeriod.Checked)
                 {
                     queryCount += " WHERE " + _db.DatePeriod(DatabaseCS.mDictClaimTable["ProcessDate"], dtpQueryStart.Value, dtpQueryEnd.Value);
-                    and1 = true;
+                    hasWhere = true;
                 }
                 if (chkStatus.Checked)
                 {
                     var statusColumn = _db.QuatName(DatabaseCS.mDictClaimTable["SendState"]);
-                    queryCount += (and1 ? " AND " : " WHERE ") + "(" + statusColumn + " IS NULL OR " + statusColumn + "< " + ((int)ResponseStatus.Sent) + ")";
-                    and1 = true;
+                    queryCount += (hasWhere ? " AND " : " WHERE ") + "(" + statusColumn + " IS NULL OR " + statusColumn + "< " + ((int)ResponseStatus.Sent) + ")";
+                    hasWhere = true;
                 }
-                queryCount += (and1 ? " AND " : " WHERE ") + "ResponseFlag IS NULL";
+                queryCount += (hasWhere ? " AND " : " WHERE ") + "ResponseFlag IS NULL";
 
                 using (var cd = _db.CurrentConnection.CreateCommand())
                 {
@@ -460,12 +460,12 @@ namespace HIPAAClaimStatusResponder
                                      + DatabaseCS.IfKeyInDict("ResponseID", "")).TrimEnd(',', ' ');
 
                 query += " FROM " + headerTable;
-                var and1 = false;
+                var hasWhere = false;
                 if (chkPeriod.Checked)
                 {
-                    query += (and1 ? " AND " : " WHERE ") + _db.DatePeriod(DatabaseCS.mDictClaimTable["ProcessDate"],
+                    query += (hasWhere ? " AND " : " WHERE ") + _db.DatePeriod(DatabaseCS.mDictClaimTable["ProcessDate"],
                         dtpQueryStart.Value, dtpQueryEnd.Value);
-                    and1 = true;
+                    hasWhere = true;
                 }
 
                 if (chkStatus.Checked)
@@ -473,10 +473,10 @@ namespace HIPAAClaimStatusResponder
                     var statusColumn = _db.QuatName(DatabaseCS.mDictClaimTable["SendState"]);
                     // Keeps rows with no send state or with a send state numerically below
                     // ResponseStatus.Sent.
-                    query += (and1 ? " AND " : " WHERE ") + "(" + statusColumn + " IS NULL OR " + statusColumn + "< " + ((int)ResponseStatus.Sent) + ")";
-                    and1 = true;
+                    query += (hasWhere ? " AND " : " WHERE ") + "(" + statusColumn + " IS NULL OR " + statusColumn + "< " + ((int)ResponseStatus.Sent) + ")";
+                    hasWhere = true;
                 }
-                query += (and1 ? " AND " : " WHERE ") + "ResponseFlag IS NULL";
+                query += (hasWhere ? " AND " : " WHERE ") + "ResponseFlag IS NULL";
                 // A fixed order keeps pages stable between Load More calls, and SQL Server needs
                 // ORDER BY before OFFSET.
                 query += " ORDER BY ID";
