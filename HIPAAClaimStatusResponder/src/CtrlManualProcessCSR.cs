@@ -326,39 +326,39 @@ namespace HIPAAClaimStatusResponder
             }
         }
 
-        private void FillRowFromDynArray(int i, DynamicArray pitemTemp)
+        private void FillRowFromDynArray(int i, DynamicArray item)
         {
             var split = FrmDelimiters.GetSS();
             dgvResults.Rows[i - 1].Cells["Receiver"].Value =
-                pitemTemp.Value( 25, 3).StringValue;
+                item.Value( 25, 3).StringValue;
             dgvResults.Rows[i - 1].Cells["Payer"].Value =
-                pitemTemp.Value( 20, 2).StringValue;
+                item.Value( 20, 2).StringValue;
             dgvResults.Rows[i - 1].Cells["Provider"].Value =
-                pitemTemp.Value( 30, 3).StringValue;
+                item.Value( 30, 3).StringValue;
             dgvResults.Rows[i - 1].Cells["TradingPartnerID"].Value =
-                (pitemTemp.Field(2).StringValue);
+                (item.Field(2).StringValue);
             // Field 40 feeds both ProviderClaimID and TransactionID.
             dgvResults.Rows[i - 1].Cells["ProviderClaimID"].Value =
-                pitemTemp.Field(40).StringValue;
+                item.Field(40).StringValue;
             //Pmid
             dgvResults.Rows[i - 1].Cells["Insured"].Value =
-                pitemTemp.Field( 43).StringValue;
+                item.Field( 43).StringValue;
             dgvResults.Rows[i - 1].Cells["TransactionID"].Value =
-                pitemTemp.Field( 40).StringValue;
+                item.Field( 40).StringValue;
             //Status
             var status = string.Empty;
             // Each entry adds "," plus the separator even when both values are empty. The field
             // 120/121 fallback therefore runs only when field 100 has no values at all.
-            for (int x = 1; x <= pitemTemp.Field(100).count; x++)
+            for (int x = 1; x <= item.Field(100).count; x++)
             {
-                status += "," + pitemTemp.TextValue(100, x, 1, 1).StringValue +
-                          split + pitemTemp.TextValue(101, x, 1, 1).StringValue;
+                status += "," + item.TextValue(100, x, 1, 1).StringValue +
+                          split + item.TextValue(101, x, 1, 1).StringValue;
             }
             if (string.IsNullOrWhiteSpace(status))
-                for (int x = 1; x <= pitemTemp.Field(120).count; x++)
+                for (int x = 1; x <= item.Field(120).count; x++)
                 {
-                    status += "," + pitemTemp.TextValue(120, x, 1, 1).StringValue +
-                              split + pitemTemp.TextValue(121, x, 1, 1).StringValue;
+                    status += "," + item.TextValue(120, x, 1, 1).StringValue +
+                              split + item.TextValue(121, x, 1, 1).StringValue;
                 }
             // Example with split ":": ",A1:20,A2:" becomes "A1:20,A2" after trimming commas,
             // colons and a trailing separator. Unidata.SVM marks are then shown as ", ".
@@ -372,19 +372,19 @@ namespace HIPAAClaimStatusResponder
                 btnReport.Enabled = true;
             }
             //Amount
-            if (pitemTemp.Field(65).StringValue != "")
+            if (item.Field(65).StringValue != "")
                 dgvResults.Rows[i - 1].Cells["Amount"].Value =
-                    pitemTemp.Oconv("MR2", new[] { 65 });
+                    item.Oconv("MR2", new[] { 65 });
             else
             {
                 // Without field 65, all values and subvalues of field 67 are summed. Entries that
                 // do not parse as numbers are skipped.
                 double amount = 0;
-                for (int x = 1; x <= pitemTemp.Field(67).count; x++)
-                for (int y = 1; y <= pitemTemp.Value(67, x).count; y++)
+                for (int x = 1; x <= item.Field(67).count; x++)
+                for (int y = 1; y <= item.Value(67, x).count; y++)
                 {
-                    if (double.TryParse(pitemTemp.Oconv("MR2", new[] { 67, x, y }), out double amount1))
-                        amount = amount + amount1;
+                    if (double.TryParse(item.Oconv("MR2", new[] { 67, x, y }), out double entryAmount))
+                        amount = amount + entryAmount;
                 }
                 // This format drops a zero integer part: 1234.5 shows as "1,234.50", but 0 shows
                 // as ".00".
