@@ -1111,9 +1111,7 @@ namespace HIPAAClaimStatusResponder
             try
             {
                 if (e.RowIndex < 0) return;
-                var iRowIndex = e.RowIndex;
-                iRowIndex++;
-                ShowResponse(iRowIndex);
+                ShowResponse(e.RowIndex + 1);
             }
             catch (Exception ex)
             {
