@@ -45,14 +45,14 @@ namespace HIPAAClaimStatusResponder
         private bool _workWithDataFromDb;
         private readonly Font _inactiveFont;
         private bool _canSaveResponse;
-        private readonly float _zeroRowHeight;
+        private readonly float _sourceRowHeight;
 
         public CtrlManualProcessCSR(Action showCompanySetup, Button btnRun)
         {
             InitializeComponent();
 
             // Saved so SetVisibleControls can restore row 0 after collapsing it.
-            _zeroRowHeight = tableLayoutPanel1.RowStyles[0].Height;
+            _sourceRowHeight = tableLayoutPanel1.RowStyles[0].Height;
             _showCompanySetup = showCompanySetup;
             _btnRun = btnRun;
 
@@ -565,7 +565,7 @@ namespace HIPAAClaimStatusResponder
                 // The version is set before any header or body is built.
                 HandlerCS.version = "5010";
                 var sql = new SqlToArray277();
-                var edits = new Dictionary<long, DynamicArray>();
+                var responses = new Dictionary<long, DynamicArray>();
                 int i = 1;
                 requestIDs.Clear();
                 foreach (DataGridViewRow row in dgvResults.SelectedRows)
@@ -573,16 +573,16 @@ namespace HIPAAClaimStatusResponder
                     var item = GetResponse(sql, row.Index + 1);
                     if (item != null)
                     {
-                        // Edits are keyed from 1 in the order SelectedRows returns them. Rows
+                        // Responses are keyed from 1 in the order SelectedRows returns them. Rows
                         // without a response are skipped and do not use up a key, so the keys stay
                         // contiguous.
-                        edits.Add(i++, item);
+                        responses.Add(i++, item);
                         if (WorkWithDataFromDB)
                             requestIDs.Add(row.Cells["Id"].Value.ToString());
                     }
                 }
 
-                for (int x = 1; x <= edits.Count; x++)
+                for (int x = 1; x <= responses.Count; x++)
                 {
                     // The header is built once, from the first response, after the setup loads. If
                     // the setup does not load, company setup is shown and nothing is written.
@@ -593,10 +593,10 @@ namespace HIPAAClaimStatusResponder
                             _showCompanySetup();
                             return;
                         }
-                        if (!_create277.Create_277_Header(edits[x])) return;
+                        if (!_create277.Create_277_Header(responses[x])) return;
                     }
 
-                    _create277.Create_277_Body(edits[x]);
+                    _create277.Create_277_Body(responses[x]);
                 }
 
                 // Stops before the trailer when no status was given, unless the registry allows a
@@ -683,8 +683,8 @@ namespace HIPAAClaimStatusResponder
                     printersExists = false;
                 }
 
-                var sql = WorkWithDataFromDB ? string.Empty : Frm276.ShortFileName;
-                var projData = new PrintForm277(sql);
+                var shortFileName = WorkWithDataFromDB ? string.Empty : Frm276.ShortFileName;
+                var projData = new PrintForm277(shortFileName);
                 if (dgvResults.SelectedRows.Count == 0)
                 {
                     HIPAAMessageBox.ShowWarning("No requests are selected.","");
@@ -901,10 +901,10 @@ namespace HIPAAClaimStatusResponder
             if (column != null)
                 column.Visible = _workWithDataFromDb;
 
-            var db = rbDatabase.Checked;
+            var databaseChecked = rbDatabase.Checked;
             //set fonts
-            rbFile.Font = db ? _inactiveFont : lblWorkWith.Font;
-            rbDatabase.Font = db ? lblWorkWith.Font : _inactiveFont;
+            rbFile.Font = databaseChecked ? _inactiveFont : lblWorkWith.Font;
+            rbDatabase.Font = databaseChecked ? lblWorkWith.Font : _inactiveFont;
             _previousWorkState = _workWithDataFromDb;
             btnRefresh.Enabled = _workWithDataFromDb;
             SetWorkWithDbOrFile(true);
@@ -1162,7 +1162,7 @@ namespace HIPAAClaimStatusResponder
 
             // A height of 0 hides the source row. The height saved in the constructor restores it.
             tableLayoutPanel1.RowStyles[0].Height = Program.License.DatabaseIsLicensed 
-                ? _zeroRowHeight : 0;
+                ? _sourceRowHeight : 0;
 
             if (!Program.License.DatabaseIsLicensed && rbDatabase.Checked)
                 rbFile.Checked = true;
