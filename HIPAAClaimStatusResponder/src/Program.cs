@@ -54,9 +54,9 @@ namespace HIPAAClaimStatusResponder
                     string concatedArgs = "";
                     try
                     {
-                        foreach (string str in args)
+                        foreach (string argument in args)
                         {
-                            concatedArgs += str.Trim() + " ";
+                            concatedArgs += argument.Trim() + " ";
                         }
                         // A trailing comma is trimmed first so it does not produce an empty last
                         // item that would hide a "DebugMode:" element.
@@ -225,15 +225,15 @@ namespace HIPAAClaimStatusResponder
         {
             LogCS.Instance?.LogEvent("Start to work with command line at " + DateTime.Now.ToString());
             LogCS.Instance?.LogSummaryMessage("Start to work with command line at " + DateTime.Now.ToString());
-            String str = "";
-            foreach (string tmp in argsMain)
+            String concatedArgs = "";
+            foreach (string argument in argsMain)
             {
-                str = str + tmp + " ";
+                concatedArgs = concatedArgs + argument + " ";
             }
-            LogCS.Instance.LogEvent("\tCommand line arguments: " + str);
+            LogCS.Instance.LogEvent("\tCommand line arguments: " + concatedArgs);
             // The DebugMode parsing repeats Main's, because this method receives the raw
             // arguments.
-            var args = str.Trim(',', ' ').Split(',').Select(item => item.Trim()).ToArray();
+            var args = concatedArgs.Trim(',', ' ').Split(',').Select(item => item.Trim()).ToArray();
             var lastElement = args.Last().Trim();
             if (lastElement.StartsWith("DebugMode:"))
             {
