@@ -975,9 +975,8 @@ namespace HIPAAClaimStatusResponder
                 _fields.FillTreeViewClaimDetailsResponse(tvwDetail, chkSaveResponse.Checked);
                 cmdTest.Enabled = chkConn.Checked;
             }
-            catch(Exception ex)
+            catch(Exception)
             {
-                var x = ex.Message;
             }
 
             _dirty = true;
