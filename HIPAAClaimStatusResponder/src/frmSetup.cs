@@ -379,8 +379,8 @@ namespace HIPAAClaimStatusResponder
         {
             try
             {
-                FrmExchangeSetup f = new FrmExchangeSetup(false);
-                f.ShowDialog(this);
+                FrmExchangeSetup frmExchangeSetup = new FrmExchangeSetup(false);
+                frmExchangeSetup.ShowDialog(this);
                 // Both paths are re-read from the exchange setup however that dialog was closed.
                 txtMovedFileDir.Text = FrmExchangeSetup.ProcessedFileDir;
                 txtDirResFile.Text = FrmExchangeSetup.OutboxDir;
