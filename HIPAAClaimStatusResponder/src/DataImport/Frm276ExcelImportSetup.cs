@@ -508,15 +508,15 @@ namespace HIPAAClaimStatusResponder.DataImport
         {
             using (ExcelPackage excelPackage = new ExcelPackage(new FileInfo(fileName)))
             {
-                Dictionary<string, List<string>> strs = new Dictionary<string, List<string>>();
+                Dictionary<string, List<string>> rowFields = new Dictionary<string, List<string>>();
                 // Insert changes the caller's lists, so the marker becomes column A and the fields
                 // start at column B. The multi-sheet workbook is therefore written before this
                 // one, so that its sheets carry no marker column.
                 selectedHeaderFields.Insert(0, "#Header#");
                 selectedDetailFields.Insert(0, "#Detail#");
-                strs.Add("Header", selectedHeaderFields);
-                strs.Add("Detail", selectedDetailFields);
-                GetWorkSheet(excelPackage, "Sheet1", strs);
+                rowFields.Add("Header", selectedHeaderFields);
+                rowFields.Add("Detail", selectedDetailFields);
+                GetWorkSheet(excelPackage, "Sheet1", rowFields);
                 excelPackage.Save();
             }
         }
@@ -525,26 +525,23 @@ namespace HIPAAClaimStatusResponder.DataImport
         /// Each dictionary entry becomes one row, numbered from 1 in enumeration order, with its
         /// values in columns A, B, C and so on. The key itself is never written.
         /// </summary>
-        private ExcelWorksheet GetWorkSheet(ExcelPackage excelPackage, string sheetName, Dictionary<string, List<string>> dic)
+        private ExcelWorksheet GetWorkSheet(ExcelPackage excelPackage, string sheetName, Dictionary<string, List<string>> rowFields)
         {
-            int num;
             ExcelWorksheet excelWorksheet = excelPackage.Workbook.Worksheets.Add(sheetName);
             excelWorksheet.View.ShowGridLines = true;
-            int num1 = 1;
-            foreach (KeyValuePair<string, List<string>> keyValuePair in dic)
+            int row = 1;
+            foreach (KeyValuePair<string, List<string>> entry in rowFields)
             {
-                int num2 = 1;
-                foreach (string value in keyValuePair.Value)
+                int column = 1;
+                foreach (string value in entry.Value)
                 {
-                    string excelColumnName = string.Concat(GetExcelColumnName(num2), num1.ToString());
+                    string excelColumnName = string.Concat(GetExcelColumnName(column), row.ToString());
                     excelWorksheet.Cells[excelColumnName].Value = value;
                     // AutoFitColumns sizes the column to the text just written.
                     excelWorksheet.Cells[excelColumnName].AutoFitColumns();
-                    num = num2 + 1;
-                    num2 = num;
+                    column++;
                 }
-                num = num1 + 1;
-                num1 = num;
+                row++;
             }
             return excelWorksheet;
         }
@@ -557,13 +554,13 @@ namespace HIPAAClaimStatusResponder.DataImport
         {
             ExcelWorksheet excelWorksheet = excelPackage.Workbook.Worksheets.Add(sheetName);
             excelWorksheet.View.ShowGridLines = true;
-            int num = 1;
+            int column = 1;
             foreach (string field in fields)
             {
-                string excelColumnName = string.Concat(GetExcelColumnName(num), "1");
+                string excelColumnName = string.Concat(GetExcelColumnName(column), "1");
                 excelWorksheet.Cells[excelColumnName].Value = field;
                 excelWorksheet.Cells[excelColumnName].AutoFitColumns();
-                num++;
+                column++;
             }
             return excelWorksheet;
         }
@@ -576,15 +573,15 @@ namespace HIPAAClaimStatusResponder.DataImport
         /// </summary>
         private string GetExcelColumnName(int columnNumber)
         {
-            int num = columnNumber;
-            string str = string.Empty;
-            while (num > 0)
+            int dividend = columnNumber;
+            string columnName = string.Empty;
+            while (dividend > 0)
             {
-                int num1 = (num - 1) % 26;
-                str = string.Concat(Convert.ToChar(65 + num1).ToString(), str);
-                num = (num - num1) / 26;
+                int modulo = (dividend - 1) % 26;
+                columnName = string.Concat(Convert.ToChar(65 + modulo).ToString(), columnName);
+                dividend = (dividend - modulo) / 26;
             }
-            return str;
+            return columnName;
         }
 
         private void CreateEmptyCSVFile()
