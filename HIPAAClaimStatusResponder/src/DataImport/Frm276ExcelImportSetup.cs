@@ -269,9 +269,9 @@ namespace HIPAAClaimStatusResponder.DataImport
             if (e.Node.Parent == null)
             {
                 bool @checked = e.Node.Checked;
-                foreach (TreeNode nodes in e.Node.Nodes)
+                foreach (TreeNode child in e.Node.Nodes)
                 {
-                    nodes.Checked = @checked;
+                    child.Checked = @checked;
                 }
             }
             else
@@ -339,14 +339,14 @@ namespace HIPAAClaimStatusResponder.DataImport
         {
             for (int i = treeView.Nodes.Count - 1; i >= 0; i--)
             {
-                TreeNode nodes = treeView.Nodes[i];
-                for (int j = nodes.Nodes.Count - 1; j >= 0; j--)
+                TreeNode node = treeView.Nodes[i];
+                for (int j = node.Nodes.Count - 1; j >= 0; j--)
                 {
-                    TreeNode chilNode = nodes.Nodes[j];
-                    if (chilNode.ForeColor == Color.Red)
+                    TreeNode childNode = node.Nodes[j];
+                    if (childNode.ForeColor == Color.Red)
                     {
-                        nodes.Checked = chilNode.Checked = true;
-                        nodes.ExpandAll();
+                        node.Checked = childNode.Checked = true;
+                        node.ExpandAll();
                     }
                 }
             }
@@ -361,27 +361,27 @@ namespace HIPAAClaimStatusResponder.DataImport
         {
             for (int i = tvw.Nodes.Count - 1; i >= 0; i--)
             {
-                TreeNode nodes = tvw.Nodes[i];
-                if (nodes.Nodes.Count == 0)
+                TreeNode node = tvw.Nodes[i];
+                if (node.Nodes.Count == 0)
                 {
-                    if (!nodes.Checked)
+                    if (!node.Checked)
                     {
-                        nodes.Remove();
+                        node.Remove();
                     }
                 }
                 else
                 {
-                    for (int j = nodes.Nodes.Count - 1; j >= 0; j--)
+                    for (int j = node.Nodes.Count - 1; j >= 0; j--)
                     {
-                        TreeNode chilNode = nodes.Nodes[j];
-                        if (!chilNode.Checked)
+                        TreeNode childNode = node.Nodes[j];
+                        if (!childNode.Checked)
                         {
-                            chilNode.Remove();
+                            childNode.Remove();
                         }
                     }
-                    if (nodes.Nodes.Count == 0)
+                    if (node.Nodes.Count == 0)
                     {
-                        nodes.Remove();
+                        node.Remove();
                     }
                 }
             }
@@ -399,30 +399,30 @@ namespace HIPAAClaimStatusResponder.DataImport
         /// </summary>
         private List<string> GetOnlySelectedFieldsInTree(TreeView treeView)
         {
-            List<string> strs = new List<string>();
+            List<string> fields = new List<string>();
             for (int i = 0; i < treeView.Nodes.Count; i++)
             {
-                TreeNode nodes = treeView.Nodes[i];
-                if (nodes.Nodes.Count == 0)
+                TreeNode node = treeView.Nodes[i];
+                if (node.Nodes.Count == 0)
                 {
-                    if (nodes.Checked)
+                    if (node.Checked)
                     {
-                        strs.Add(nodes.Name);
+                        fields.Add(node.Name);
                     }
                 }
                 else
                 {
-                    for (int j = 0; j < nodes.Nodes.Count; j++)
+                    for (int j = 0; j < node.Nodes.Count; j++)
                     {
-                        TreeNode chilNode = nodes.Nodes[j];
-                        if (chilNode.Checked)
+                        TreeNode childNode = node.Nodes[j];
+                        if (childNode.Checked)
                         {
-                            strs.Add(chilNode.Name);
+                            fields.Add(childNode.Name);
                         }
                     }
                 }
             }
-            return strs;
+            return fields;
         }
 
         private void CreateEmptyExcelFile()
@@ -636,36 +636,36 @@ namespace HIPAAClaimStatusResponder.DataImport
         /// </summary>
         private bool ValidateRequiredFields(TreeView treeView)
         {
-            bool flag = true;
+            bool valid = true;
             for (int i = 0; i < treeView.Nodes.Count; i++)
             {
-                TreeNode nodes = treeView.Nodes[i];
-                if (nodes.Nodes.Count <= 0)
+                TreeNode node = treeView.Nodes[i];
+                if (node.Nodes.Count <= 0)
                 {
-                    if (nodes.ForeColor != Color.Red || nodes.Checked)
+                    if (node.ForeColor != Color.Red || node.Checked)
                     {
                         continue;
                     }
-                    flag = false;
+                    valid = false;
                     break;
                 }
                 else
                 {
-                    for (int j = 0; j < nodes.Nodes.Count; j++)
+                    for (int j = 0; j < node.Nodes.Count; j++)
                     {
-                        TreeNode chilNode = nodes.Nodes[j];
-                        if (chilNode.ForeColor != Color.Red || chilNode.Checked)
+                        TreeNode childNode = node.Nodes[j];
+                        if (childNode.ForeColor != Color.Red || childNode.Checked)
                         {
                             continue;
                         }
-                        flag = false;
-                        // This break leaves only the inner loop, but flag stays false, so the
+                        valid = false;
+                        // This break leaves only the inner loop, but valid stays false, so the
                         // result is still false.
                         break;
                     }
                 }
             }
-            return flag;
+            return valid;
         }
 
         protected override void Dispose(bool disposing)
