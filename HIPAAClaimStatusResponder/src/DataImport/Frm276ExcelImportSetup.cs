@@ -436,53 +436,53 @@ namespace HIPAAClaimStatusResponder.DataImport
                     HIPAAMessageBox.ShowWarning("Please select Excel sheet type", "Warning");
                     return;
                 }
-                List<string> onlySelectedFieldsInTree = GetOnlySelectedFieldsInTree(tvwHeader);
-                List<string> strs = GetOnlySelectedFieldsInTree(tvwDetail);
-                if (onlySelectedFieldsInTree.Count == 0 && strs.Count == 0)
+                List<string> headerFields = GetOnlySelectedFieldsInTree(tvwHeader);
+                List<string> detailFields = GetOnlySelectedFieldsInTree(tvwDetail);
+                if (headerFields.Count == 0 && detailFields.Count == 0)
                 {
                     HIPAAMessageBox.ShowWarning("Please select field(s) to create excel file", "Warning");
                 }
                 else
                 {
-                    SaveFileDialog saveFileDialog1 = new SaveFileDialog()
+                    SaveFileDialog saveFileDialog = new SaveFileDialog()
                     {
                         FileName = "ExcelStatusCheckers.xlsx",
                         Filter = "Excel files (*.xlsx)|*.xlsx"
                     };
-                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                    if (saveFileDialog.ShowDialog() == DialogResult.OK)
                     {
-                        string fileName = saveFileDialog1.FileName;
-                        string singleSheetFileName = saveFileDialog1.FileName;
+                        string singleSheetFileName = saveFileDialog.FileName;
+                        string multiSheetFileName = saveFileDialog.FileName;
                         // When both sheet types are chosen, the picked name gets a suffix for each
                         // file. For example, "Claims.xlsx" becomes "Claims_SingleSheet.xlsx" for
                         // the single sheet and "Claims_MultipleSheet.xlsx" for the multi-sheet
                         // workbook.
                         if (chkSingleSheet.Checked && chkMultiSheet.Checked)
                         {
-                            string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(fileName);
-                            fileName = fileName.Replace(fileNameWithoutExtension + ".", fileNameWithoutExtension + "_SingleSheet.");
-                            singleSheetFileName = singleSheetFileName.Replace(fileNameWithoutExtension + ".", fileNameWithoutExtension + "_MultipleSheet.");
+                            string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(singleSheetFileName);
+                            singleSheetFileName = singleSheetFileName.Replace(fileNameWithoutExtension + ".", fileNameWithoutExtension + "_SingleSheet.");
+                            multiSheetFileName = multiSheetFileName.Replace(fileNameWithoutExtension + ".", fileNameWithoutExtension + "_MultipleSheet.");
                         }
                         if (chkMultiSheet.Checked)
                         {
                             // ExcelPackage over an existing file opens that workbook, and adding a
                             // worksheet whose name already exists throws. The old file is removed
                             // first so that the workbook is built fresh.
+                            if (File.Exists(multiSheetFileName))
+                            {
+                                File.Delete(multiSheetFileName);
+                            }
+                            // This must run before CreateSingleSheetExcel, which puts
+                            // "#Header#"/"#Detail#" at the front of these same lists.
+                            CreateMultiSheetExcel(multiSheetFileName, headerFields, detailFields);
+                        }
+                        if (chkSingleSheet.Checked)
+                        {
                             if (File.Exists(singleSheetFileName))
                             {
                                 File.Delete(singleSheetFileName);
                             }
-                            // This must run before CreateSingleSheetExcel, which puts
-                            // "#Header#"/"#Detail#" at the front of these same lists.
-                            CreateMultiSheetExcel(singleSheetFileName, onlySelectedFieldsInTree, strs);
-                        }
-                        if (chkSingleSheet.Checked)
-                        {
-                            if (File.Exists(fileName))
-                            {
-                                File.Delete(fileName);
-                            }
-                            CreateSingleSheetExcel(fileName, onlySelectedFieldsInTree, strs);
+                            CreateSingleSheetExcel(singleSheetFileName, headerFields, detailFields);
                         }
                         HIPAAMessageBox.ShowSuccess("Excel file created successfully!", "Success");
                     }
@@ -588,11 +588,11 @@ namespace HIPAAClaimStatusResponder.DataImport
         {
             try
             {
-                List<string> onlySelectedFieldsInTree = GetOnlySelectedFieldsInTree(tvwHeader);
-                List<string> strs = GetOnlySelectedFieldsInTree(tvwDetail);
+                List<string> headerFields = GetOnlySelectedFieldsInTree(tvwHeader);
+                List<string> detailFields = GetOnlySelectedFieldsInTree(tvwDetail);
                 // CSV needs at least one field in each tree. The Excel path only refuses when both
                 // are empty.
-                if (onlySelectedFieldsInTree.Count == 0 || strs.Count == 0)
+                if (headerFields.Count == 0 || detailFields.Count == 0)
                 {
                     HIPAAMessageBox.ShowWarning("Please select field(s) to create CSV file", "Warning");
                 }
@@ -600,20 +600,20 @@ namespace HIPAAClaimStatusResponder.DataImport
                 {
                     // The file is two lines. For example, fields a,b and c give "#Header#,a,b" and
                     // "#Detail#,c".
-                    string str = string.Format("#Header#,{0}", string.Join(",", onlySelectedFieldsInTree));
-                    string str1 = string.Format("#Detail#,{0}", string.Join(",", strs));
-                    string str2 = string.Concat(str.Trim(new char[] { ',' }), Environment.NewLine, str1.Trim(new char[] { ',' }));
-                    SaveFileDialog saveFileDialog1 = new SaveFileDialog()
+                    string headerLine = string.Format("#Header#,{0}", string.Join(",", headerFields));
+                    string detailLine = string.Format("#Detail#,{0}", string.Join(",", detailFields));
+                    string text = string.Concat(headerLine.Trim(new char[] { ',' }), Environment.NewLine, detailLine.Trim(new char[] { ',' }));
+                    SaveFileDialog saveFileDialog = new SaveFileDialog()
                     {
                         FileName = "ExcelStatusChecker.csv",
                         Filter = "CSV (Comma delimited)|*.csv"
                     };
-                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                    if (saveFileDialog.ShowDialog() == DialogResult.OK)
                     {
                         // This overwrites any existing file at the chosen path.
-                        using (StreamWriter streamWriter = new StreamWriter(saveFileDialog1.FileName))
+                        using (StreamWriter streamWriter = new StreamWriter(saveFileDialog.FileName))
                         {
-                            streamWriter.WriteLine(str2);
+                            streamWriter.WriteLine(text);
                         }
                         HIPAAMessageBox.ShowSuccess("CSV file created successfully!", "Success");
                     }
