@@ -22,8 +22,8 @@ namespace HIPAAClaimStatusResponder.DataImport
         #region Constants
         private const string HEADER_PREFIX = "#Header#";
         private const string DETAIL_PREFIX = "#Detail#";
-        private const string STATUS_CHECKER_FIELDS_IMPORT = "StatusResponderFieldsImport";
-        private const string STATUS_CHECKER_DETAIL_FIELDS_IMPORT = "StatusResponderDetailFieldsImport";
+        private const string STATUS_FIELDS_IMPORT = "StatusResponderFieldsImport";
+        private const string STATUS_DETAIL_FIELDS_IMPORT = "StatusResponderDetailFieldsImport";
         private const string HEADER_TABLE_NAME = "EDI_ClaimStatusHeader";
         private const string DETAILS_TABLE_NAME = "EDI_ClaimStatusDetail";
         private const string STATUS_COLUMN = "Status";
@@ -50,8 +50,8 @@ namespace HIPAAClaimStatusResponder.DataImport
         {
             try
             {
-                _headerNodes = _reg.GetFieldInArray(STATUS_CHECKER_FIELDS_IMPORT);
-                _detailNodes = _reg.GetFieldInArray(STATUS_CHECKER_DETAIL_FIELDS_IMPORT);
+                _headerNodes = _reg.GetFieldInArray(STATUS_FIELDS_IMPORT);
+                _detailNodes = _reg.GetFieldInArray(STATUS_DETAIL_FIELDS_IMPORT);
             }
             catch (Exception ex)
             {
