@@ -253,7 +253,7 @@ namespace HIPAAClaimStatusResponder.DataImport
                 row[STATUS_COLUMN] = ROW_PROCESS_FAILED;
             }
         }
-        private bool InsertIntoClaimDetail(DatabaseCS db, DataSet ds, int newStatusCheckerId, string claimNum) {
+        private bool InsertIntoClaimDetail(DatabaseCS db, DataSet ds, int headerId, string claimNum) {
             var dtDetail = ds.Tables[DETAILS_TABLE_NAME];
             var columnNames = dtDetail.Columns.Cast<DataColumn>().Where(p => p.ColumnName != STATUS_COLUMN).Select(p => p.ColumnName).ToList();
             if (!dtDetail.Columns.Contains(STATUS_COLUMN)) dtDetail.Columns.Add(STATUS_COLUMN);
@@ -267,7 +267,7 @@ namespace HIPAAClaimStatusResponder.DataImport
 
                         if (column == DETAIL_ID_COLUMN)
                         {
-                            values = values + "'" + newStatusCheckerId +"',";
+                            values = values + "'" + headerId +"',";
                         }
                         else
                         {
@@ -289,14 +289,14 @@ namespace HIPAAClaimStatusResponder.DataImport
 
             try
             {
-                var countOfFiledDetails = dtDetail.Select("ClaimID = '" + EscapeQuotes(claimNum) + "' AND Status = 'Failed'").Count();
-                if(countOfFiledDetails > 0)
+                var countOfFailedDetails = dtDetail.Select("ClaimID = '" + EscapeQuotes(claimNum) + "' AND Status = 'Failed'").Count();
+                if(countOfFailedDetails > 0)
                 {
-                    string deleteQuery = "DELETE FROM EDI_ClaimStatusDetail WHERE ClaimID = '" + newStatusCheckerId + "'";
+                    string deleteQuery = "DELETE FROM EDI_ClaimStatusDetail WHERE ClaimID = '" + headerId + "'";
                     db.ExecuteCommand(deleteQuery, true);
                     SetFailedStatusToClaimDetail(ds, claimNum);
                 }
-                return countOfFiledDetails > 0 ? false: true;
+                return countOfFailedDetails > 0 ? false: true;
 
             }
             catch (Exception)
