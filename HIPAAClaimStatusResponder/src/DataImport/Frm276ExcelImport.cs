@@ -242,12 +242,12 @@ namespace HIPAAClaimStatusResponder.DataImport
             return true;
         }
 
-        private void SetFailedStatusToClaimDetail(DataSet ds, string ID)
+        private void SetFailedStatusToClaimDetail(DataSet ds, string claimNo)
         {
             // The column is otherwise added by the first InsertIntoClaimDetail, after this call when
             // the first header fails.
             if (!ds.Tables[DETAILS_TABLE_NAME].Columns.Contains(STATUS_COLUMN)) ds.Tables[DETAILS_TABLE_NAME].Columns.Add(STATUS_COLUMN);
-            var detailRows = ds.Tables[DETAILS_TABLE_NAME].Select("ClaimID = '" + EscapeQuotes(ID) + "'");
+            var detailRows = ds.Tables[DETAILS_TABLE_NAME].Select("ClaimID = '" + EscapeQuotes(claimNo) + "'");
             foreach (var row in detailRows)
             {
                 row[STATUS_COLUMN] = ROW_PROCESS_FAILED;
