@@ -26,15 +26,15 @@ namespace HIPAAClaimStatus.Classes {
 		/// </summary>
 		public string GetServiceDate( DynamicArray arr ) {
 
-			if ( !string.IsNullOrEmpty( arr.Field( (int) HipaaRecordCS.StatusDateFrom ).StringValue ) ) {
+			if ( !string.IsNullOrEmpty( arr.Field( (int) HipaaRecordCS.ClaimServiceDateFrom ).StringValue ) ) {
 
-				if ( !string.IsNullOrEmpty( arr.Field( (int) HipaaRecordCS.StatusDateTo ).StringValue ) ) {
+				if ( !string.IsNullOrEmpty( arr.Field( (int) HipaaRecordCS.ClaimServiceDateTo ).StringValue ) ) {
 				
-					return arr.Oconv( "YYYYMMDD", (int) HipaaRecordCS.StatusDateFrom ) + "-" + arr.Oconv( "YYYYMMDD", (int) HipaaRecordCS.StatusDateTo );
+					return arr.Oconv( "YYYYMMDD", (int) HipaaRecordCS.ClaimServiceDateFrom ) + "-" + arr.Oconv( "YYYYMMDD", (int) HipaaRecordCS.ClaimServiceDateTo );
 				}
 				else  {
 				
-					return arr.Oconv( "YYYYMMDD", (int) HipaaRecordCS.StatusDateFrom );
+					return arr.Oconv( "YYYYMMDD", (int) HipaaRecordCS.ClaimServiceDateFrom );
 				}
 			}
 

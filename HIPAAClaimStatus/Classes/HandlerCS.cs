@@ -112,10 +112,10 @@ namespace HIPAAClaimStatus.Classes
 			
 			gitemHeader = new DynamicArray();
 			gitemHeader.Field( (int) HipaaRecordCS.SourceFile ).StringValue = gitemCSI.Field( (int) HipaaRecordCS.SourceFile ).StringValue = ShortFileName;
-			gitemHeader.Field( (int) HipaaRecordCS.HI_ISA01 ).StringValue = gitemCSI.Field( (int) HipaaRecordCS.HI_ISA01 ).StringValue = ISA_Array[ 5 ];
-			gitemHeader.Field( (int) HipaaRecordCS.HI_ISA02 ).StringValue = gitemCSI.Field( (int) HipaaRecordCS.HI_ISA02 ).StringValue = ISA_Array[ 6 ].Trim();
-			gitemHeader.Field( (int) HipaaRecordCS.HI_ISA03 ).StringValue = gitemCSI.Field( (int) HipaaRecordCS.HI_ISA03 ).StringValue = ISA_Array[ 7 ].Trim();
-			gitemHeader.Field( (int) HipaaRecordCS.HI_ISA04 ).StringValue = gitemCSI.Field( (int) HipaaRecordCS.HI_ISA04 ).StringValue = ISA_Array[ 8 ].Trim();
+			gitemHeader.Field( (int) HipaaRecordCS.HI_ISA05 ).StringValue = gitemCSI.Field( (int) HipaaRecordCS.HI_ISA05 ).StringValue = ISA_Array[ 5 ];
+			gitemHeader.Field( (int) HipaaRecordCS.HI_ISA06 ).StringValue = gitemCSI.Field( (int) HipaaRecordCS.HI_ISA06 ).StringValue = ISA_Array[ 6 ].Trim();
+			gitemHeader.Field( (int) HipaaRecordCS.HI_ISA07 ).StringValue = gitemCSI.Field( (int) HipaaRecordCS.HI_ISA07 ).StringValue = ISA_Array[ 7 ].Trim();
+			gitemHeader.Field( (int) HipaaRecordCS.HI_ISA08 ).StringValue = gitemCSI.Field( (int) HipaaRecordCS.HI_ISA08 ).StringValue = ISA_Array[ 8 ].Trim();
 			gitemHeader.Field( (int) HipaaRecordCS.HI_GS02 ).StringValue = gitemCSI.Field( (int) HipaaRecordCS.HI_GS02 ).StringValue = GS_Array[ 2 ];
 			gitemHeader.Field( (int) HipaaRecordCS.HI_GS03 ).StringValue = gitemCSI.Field( (int) HipaaRecordCS.HI_GS03 ).StringValue = GS_Array[ 3 ];
 			// Converted only on gitemCSI and then copied into the header as stored strings, so
@@ -297,7 +297,7 @@ namespace HIPAAClaimStatus.Classes
 						// HL04 of "0" means the subscriber level has no child levels.
 						if ( Elements[ 3 ].DataAsString == "0" )
 						{
-							gitemCSI.Field( (int) HipaaRecordCS.PAT_RequestReason ).StringValue = "Y";
+							gitemCSI.Field( (int) HipaaRecordCS.SubscriberIsPatient ).StringValue = "Y";
 						}
 
 						break;
@@ -356,11 +356,11 @@ namespace HIPAAClaimStatus.Classes
 					// 2100A.
 					gstrLoopID = version == "005010X364" ? "2200A" : "2100A";
 
-					gitemCSI.Value( (int) HipaaRecordCS.ObjectInfo, 1 ).StringValue = elements[ 0 ].DataAsString;
+					gitemCSI.Value( (int) HipaaRecordCS.PayerInfo, 1 ).StringValue = elements[ 0 ].DataAsString;
 
-					if ( numElements > 2 ) gitemCSI.Value( (int) HipaaRecordCS.ObjectInfo, 2 ).StringValue = elements[ 2 ].DataAsString;
-					if ( numElements > 7 ) gitemCSI.Value( (int) HipaaRecordCS.ObjectInfo, 3 ).StringValue = elements[ 7 ].DataAsString;
-					if ( numElements > 8 ) gitemCSI.Value( (int) HipaaRecordCS.ObjectInfo, 4 ).StringValue = elements[ 8 ].DataAsString;
+					if ( numElements > 2 ) gitemCSI.Value( (int) HipaaRecordCS.PayerInfo, 2 ).StringValue = elements[ 2 ].DataAsString;
+					if ( numElements > 7 ) gitemCSI.Value( (int) HipaaRecordCS.PayerInfo, 3 ).StringValue = elements[ 7 ].DataAsString;
+					if ( numElements > 8 ) gitemCSI.Value( (int) HipaaRecordCS.PayerInfo, 4 ).StringValue = elements[ 8 ].DataAsString;
 
 					break;
 
@@ -578,7 +578,7 @@ namespace HIPAAClaimStatus.Classes
 			{
 				if ( Elements[ 0 ].DataAsString == "T3" )
 				{
-					gitemCSI.Iconv( Elements[ 1 ].DataAsString, "MR2", (int) HipaaRecordCS.CurrentClaimStatusAmount );
+					gitemCSI.Iconv( Elements[ 1 ].DataAsString, "MR2", (int) HipaaRecordCS.ClaimChargeAmount );
 				}
 			}
 			catch ( ArgumentOutOfRangeException )
@@ -607,8 +607,8 @@ namespace HIPAAClaimStatus.Classes
 					
 						// A range such as "A-B" is split on the dash; a single date gives only the
 						// from part.
-						gitemCSI.Iconv( StringFunc.Range( date, 1, "-" ), "D", (int) HipaaRecordCS.StatusDateFrom );
-						gitemCSI.Iconv( StringFunc.Range( date, 2, "-" ), "D", (int) HipaaRecordCS.StatusDateTo );
+						gitemCSI.Iconv( StringFunc.Range( date, 1, "-" ), "D", (int) HipaaRecordCS.ClaimServiceDateFrom );
+						gitemCSI.Iconv( StringFunc.Range( date, 2, "-" ), "D", (int) HipaaRecordCS.ClaimServiceDateTo );
 						break;
 
 					case "2220D":
@@ -643,13 +643,13 @@ namespace HIPAAClaimStatus.Classes
 
 				if ( Elements.Count > 6 )
 				{
-					string unitType = Elements[ 6 ].DataAsString;
+					string unitCount = Elements[ 6 ].DataAsString;
 					// An empty SVC07 is stored as "1".
-					if ("" == unitType)
+					if ("" == unitCount)
 					{
-						unitType = "1";
+						unitCount = "1";
 					}
-					gitemCSI.Value( (int) HipaaRecordCS.UnitType, LineCounter ).StringValue = unitType;
+					gitemCSI.Value( (int) HipaaRecordCS.LineUnitCount, LineCounter ).StringValue = unitCount;
 				}
 			}
 			catch ( ArgumentOutOfRangeException )
@@ -676,7 +676,7 @@ namespace HIPAAClaimStatus.Classes
 
 				gitemCSI.ItemID = ( ++RecordCounter ).ToString();
 
-                gitemCSI.Field((int)HipaaRecordCS.UpdateCounter).StringValue = version;
+                gitemCSI.Field((int)HipaaRecordCS.Version).StringValue = version;
                 
 				// Listeners run before the record is stored and may read colCSI for earlier
 				// records only.

@@ -417,20 +417,20 @@ namespace HIPAAClaimStatus.Classes
         /// </summary>
         private void WriteInRowHeaderInfo(DynamicArray Claim, DataRow row)
         {
-            FieldInArray(row, "TradingPartnerID", Claim.Field((int)HipaaRecordCS.HI_ISA02));
-            FieldInArray(row, "TradingPartnerIDQual", Claim.Field((int)HipaaRecordCS.HI_ISA01));
+            FieldInArray(row, "TradingPartnerID", Claim.Field((int)HipaaRecordCS.HI_ISA06));
+            FieldInArray(row, "TradingPartnerIDQual", Claim.Field((int)HipaaRecordCS.HI_ISA05));
             Iconv(row, "FileDate", Claim, "D", (int)HipaaRecordCS.HI_GS04);
             Iconv(row, "FileTime", Claim, "MT", (int)HipaaRecordCS.DD_GS05);
             Iconv(row, "ProcessDate", Claim, "D", (int)HipaaRecordCS.DD_StartedDate);
             Iconv(row, "ProcessTime", Claim, "MT", (int)HipaaRecordCS.DD_StartedTime);
             FieldInArray(row, "TransactionID", Claim.Field((int)HipaaRecordCS.BHT03));
-            FieldInArray(row, "Version", Claim.Field((int)HipaaRecordCS.UpdateCounter));
+            FieldInArray(row, "Version", Claim.Field((int)HipaaRecordCS.Version));
             FieldInArray(row, "AuthInfoType", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 1));
             FieldInArray(row, "AuthInfo", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 2));
             FieldInArray(row, "SecurityInfoType", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 3));
             FieldInArray(row, "SecurityInfo", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 4));
-            FieldInArray(row, "InterchangeReceiverIDType", Claim.Field((int)HipaaRecordCS.HI_ISA03));
-            FieldInArray(row, "InterchangeReceiverID", Claim.Field((int)HipaaRecordCS.HI_ISA04));
+            FieldInArray(row, "InterchangeReceiverIDType", Claim.Field((int)HipaaRecordCS.HI_ISA07));
+            FieldInArray(row, "InterchangeReceiverID", Claim.Field((int)HipaaRecordCS.HI_ISA08));
             FieldInArray(row, "InterchangeDate", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 5));
             FieldInArray(row, "InterchangeTime", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 6));
             FieldInArray(row, "InterchangeControlNo", Claim.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 7));
@@ -446,10 +446,10 @@ namespace HIPAAClaimStatus.Classes
         /// </summary>
         private void WriteInRowPayerInfo(DynamicArray Claim, DataRow row)
         {
-            FieldInArray(row, "PayerEntityID", Claim.Value((int)HipaaRecordCS.ObjectInfo, 1));
-            FieldInArray(row, "PayerName", Claim.Value((int)HipaaRecordCS.ObjectInfo, 2));
-            FieldInArray(row, "PayerIdQual", Claim.Value((int)HipaaRecordCS.ObjectInfo, 3));
-            FieldInArray(row, "PayerID", Claim.Value((int)HipaaRecordCS.ObjectInfo, 4));
+            FieldInArray(row, "PayerEntityID", Claim.Value((int)HipaaRecordCS.PayerInfo, 1));
+            FieldInArray(row, "PayerName", Claim.Value((int)HipaaRecordCS.PayerInfo, 2));
+            FieldInArray(row, "PayerIdQual", Claim.Value((int)HipaaRecordCS.PayerInfo, 3));
+            FieldInArray(row, "PayerID", Claim.Value((int)HipaaRecordCS.PayerInfo, 4));
 
             FieldInArray(row, "PayerContact", Claim.Field((int)HipaaRecordCS.PayerContactName));
             int posPer = 1;
@@ -604,11 +604,11 @@ namespace HIPAAClaimStatus.Classes
             // subscriber is the patient.
             if (!String.IsNullOrEmpty(Claim.Field((int)HipaaRecordCS.DepLastName).StringValue))
             {
-                Claim.Field((int)HipaaRecordCS.PAT_RequestReason).StringValue = "N"; // Subscriber relationship       
+                Claim.Field((int)HipaaRecordCS.SubscriberIsPatient).StringValue = "N"; // Subscriber relationship       
             }
             else
             {
-                Claim.Field((int)HipaaRecordCS.PAT_RequestReason).StringValue = "Y";
+                Claim.Field((int)HipaaRecordCS.SubscriberIsPatient).StringValue = "Y";
             }
         }
 
@@ -629,9 +629,9 @@ namespace HIPAAClaimStatus.Classes
             pos = WriteClaimInfoREF(Claim, row, "XZ", "PharmacyPrescriptionNo", claimIndex, pos);
             pos = WriteClaimInfoREF(Claim, row, "D9", "ClaimNo", claimIndex, pos);
 
-            Iconv(row, "ClaimCharges", Claim, "MR2", (int)HipaaRecordCS.CurrentClaimStatusAmount, claimIndex);
-            Iconv(row, "ServiceDateFrom", Claim, "D", (int)HipaaRecordCS.StatusDateFrom, claimIndex);
-            Iconv(row, "ServiceDateTo", Claim, "D", (int)HipaaRecordCS.StatusDateTo, claimIndex);
+            Iconv(row, "ClaimCharges", Claim, "MR2", (int)HipaaRecordCS.ClaimChargeAmount, claimIndex);
+            Iconv(row, "ServiceDateFrom", Claim, "D", (int)HipaaRecordCS.ClaimServiceDateFrom, claimIndex);
+            Iconv(row, "ServiceDateTo", Claim, "D", (int)HipaaRecordCS.ClaimServiceDateTo, claimIndex);
 
             // STC data - 10 sets
             for (int ind = 1; ind <= 10; ind++)
@@ -726,7 +726,7 @@ namespace HIPAAClaimStatus.Classes
                 WriteInLineRow(lineRow, "ProcedureID", Claim.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, line, 2));
                 IconvLine(lineRow, "LineCharge", Claim, "MR2", (int)HipaaRecordCS.LineAmountTotal, claimIndex, line);
                 WriteInLineRow(lineRow, "RevenueCode", Claim.SubValue((int)HipaaRecordCS.LineRevenueCode, claimIndex, line));
-                WriteInLineRow(lineRow, "QuantityOfUnits", Claim.SubValue((int)HipaaRecordCS.UnitType, claimIndex, line));
+                WriteInLineRow(lineRow, "QuantityOfUnits", Claim.SubValue((int)HipaaRecordCS.LineUnitCount, claimIndex, line));
                 IconvLine(lineRow, "ServiceDateFrom", Claim, "D", (int)HipaaRecordCS.ServiceDateFrom, claimIndex, line);
                 IconvLine(lineRow, "ServiceDateTo", Claim, "D", (int)HipaaRecordCS.ServiceDateTo, claimIndex, line);
                 WriteInLineRow(lineRow, "LineItemControlNo", Claim.SubValue((int)HipaaRecordCS.LineItemControlNumber, claimIndex, line));

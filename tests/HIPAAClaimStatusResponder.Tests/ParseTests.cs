@@ -99,49 +99,49 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.Equal(5, cmd.ClaimCount);
             var r = Record(1);
             Assert.Equal("requests.276", F(r, HipaaRecordCS.SourceFile));
-            Assert.Equal("SUBMITTER01", F(r, HipaaRecordCS.HI_ISA02));
-            Assert.Equal("005010X212", F(r, HipaaRecordCS.UpdateCounter));
+            Assert.Equal("SUBMITTER01", F(r, HipaaRecordCS.HI_ISA06));
+            Assert.Equal("005010X212", F(r, HipaaRecordCS.Version));
             Assert.Equal("REQ0001", F(r, HipaaRecordCS.BHT03));
-            Assert.Equal(new[] { "PR", "ACME HEALTH PLAN", "PI", "12345" }, r.Field((int)HipaaRecordCS.ObjectInfo).StringValue.Split(DynamicArray.ValueMark));
+            Assert.Equal(new[] { "PR", "ACME HEALTH PLAN", "PI", "12345" }, r.Field((int)HipaaRecordCS.PayerInfo).StringValue.Split(DynamicArray.ValueMark));
             Assert.Equal("BILLING SERVICE INC", F(r, HipaaRecordCS.ICR_Info, 3));
             Assert.Equal("1234567893", F(r, HipaaRecordCS.IPR_Info, 9));
             Assert.Equal("SMITH|JOHN|A|MI|W123456789", string.Join("|", F(r, HipaaRecordCS.SubLastName), F(r, HipaaRecordCS.SubFirstName),
                 F(r, HipaaRecordCS.SubMiddleName), F(r, HipaaRecordCS.SubIDCodeQualifier), F(r, HipaaRecordCS.SubID)));
             Assert.Equal("01/01/1970", Date(r, HipaaRecordCS.SubDob));
             Assert.Equal("M", F(r, HipaaRecordCS.SubSex));
-            Assert.Equal("Y", F(r, HipaaRecordCS.PAT_RequestReason));
+            Assert.Equal("Y", F(r, HipaaRecordCS.SubscriberIsPatient));
             Assert.Equal("CLAIM001", F(r, HipaaRecordCS.TraceNumber));
             Assert.Equal("1K|EJ", F(r, HipaaRecordCS.DetailInfoQual, 1, 1) + "|" + F(r, HipaaRecordCS.DetailInfoQual, 1, 2));
             Assert.Equal("PATACCT01", F(r, HipaaRecordCS.DetailInfoValue, 1, 2));
-            Assert.Equal("150.50", r.Oconv("MR2", (int)HipaaRecordCS.CurrentClaimStatusAmount));
-            Assert.Equal("01/01/2024-01/05/2024", Date(r, HipaaRecordCS.StatusDateFrom) + "-" + Date(r, HipaaRecordCS.StatusDateTo));
+            Assert.Equal("150.50", r.Oconv("MR2", (int)HipaaRecordCS.ClaimChargeAmount));
+            Assert.Equal("01/01/2024-01/05/2024", Date(r, HipaaRecordCS.ClaimServiceDateFrom) + "-" + Date(r, HipaaRecordCS.ClaimServiceDateTo));
             // Service lines: one value per line, the composite's parts as sub-values.
             Assert.Equal("HC" + Unidata.SVM + "87070", F(r, HipaaRecordCS.ClaimServiceProcEditCode, 2));
             Assert.Equal("100.00|50.50", r.Oconv("MR2", (int)HipaaRecordCS.LineAmountTotal, 1) + "|" + r.Oconv("MR2", (int)HipaaRecordCS.LineAmountTotal, 2));
             Assert.Equal("LINE002", F(r, HipaaRecordCS.LineItemControlNumber, 2));
             Assert.Equal("01/05/2024", Date(r, HipaaRecordCS.ServiceDateFrom, 2));
-            Assert.Equal("1", F(r, HipaaRecordCS.UnitType, 2));
+            Assert.Equal("1", F(r, HipaaRecordCS.LineUnitCount, 2));
 
             // The second claim keeps the subject but none of the first claim's detail.
             r = Record(2);
             Assert.Equal("CLAIM002|SMITH|75.00", F(r, HipaaRecordCS.TraceNumber) + "|" + F(r, HipaaRecordCS.SubLastName) + "|" + r.Oconv("MR2", 65));
             Assert.Equal("EJ", r.Field((int)HipaaRecordCS.DetailInfoQual).StringValue);
             Assert.Equal("", r.Field((int)HipaaRecordCS.ClaimServiceProcEditCode).StringValue);
-            Assert.Equal("02/03/2024", Date(r, HipaaRecordCS.StatusDateTo));
+            Assert.Equal("02/03/2024", Date(r, HipaaRecordCS.ClaimServiceDateTo));
 
             r = Record(3);
             Assert.Equal("CLAIM003|BROWN|MARY|BROWN|LUCY|F", string.Join("|", F(r, HipaaRecordCS.TraceNumber), F(r, HipaaRecordCS.SubLastName),
                 F(r, HipaaRecordCS.SubFirstName), F(r, HipaaRecordCS.DepLastName), F(r, HipaaRecordCS.DepFirstName), F(r, HipaaRecordCS.DepSex)));
             Assert.Equal("05/15/2010", Date(r, HipaaRecordCS.DepDob));
-            Assert.Equal("", F(r, HipaaRecordCS.PAT_RequestReason));
+            Assert.Equal("", F(r, HipaaRecordCS.SubscriberIsPatient));
 
             r = Record(4);
             Assert.Equal("CLAIM004|ACME HEALTH PLAN|RIVERSIDE MEDICAL GROUP|GREEN|", string.Join("|", F(r, HipaaRecordCS.TraceNumber),
-                F(r, HipaaRecordCS.ObjectInfo, 2), F(r, HipaaRecordCS.IPR_Info, 3), F(r, HipaaRecordCS.SubLastName), F(r, HipaaRecordCS.DepLastName)));
+                F(r, HipaaRecordCS.PayerInfo, 2), F(r, HipaaRecordCS.IPR_Info, 3), F(r, HipaaRecordCS.SubLastName), F(r, HipaaRecordCS.DepLastName)));
 
             r = Record(5);
             Assert.Equal("CLAIM005|SUNSHINE INSURANCE|HAPPY CLINIC|WHITE|1234.56", string.Join("|", F(r, HipaaRecordCS.TraceNumber),
-                F(r, HipaaRecordCS.ObjectInfo, 2), F(r, HipaaRecordCS.IPR_Info, 3), F(r, HipaaRecordCS.SubLastName), r.Oconv("MR2", 65)));
+                F(r, HipaaRecordCS.PayerInfo, 2), F(r, HipaaRecordCS.IPR_Info, 3), F(r, HipaaRecordCS.SubLastName), r.Oconv("MR2", 65)));
             Assert.Equal("", F(r, HipaaRecordCS.SubDob));
         }
 
@@ -164,9 +164,9 @@ namespace HIPAAClaimStatusResponder.Tests
 
             var r = Record(1);
             Assert.Single(HandlerCS.colCSI);
-            Assert.Equal("004010X093A1|TRACE4010|DOE|PCN4", string.Join("|", F(r, HipaaRecordCS.UpdateCounter), F(r, HipaaRecordCS.TraceNumber),
+            Assert.Equal("004010X093A1|TRACE4010|DOE|PCN4", string.Join("|", F(r, HipaaRecordCS.Version), F(r, HipaaRecordCS.TraceNumber),
                 F(r, HipaaRecordCS.SubLastName), F(r, HipaaRecordCS.DetailInfoValue, 1, 1)));
-            Assert.Equal("02/01/2024|02/02/2024", Date(r, HipaaRecordCS.StatusDateFrom) + "|" + Date(r, HipaaRecordCS.StatusDateTo));
+            Assert.Equal("02/01/2024|02/02/2024", Date(r, HipaaRecordCS.ClaimServiceDateFrom) + "|" + Date(r, HipaaRecordCS.ClaimServiceDateTo));
             Assert.Equal("HC" + Unidata.SVM + "99214", F(r, HipaaRecordCS.ClaimServiceProcEditCode));
         }
 
@@ -227,8 +227,8 @@ namespace HIPAAClaimStatusResponder.Tests
             foreach (var pair in HandlerCS.colCSI)
             {
                 var r = new DynamicArray(pair.Value);
-                rows.Add(string.Join("|", F(r, HipaaRecordCS.ObjectInfo, 2), F(r, HipaaRecordCS.ICR_Info, 3), F(r, HipaaRecordCS.IPR_Info, 3),
-                    F(r, HipaaRecordCS.SubLastName), F(r, HipaaRecordCS.DepLastName), F(r, HipaaRecordCS.PAT_RequestReason), F(r, HipaaRecordCS.TraceNumber), r.Oconv("MR2", 65)));
+                rows.Add(string.Join("|", F(r, HipaaRecordCS.PayerInfo, 2), F(r, HipaaRecordCS.ICR_Info, 3), F(r, HipaaRecordCS.IPR_Info, 3),
+                    F(r, HipaaRecordCS.SubLastName), F(r, HipaaRecordCS.DepLastName), F(r, HipaaRecordCS.SubscriberIsPatient), F(r, HipaaRecordCS.TraceNumber), r.Oconv("MR2", 65)));
             }
             Assert.Equal(new[]
             {
