@@ -16,7 +16,7 @@ using Xunit;
 
 namespace HIPAAClaimStatusResponder.Tests
 {
-    /// <summary>The database jobs (issue 4), on the test database.</summary>
+    /// <summary>The database jobs, on the test database.</summary>
     public class DatabaseTests
     {
         private static void RunCommandLine(string command)

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace HIPAAClaimStatusResponder.Tests
 {
-    /// <summary>Requests from a spreadsheet or CSV (issue 8): the import setup and its templates, the import into the test database.</summary>
+    /// <summary>Requests from a spreadsheet or CSV: the import setup and its templates, the import into the test database.</summary>
     public class ExcelImportTests
     {
         private static readonly string[] HeaderFields = { "PayerName", "SubscriberName", "TraceNumber", "ClaimCharges", "ProcessDate" };

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace HIPAAClaimStatusResponder.Tests
 {
-    /// <summary>Parsing a 276 into claim status records (issue 3).</summary>
+    /// <summary>Parsing a 276 into claim status records.</summary>
     public class ParseTests
     {
         /// <summary>

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace HIPAAClaimStatusResponder.Tests
 {
-    /// <summary>The main window's run of a 276, Options, Code Sets and Help (issue 3).</summary>
+    /// <summary>The main window's run of a 276, Options, Code Sets and Help.</summary>
     public class ParseWindowTests
     {
         private static T Find<T>(Control parent, string name) where T : Control

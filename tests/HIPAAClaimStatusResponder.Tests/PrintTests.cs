@@ -9,7 +9,7 @@ using Xunit;
 
 namespace HIPAAClaimStatusResponder.Tests
 {
-    /// <summary>Printed forms and PDF images (jobs G4 and G5).</summary>
+    /// <summary>Printed forms and PDF images.</summary>
     public class PrintTests
     {
         /// <summary>Runs a 276 of two requests in the main window with the given actions; gives the pages a preview showed.</summary>
