@@ -124,7 +124,7 @@ namespace HIPAAClaimStatusResponder.Tests
 
             // The second claim keeps the subject but none of the first claim's detail.
             r = Record(2);
-            Assert.Equal("CLAIM002|SMITH|75.00", F(r, HipaaRecordCS.TraceNumber) + "|" + F(r, HipaaRecordCS.SubLastName) + "|" + r.Oconv("MR2", 65));
+            Assert.Equal("CLAIM002|SMITH|75.00", F(r, HipaaRecordCS.TraceNumber) + "|" + F(r, HipaaRecordCS.SubLastName) + "|" + r.Oconv("MR2", (int)HipaaRecordCS.ClaimChargeAmount));
             Assert.Equal("EJ", r.Field((int)HipaaRecordCS.DetailInfoQual).StringValue);
             Assert.Equal("", r.Field((int)HipaaRecordCS.ClaimServiceProcEditCode).StringValue);
             Assert.Equal("02/03/2024", Date(r, HipaaRecordCS.ClaimServiceDateTo));
@@ -141,7 +141,7 @@ namespace HIPAAClaimStatusResponder.Tests
 
             r = Record(5);
             Assert.Equal("CLAIM005|SUNSHINE INSURANCE|HAPPY CLINIC|WHITE|1234.56", string.Join("|", F(r, HipaaRecordCS.TraceNumber),
-                F(r, HipaaRecordCS.PayerInfo, 2), F(r, HipaaRecordCS.IPR_Info, 3), F(r, HipaaRecordCS.SubLastName), r.Oconv("MR2", 65)));
+                F(r, HipaaRecordCS.PayerInfo, 2), F(r, HipaaRecordCS.IPR_Info, 3), F(r, HipaaRecordCS.SubLastName), r.Oconv("MR2", (int)HipaaRecordCS.ClaimChargeAmount)));
             Assert.Equal("", F(r, HipaaRecordCS.SubDob));
         }
 
@@ -228,7 +228,7 @@ namespace HIPAAClaimStatusResponder.Tests
             {
                 var r = new DynamicArray(pair.Value);
                 rows.Add(string.Join("|", F(r, HipaaRecordCS.PayerInfo, 2), F(r, HipaaRecordCS.ICR_Info, 3), F(r, HipaaRecordCS.IPR_Info, 3),
-                    F(r, HipaaRecordCS.SubLastName), F(r, HipaaRecordCS.DepLastName), F(r, HipaaRecordCS.SubscriberIsPatient), F(r, HipaaRecordCS.TraceNumber), r.Oconv("MR2", 65)));
+                    F(r, HipaaRecordCS.SubLastName), F(r, HipaaRecordCS.DepLastName), F(r, HipaaRecordCS.SubscriberIsPatient), F(r, HipaaRecordCS.TraceNumber), r.Oconv("MR2", (int)HipaaRecordCS.ClaimChargeAmount)));
             }
             Assert.Equal(new[]
             {
