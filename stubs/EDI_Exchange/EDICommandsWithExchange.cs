@@ -121,7 +121,7 @@ namespace EDI_Exchange.Integration
         {
             _log.LogEvent("\t" + transactionType + " file '" + ShortFileName + "' from trading partner '" + tradingPartnerId + "'"
                 + (string.IsNullOrEmpty(payloadId) ? "" : " (PayloadID '" + payloadId + "')") + ": " + recordCount + " record(s)"
-                + (recordIds == null || recordIds.StringValue == "" ? "" : ", IDs " + recordIds.StringValue.Replace(((char)253).ToString(), " - ")));
+                + (recordIds == null || recordIds.StringValue == "" ? "" : ", IDs " + recordIds.StringValue.Replace(DynamicArray.ValueMark.ToString(), " - ")));
         }
 
         /// <summary>Leaves, moves or deletes the processed file as the Options say.</summary>
