@@ -59,13 +59,13 @@ namespace EDI_Exchange.Classes
         /// <summary>
         /// Writes the response to the request file shortFileName into dir, named after the request
         /// with the response type as extension ("req.276" gives "req.277", then "req_1.277" when
-        /// taken). Returns the full name; x is the short one.
+        /// taken). Returns the full name; responseShortFileName is the short one.
         /// </summary>
-        public static string WriteToFileResponse(string dir, string shortFileName, string fileType, string text, string interchangeId, CompanySetup company, TradingPartnerUtility tp, LogUtil log, out string x)
+        public static string WriteToFileResponse(string dir, string shortFileName, string fileType, string text, string interchangeId, CompanySetup company, TradingPartnerUtility tp, LogUtil log, out string responseShortFileName)
         {
             string fileName = HIPAAUtilities.Data.CreateUtil.CheckFileName(dir + @"\" + System.IO.Path.GetFileNameWithoutExtension(shortFileName) + "." + fileType, fileType);
             HIPAAUtilities.Data.CreateUtil.WriteToFile(fileName, text, log, "File is saved: ");
-            x = fileName.Substring(fileName.LastIndexOf('\\') + 1);
+            responseShortFileName = fileName.Substring(fileName.LastIndexOf('\\') + 1);
             return fileName;
         }
 
