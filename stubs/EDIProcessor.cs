@@ -15,7 +15,7 @@ namespace HIPAAUtilities
         private bool stop;
         private bool errorsInFile;
         private bool limitReported;
-        private string traidingPartnerID = "";
+        private string tradingPartnerID = "";
         private string shortFileName = "";
 
         // Envelope state of the segment being read.
@@ -88,7 +88,7 @@ namespace HIPAAUtilities
         /// <summary>ISA06 (the interchange sender ID) of the parsed file, trimmed.</summary>
         public string TraidingPartnerID
         {
-            get { return traidingPartnerID; }
+            get { return tradingPartnerID; }
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace HIPAAUtilities
         {
             errorsInFile = false;
             limitReported = false;
-            traidingPartnerID = "";
+            tradingPartnerID = "";
             shortFileName = Path.GetFileName(fileName ?? "");
             ISA_Array = EmptyArray(17);
             GS_Array = EmptyArray(9);
@@ -165,7 +165,7 @@ namespace HIPAAUtilities
                 case "ISA":
                     CloseOpenInterchange("a new ISA segment");
                     ISA_Array = ToArray(e, 17);
-                    traidingPartnerID = ISA_Array[6].Trim();
+                    tradingPartnerID = ISA_Array[6].Trim();
                     if (ISA_Array[16].Length > 0) ChParserSubElementSeparator = ISA_Array[16][0];
                     inInterchange = true;
                     groupCount = 0;
