@@ -167,7 +167,7 @@ namespace HIPAAUtilities.Print
         /// <summary>The font by the name the form asked for (Arial), at the same size in points.</summary>
         private static XFont ToXFont(Font font)
         {
-            return new XFont(font.OriginalFontName ?? font.Name, font.SizeInPoints, (XFontStyleEx)(int)font.Style);
+            return new XFont(font.OriginalFontName ?? font.Name, font.SizeInPoints, (XFontStyleEx)font.Style);
         }
     }
 
