@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DynamicArrayNamespace;
+using HIPAAClaimStatus.Classes;
 using HIPAAClaimStatusResponder.Classes;
 using HIPAAUtilities;
 using PdfSharp.Pdf;
@@ -93,24 +94,24 @@ namespace HIPAAClaimStatusResponder.Tests
         public static DynamicArray Request(string subscriberId, string lastName, int lines)
         {
             var r = new DynamicArray();
-            r.Field(2).StringValue = "TP0001";
-            r.Field(12).StringValue = "BHT0001";
-            r.Value(20, 2).StringValue = "ACME HEALTH PLAN";
-            r.Value(25, 3).StringValue = "CLEARING HOUSE INC";
-            r.Value(30, 3).StringValue = "GOOD CLINIC";
+            r.Field((int)HipaaRecordCS.HI_ISA06).StringValue = "TP0001";
+            r.Field((int)HipaaRecordCS.BHT03).StringValue = "BHT0001";
+            r.Value((int)HipaaRecordCS.PayerInfo, 2).StringValue = "ACME HEALTH PLAN";
+            r.Value((int)HipaaRecordCS.ICR_Info, 3).StringValue = "CLEARING HOUSE INC";
+            r.Value((int)HipaaRecordCS.IPR_Info, 3).StringValue = "GOOD CLINIC";
             r.Field(31).StringValue = "PTRN-" + subscriberId;
-            r.Field(40).StringValue = "TRACE-" + subscriberId;
-            r.Field(43).StringValue = lastName;
-            r.Field(44).StringValue = "JOHN";
-            r.Field(48).StringValue = subscriberId;
-            r.Iconv("20240301", "D", 63);
-            r.Iconv("20240305", "D", 64);
-            r.Iconv("150.00", "MR2", 65);
+            r.Field((int)HipaaRecordCS.TraceNumber).StringValue = "TRACE-" + subscriberId;
+            r.Field((int)HipaaRecordCS.SubLastName).StringValue = lastName;
+            r.Field((int)HipaaRecordCS.SubFirstName).StringValue = "JOHN";
+            r.Field((int)HipaaRecordCS.SubID).StringValue = subscriberId;
+            r.Iconv("20240301", "D", (int)HipaaRecordCS.ClaimServiceDateFrom);
+            r.Iconv("20240305", "D", (int)HipaaRecordCS.ClaimServiceDateTo);
+            r.Iconv("150.00", "MR2", (int)HipaaRecordCS.ClaimChargeAmount);
             for (int i = 1; i <= lines; i++)
             {
-                r.Value(66, i).StringValue = "HC" + DynamicArray.SubValueMark + (99200 + i);
-                r.Iconv("50.00", "MR2", 67, i);
-                r.Value(69, i).StringValue = "1";
+                r.Value((int)HipaaRecordCS.ClaimServiceProcEditCode, i).StringValue = "HC" + DynamicArray.SubValueMark + (99200 + i);
+                r.Iconv("50.00", "MR2", (int)HipaaRecordCS.LineAmountTotal, i);
+                r.Value((int)HipaaRecordCS.LineUnitCount, i).StringValue = "1";
             }
             return r;
         }
