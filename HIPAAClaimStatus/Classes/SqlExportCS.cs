@@ -195,7 +195,7 @@ namespace HIPAAClaimStatus.Classes
                 int nClaims = Claim.Field(100).count;
 
                 // ClaimStatusRequest doesn't contain ST02, so we need to initialize it
-                if (nClaims == 0 && Claim.Field(11).StringValue != "08")
+                if (nClaims == 0 && Claim.Field((int)HipaaRecordCS.BHT02).StringValue != "08")
                     nClaims = 1;
 
                 // Claim indexes are 1-based. Each claim gets its own header row and then detail
@@ -556,7 +556,7 @@ namespace HIPAAClaimStatus.Classes
                 return false;
 
             // Status "08" in field 11 marks the data as a response rather than a request.
-            bool responseIsReady = Claim.Field(11).StringValue == "08";
+            bool responseIsReady = Claim.Field((int)HipaaRecordCS.BHT02).StringValue == "08";
 
             DatabaseUtil.RecordNo++;
 
@@ -640,55 +640,55 @@ namespace HIPAAClaimStatus.Classes
 
         private void WriteInRowHeaderInfo(DynamicArray ClaimStatusRequest, string version, DataRow row)
         {
-            WriteInRow(row, "FileName", ClaimStatusRequest.Field(50).StringValue);
-            WriteInRow(row, "TradingPartnerID", ClaimStatusRequest.Field(02).StringValue);
-            WriteInRow(row, "TradingPartnerIDQual", ClaimStatusRequest.Field(01).StringValue);
+            WriteInRow(row, "FileName", ClaimStatusRequest.Field((int)HipaaRecordCS.SourceFile).StringValue);
+            WriteInRow(row, "TradingPartnerID", ClaimStatusRequest.Field((int)HipaaRecordCS.HI_ISA06).StringValue);
+            WriteInRow(row, "TradingPartnerIDQual", ClaimStatusRequest.Field((int)HipaaRecordCS.HI_ISA05).StringValue);
 
             // Field 7 goes through the "D4/" conversion and field 8 through "MT". Fields 9 and 10
             // follow the same pattern for the process date and time.
-            WriteInRow(row, "FileDate", ClaimStatusRequest.Oconv("D4/", 07));
-            WriteInRow(row, "FileTime", ClaimStatusRequest.Oconv("MT", 08));
-            WriteInRow(row, "ProcessDate", ClaimStatusRequest.Oconv("D4/", 09));
-            WriteInRow(row, "ProcessTime", ClaimStatusRequest.Oconv("MT", 10));
+            WriteInRow(row, "FileDate", ClaimStatusRequest.Oconv("D4/", (int)HipaaRecordCS.HI_GS04));
+            WriteInRow(row, "FileTime", ClaimStatusRequest.Oconv("MT", (int)HipaaRecordCS.DD_GS05));
+            WriteInRow(row, "ProcessDate", ClaimStatusRequest.Oconv("D4/", (int)HipaaRecordCS.DD_StartedDate));
+            WriteInRow(row, "ProcessTime", ClaimStatusRequest.Oconv("MT", (int)HipaaRecordCS.DD_StartedTime));
             WriteInRow(row, "Version", version);
-            WriteInRow(row, "TransactionID", ClaimStatusRequest.Field(12).StringValue);
-            WriteInRow(row, "TraceNumber", ClaimStatusRequest.Field(40).StringValue);
+            WriteInRow(row, "TransactionID", ClaimStatusRequest.Field((int)HipaaRecordCS.BHT03).StringValue);
+            WriteInRow(row, "TraceNumber", ClaimStatusRequest.Field((int)HipaaRecordCS.TraceNumber).StringValue);
 
             // ISA segment
-            WriteInRow(row, "AuthInfoType", ClaimStatusRequest.SubValue(14, 1, 1).StringValue);
-            WriteInRow(row, "AuthInfo", ClaimStatusRequest.SubValue(14, 1, 2).StringValue);
-            WriteInRow(row, "SecurityInfoType", ClaimStatusRequest.SubValue(14, 1, 3).StringValue);
-            WriteInRow(row, "SecurityInfo", ClaimStatusRequest.SubValue(14, 1, 4).StringValue);
-            WriteInRow(row, "InterchangeReceiverIDType", ClaimStatusRequest.Field(3).StringValue);
-            WriteInRow(row, "InterchangeReceiverID", ClaimStatusRequest.Field(4).StringValue);
-            WriteInRow(row, "InterchangeDate", ClaimStatusRequest.SubValue(14, 1, 5).StringValue);
-            WriteInRow(row, "InterchangeTime", ClaimStatusRequest.SubValue(14, 1, 6).StringValue);
-            WriteInRow(row, "InterchangeControlNo", ClaimStatusRequest.SubValue(14, 1, 7).StringValue);
-            WriteInRow(row, "AckRequested", ClaimStatusRequest.SubValue(14, 1, 8).StringValue);
+            WriteInRow(row, "AuthInfoType", ClaimStatusRequest.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 1).StringValue);
+            WriteInRow(row, "AuthInfo", ClaimStatusRequest.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 2).StringValue);
+            WriteInRow(row, "SecurityInfoType", ClaimStatusRequest.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 3).StringValue);
+            WriteInRow(row, "SecurityInfo", ClaimStatusRequest.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 4).StringValue);
+            WriteInRow(row, "InterchangeReceiverIDType", ClaimStatusRequest.Field((int)HipaaRecordCS.HI_ISA07).StringValue);
+            WriteInRow(row, "InterchangeReceiverID", ClaimStatusRequest.Field((int)HipaaRecordCS.HI_ISA08).StringValue);
+            WriteInRow(row, "InterchangeDate", ClaimStatusRequest.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 5).StringValue);
+            WriteInRow(row, "InterchangeTime", ClaimStatusRequest.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 6).StringValue);
+            WriteInRow(row, "InterchangeControlNo", ClaimStatusRequest.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 7).StringValue);
+            WriteInRow(row, "AckRequested", ClaimStatusRequest.SubValue((int)HipaaRecordCS.SecuritySegment, 1, 8).StringValue);
 
             // GS segment, and ST segment
-            WriteInRow(row, "AppSenderCode", ClaimStatusRequest.Field(5).StringValue);
-            WriteInRow(row, "AppRecieverCode", ClaimStatusRequest.Field(6).StringValue);
-            WriteInRow(row, "GroupControlNo", ClaimStatusRequest.Value(14, 2).StringValue);
-            WriteInRow(row, "TransactionSetControlNo", ClaimStatusRequest.Value(14, 3).StringValue);
+            WriteInRow(row, "AppSenderCode", ClaimStatusRequest.Field((int)HipaaRecordCS.HI_GS02).StringValue);
+            WriteInRow(row, "AppRecieverCode", ClaimStatusRequest.Field((int)HipaaRecordCS.HI_GS03).StringValue);
+            WriteInRow(row, "GroupControlNo", ClaimStatusRequest.Value((int)HipaaRecordCS.SecuritySegment, 2).StringValue);
+            WriteInRow(row, "TransactionSetControlNo", ClaimStatusRequest.Value((int)HipaaRecordCS.SecuritySegment, 3).StringValue);
 
         }
 
         private void WriteInRowPayerInfo(DynamicArray Claim, DataRow row)
         {
             // payer NM1
-            WriteInRow(row, "PayerEntityID", Claim.Value(20, 1).StringValue);
-            WriteInRow(row, "PayerName", Claim.Value(20, 2).StringValue);
+            WriteInRow(row, "PayerEntityID", Claim.Value((int)HipaaRecordCS.PayerInfo, 1).StringValue);
+            WriteInRow(row, "PayerName", Claim.Value((int)HipaaRecordCS.PayerInfo, 2).StringValue);
 
-            WriteInRow(row, "PayerIdQual", Claim.Value(20, 3).StringValue);
-            WriteInRow(row, "PayerID", Claim.Value(20, 4).StringValue);
+            WriteInRow(row, "PayerIdQual", Claim.Value((int)HipaaRecordCS.PayerInfo, 3).StringValue);
+            WriteInRow(row, "PayerID", Claim.Value((int)HipaaRecordCS.PayerInfo, 4).StringValue);
 
             // AAA
             if (!_saveToResponseFields)
                 return;
 
             // payer contact infoid     
-            WriteInRow(row, "PayerContact", Claim.Field(15).StringValue);
+            WriteInRow(row, "PayerContact", Claim.Field((int)HipaaRecordCS.PayerContactName).StringValue);
 
             // Qualifiers are looked up in field 16, and the matching position gives the value in
             // field 17. A qualifier that is not found leaves the column untouched.
@@ -706,12 +706,12 @@ namespace HIPAAClaimStatus.Classes
 
         private void WriteInRowReceiverInfo(DynamicArray Claim, DataRow row)
         {
-            WriteInRow(row, "ReceiverName", Claim.Value(25, 3).StringValue);
-            WriteInRow(row, "ReceiverFirstName", Claim.Value(25, 4).StringValue);
-            WriteInRow(row, "ReceiverMiddleName", Claim.Value(25, 5).StringValue);
-            WriteInRow(row, "ReceiverSuffix", Claim.Value(25, 7).StringValue);
-            WriteInRow(row, "ReceiverIDQual", Claim.Value(25, 8).StringValue);
-            WriteInRow(row, "ReceiverID", Claim.Value(25, 9).StringValue);
+            WriteInRow(row, "ReceiverName", Claim.Value((int)HipaaRecordCS.ICR_Info, 3).StringValue);
+            WriteInRow(row, "ReceiverFirstName", Claim.Value((int)HipaaRecordCS.ICR_Info, 4).StringValue);
+            WriteInRow(row, "ReceiverMiddleName", Claim.Value((int)HipaaRecordCS.ICR_Info, 5).StringValue);
+            WriteInRow(row, "ReceiverSuffix", Claim.Value((int)HipaaRecordCS.ICR_Info, 7).StringValue);
+            WriteInRow(row, "ReceiverIDQual", Claim.Value((int)HipaaRecordCS.ICR_Info, 8).StringValue);
+            WriteInRow(row, "ReceiverID", Claim.Value((int)HipaaRecordCS.ICR_Info, 9).StringValue);
 
             // BHT segment
             if (!_saveToResponseFields)
@@ -749,12 +749,12 @@ namespace HIPAAClaimStatus.Classes
         private void WriteInRowProviderInfo(DynamicArray Claim, DataRow row)
         {
             // provider NM1
-            WriteInRow(row, "ProviderName", Claim.Value(30, 3).StringValue);
-            WriteInRow(row, "ProviderFirstName", Claim.Value(30, 4).StringValue);
-            WriteInRow(row, "ProviderMiddleName", Claim.Value(30, 5).StringValue);
-            WriteInRow(row, "ProviderSuffix", Claim.Value(30, 7).StringValue);
-            WriteInRow(row, "ProviderIDQual", Claim.Value(30, 8).StringValue);
-            WriteInRow(row, "ProviderID", Claim.Value(30, 9).StringValue);
+            WriteInRow(row, "ProviderName", Claim.Value((int)HipaaRecordCS.IPR_Info, 3).StringValue);
+            WriteInRow(row, "ProviderFirstName", Claim.Value((int)HipaaRecordCS.IPR_Info, 4).StringValue);
+            WriteInRow(row, "ProviderMiddleName", Claim.Value((int)HipaaRecordCS.IPR_Info, 5).StringValue);
+            WriteInRow(row, "ProviderSuffix", Claim.Value((int)HipaaRecordCS.IPR_Info, 7).StringValue);
+            WriteInRow(row, "ProviderIDQual", Claim.Value((int)HipaaRecordCS.IPR_Info, 8).StringValue);
+            WriteInRow(row, "ProviderID", Claim.Value((int)HipaaRecordCS.IPR_Info, 9).StringValue);
 
             // AAA
             if (!_saveToResponseFields)
@@ -809,36 +809,36 @@ namespace HIPAAClaimStatus.Classes
 
         private void WriteInRowSubscriberInfo(DynamicArray Claim, DataRow row)
         {
-            WriteInRow(row, "SubscriberName", Claim.Field(43).StringValue);
-            WriteInRow(row, "SubscriberFirstName", Claim.Field(44).StringValue);
-            WriteInRow(row, "SubscriberMiddleName", Claim.Field(45).StringValue);
-            WriteInRow(row, "SubscriberSuffix", Claim.Field(46).StringValue);
-            WriteInRow(row, "SubscriberIDQual", Claim.Field(47).StringValue);
-            WriteInRow(row, "SubscriberID", Claim.Field(48).StringValue);
+            WriteInRow(row, "SubscriberName", Claim.Field((int)HipaaRecordCS.SubLastName).StringValue);
+            WriteInRow(row, "SubscriberFirstName", Claim.Field((int)HipaaRecordCS.SubFirstName).StringValue);
+            WriteInRow(row, "SubscriberMiddleName", Claim.Field((int)HipaaRecordCS.SubMiddleName).StringValue);
+            WriteInRow(row, "SubscriberSuffix", Claim.Field((int)HipaaRecordCS.SubSuffix).StringValue);
+            WriteInRow(row, "SubscriberIDQual", Claim.Field((int)HipaaRecordCS.SubIDCodeQualifier).StringValue);
+            WriteInRow(row, "SubscriberID", Claim.Field((int)HipaaRecordCS.SubID).StringValue);
 
             // Response data skips birth date and sex, so these stored request values are not
             // overwritten.
-            if (Claim.Field(11).StringValue == "08")
+            if (Claim.Field((int)HipaaRecordCS.BHT02).StringValue == "08")
                 return;
 
-            WriteInRow(row, "SubscriberBirthDate", Claim.Oconv("D4/", 58));
-            WriteInRow(row, "SubscriberSex", Claim.Field(59).StringValue);
+            WriteInRow(row, "SubscriberBirthDate", Claim.Oconv("D4/", (int)HipaaRecordCS.SubDob));
+            WriteInRow(row, "SubscriberSex", Claim.Field((int)HipaaRecordCS.SubSex).StringValue);
         }
 
         private void WriteInRowDependentInfo(DynamicArray Claim, DataRow row)
         {
-            WriteInRow(row, "DependentName", Claim.Field(75).StringValue);
-            WriteInRow(row, "DependentFirstName", Claim.Field(76).StringValue);
-            WriteInRow(row, "DependentMiddleName", Claim.Field(77).StringValue);
-            WriteInRow(row, "DependentSuffix", Claim.Field(78).StringValue);
-            WriteInRow(row, "DependentIDQual", Claim.Field(79).StringValue);
-            WriteInRow(row, "DependentID", Claim.Field(80).StringValue);
+            WriteInRow(row, "DependentName", Claim.Field((int)HipaaRecordCS.DepLastName).StringValue);
+            WriteInRow(row, "DependentFirstName", Claim.Field((int)HipaaRecordCS.DepFirstName).StringValue);
+            WriteInRow(row, "DependentMiddleName", Claim.Field((int)HipaaRecordCS.DepMiddleName).StringValue);
+            WriteInRow(row, "DependentSuffix", Claim.Field((int)HipaaRecordCS.DepSuffix).StringValue);
+            WriteInRow(row, "DependentIDQual", Claim.Field((int)HipaaRecordCS.DepIDCodeQualifier).StringValue);
+            WriteInRow(row, "DependentID", Claim.Field((int)HipaaRecordCS.DepID).StringValue);
 
-            if (Claim.Field(11).StringValue == "08")
+            if (Claim.Field((int)HipaaRecordCS.BHT02).StringValue == "08")
                 return;
 
-            WriteInRow(row, "DependentBirthDate", Claim.Oconv("D4/", 90));
-            WriteInRow(row, "DependentSex", Claim.Field(91).StringValue);
+            WriteInRow(row, "DependentBirthDate", Claim.Oconv("D4/", (int)HipaaRecordCS.DepDob));
+            WriteInRow(row, "DependentSex", Claim.Field((int)HipaaRecordCS.DepSex).StringValue);
 
         }
 
@@ -856,11 +856,11 @@ namespace HIPAAClaimStatus.Classes
             WriteClaimInfoREF(Claim, row, "D9", "ClaimNo", claimIndex);
 
             // Response data skips total charges, which keeps the request value.
-            if (Claim.Field(11).StringValue != "08")
-                WriteInRow(row, "ClaimCharges", Claim.Oconv("MR2", 65));
+            if (Claim.Field((int)HipaaRecordCS.BHT02).StringValue != "08")
+                WriteInRow(row, "ClaimCharges", Claim.Oconv("MR2", (int)HipaaRecordCS.ClaimChargeAmount));
 
-            WriteInRow(row, "ServiceDateFrom", Claim.Oconv("D4/", 63, claimIndex));
-            WriteInRow(row, "ServiceDateTo", Claim.Oconv("D4/", 64, claimIndex));
+            WriteInRow(row, "ServiceDateFrom", Claim.Oconv("D4/", (int)HipaaRecordCS.ClaimServiceDateFrom, claimIndex));
+            WriteInRow(row, "ServiceDateTo", Claim.Oconv("D4/", (int)HipaaRecordCS.ClaimServiceDateTo, claimIndex));
 
             // cleared on request creation
             WriteInRow(row, "SendState", Claim.Field(116).StringValue);
@@ -919,15 +919,15 @@ namespace HIPAAClaimStatus.Classes
 
             // REF qualifiers are in field 38 and their values in field 39, both at the same claim
             // index and the located position.
-            if (Claim.Value(38, claimIndex).Locate(qual, out index, "AL"))
-                WriteInRow(row, fieldName, Claim.SubValue(39, claimIndex, index).StringValue);
+            if (Claim.Value((int)HipaaRecordCS.DetailInfoQual, claimIndex).Locate(qual, out index, "AL"))
+                WriteInRow(row, fieldName, Claim.SubValue((int)HipaaRecordCS.DetailInfoValue, claimIndex, index).StringValue);
         }
 
         private void WritePayerContact(DynamicArray Claim, DataRow row, string qualifier, string fieldName)
         {
             int index;
-            if (Claim.Field(16).Locate(qualifier, out index, "AL"))
-                WriteInRow(row, fieldName, Claim.Value(17, index).StringValue);
+            if (Claim.Field((int)HipaaRecordCS.PayerCommunicationNumberQualifier).Locate(qualifier, out index, "AL"))
+                WriteInRow(row, fieldName, Claim.Value((int)HipaaRecordCS.PayerCommunicationNumber, index).StringValue);
         }
         #endregion Claim Table
 
@@ -1006,7 +1006,7 @@ namespace HIPAAClaimStatus.Classes
         private void WriteDetails(DynamicArray Claim, int claimIndex = 1)
         {
             // The line count comes from the procedures (field 66) at this claim index.
-            for (int lineNo = 1; lineNo <= Claim.Value(66, claimIndex).count; lineNo++)
+            for (int lineNo = 1; lineNo <= Claim.Value((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex).count; lineNo++)
             {
                 DataRow row;
                 bool needAddRow;
@@ -1025,16 +1025,16 @@ namespace HIPAAClaimStatus.Classes
 
                 // Links the line to the header row written by the preceding WriteHeader call.
                 WriteInLineRow(row, lineNo, "ClaimID", _claimId);
-                WriteInLineRow(row, lineNo, "ProcedureIDQual", Claim.TextValue(66, claimIndex, lineNo, 1).StringValue);
-                WriteInLineRow(row, lineNo, "ProcedureID", Claim.TextValue(66, claimIndex, lineNo, 2).StringValue);
-                WriteInLineRow(row, lineNo, "LineCharge", Claim.Oconv("MR2", 67, claimIndex, lineNo));
-                WriteInLineRow(row, lineNo, "RevenueCode", Claim.SubValue(68, claimIndex, lineNo).StringValue);
-                WriteInLineRow(row, lineNo, "QuantityOfUnits", Claim.SubValue(69, claimIndex, lineNo).StringValue);
-                WriteInLineRow(row, lineNo, "ServiceDateFrom", Claim.Oconv("D4/", 71, claimIndex, lineNo));
-                WriteInLineRow(row, lineNo, "ServiceDateTo", Claim.Oconv("D4/", 72, claimIndex, lineNo));
-                WriteInLineRow(row, lineNo, "LineItemControlNo", Claim.SubValue(70, claimIndex, lineNo).StringValue);
+                WriteInLineRow(row, lineNo, "ProcedureIDQual", Claim.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, lineNo, 1).StringValue);
+                WriteInLineRow(row, lineNo, "ProcedureID", Claim.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, lineNo, 2).StringValue);
+                WriteInLineRow(row, lineNo, "LineCharge", Claim.Oconv("MR2", (int)HipaaRecordCS.LineAmountTotal, claimIndex, lineNo));
+                WriteInLineRow(row, lineNo, "RevenueCode", Claim.SubValue((int)HipaaRecordCS.LineRevenueCode, claimIndex, lineNo).StringValue);
+                WriteInLineRow(row, lineNo, "QuantityOfUnits", Claim.SubValue((int)HipaaRecordCS.LineUnitCount, claimIndex, lineNo).StringValue);
+                WriteInLineRow(row, lineNo, "ServiceDateFrom", Claim.Oconv("D4/", (int)HipaaRecordCS.ServiceDateFrom, claimIndex, lineNo));
+                WriteInLineRow(row, lineNo, "ServiceDateTo", Claim.Oconv("D4/", (int)HipaaRecordCS.ServiceDateTo, claimIndex, lineNo));
+                WriteInLineRow(row, lineNo, "LineItemControlNo", Claim.SubValue((int)HipaaRecordCS.LineItemControlNumber, claimIndex, lineNo).StringValue);
                 // This reads line values by lineNo alone, without claimIndex.
-                WriteInLineRow(row, lineNo, "PharmacyPrescriptionNo", Claim.Value(73, lineNo).StringValue);
+                WriteInLineRow(row, lineNo, "PharmacyPrescriptionNo", Claim.Value((int)HipaaRecordCS.PharmacyPrescriptionNumber, lineNo).StringValue);
 
                 // save response values
                 if (_saveToResponseFields)
