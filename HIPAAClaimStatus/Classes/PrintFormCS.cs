@@ -175,13 +175,13 @@ namespace HIPAAClaimStatus.Classes
         }
 
         oPrinter.DrawString("Trading Partner ID:", _labelFont, PaintBrush, 10, _segmentHeight);
-        oPrinter.DrawString(currentItem.Field(2).StringValue, _dataFont, _blackBrush, 40, _segmentHeight);
+        oPrinter.DrawString(currentItem.Field((int)HipaaRecordCS.HI_ISA06).StringValue, _dataFont, _blackBrush, 40, _segmentHeight);
         oPrinter.DrawString("Document Date:", _labelFont, PaintBrush, 110, _segmentHeight);
-        oPrinter.DrawString(currentItem.Oconv("D4/", new Int32[] { 7 }) + " " + currentItem.Oconv("MT", new Int32[] { 8 }), _dataFont, _blackBrush, 142, _segmentHeight);
+        oPrinter.DrawString(currentItem.Oconv("D4/", new Int32[] { (int)HipaaRecordCS.HI_GS04 }) + " " + currentItem.Oconv("MT", new Int32[] { (int)HipaaRecordCS.DD_GS05 }), _dataFont, _blackBrush, 142, _segmentHeight);
         _segmentHeight += 5;
 
         oPrinter.DrawString("Transaction ID:", _labelFont, PaintBrush, 10, _segmentHeight);
-        oPrinter.DrawString(currentItem.Field(12).StringValue, _dataFont, _blackBrush, 40, _segmentHeight);
+        oPrinter.DrawString(currentItem.Field((int)HipaaRecordCS.BHT03).StringValue, _dataFont, _blackBrush, 40, _segmentHeight);
         _segmentHeight += 5;
 
         // The frame starts at y=5 so it encloses the title drawn at y=6.
