@@ -27,9 +27,9 @@ namespace HIPAAClaimStatus.Classes
         public void FindTP(DynamicArray currentItem)
         {
             // Get ISA, GS Qualifiers and Trading Partner ID
-            _tradingPartnerId = currentItem.Field(2).StringValue;
-            _isa05 = currentItem.Field(1).StringValue;
-            _gs02 = currentItem.Field(5).StringValue;
+            _tradingPartnerId = currentItem.Field((int)HipaaRecordCS.HI_ISA06).StringValue;
+            _isa05 = currentItem.Field((int)HipaaRecordCS.HI_ISA05).StringValue;
+            _gs02 = currentItem.Field((int)HipaaRecordCS.HI_GS02).StringValue;
 
             if (EdiExchange.EdiExchangeIsUsed)
             {
@@ -38,9 +38,9 @@ namespace HIPAAClaimStatus.Classes
                 {
                     reader = new SqlToArrayExchange();
                     _tradingPartner = reader.ReadTradingPartnerSQLEx(
-                        currentItem.Field(2).StringValue, 
-                        currentItem.Field(1).StringValue,
-                        currentItem.Field(5).StringValue);
+                        currentItem.Field((int)HipaaRecordCS.HI_ISA06).StringValue, 
+                        currentItem.Field((int)HipaaRecordCS.HI_ISA05).StringValue,
+                        currentItem.Field((int)HipaaRecordCS.HI_GS02).StringValue);
                 }
                 finally
                 {
