@@ -77,7 +77,7 @@ namespace HIPAAClaimStatus.Classes
                 var claimsItem = _record ?? new DynamicArrayNamespace.DynamicArray(_records[_currentId]);
 
                 // The acknowledgement flag is recomputed per page because each record can differ.
-                _isCA = claimsItem.Field(13).StringValue.Contains("X214");
+                _isCA = claimsItem.Field((int)HipaaRecordCS.Version).StringValue.Contains("X214");
 
                 // The page header and index are drawn only once per page. The flag is cleared
                 // after a whole response finishes, so the next response gets a fresh header.
@@ -119,39 +119,39 @@ namespace HIPAAClaimStatus.Classes
                 float y1 = _segmentHeight;  _segmentHeight += 1;
                 oPrinter.DrawString("Payer:", _labelFont, PaintBrush, x1, _segmentHeight);
 
-                oPrinter.DrawString(claimItem.Value(20, 2).StringValue, _dataFont, _blackBrush, x1 + 13, _segmentHeight);
-                string Desc = DictionariesMethods.RefLookUpInDict(DictionariesCS.IDCode, claimItem.Value(20, 3).StringValue) + ":";
+                oPrinter.DrawString(claimItem.Value((int)HipaaRecordCS.PayerInfo, 2).StringValue, _dataFont, _blackBrush, x1 + 13, _segmentHeight);
+                string Desc = DictionariesMethods.RefLookUpInDict(DictionariesCS.IDCode, claimItem.Value((int)HipaaRecordCS.PayerInfo, 3).StringValue) + ":";
                 // The lookup result plus ":" is exactly ":" only when the ID code has no
                 // description. In that case the label and the ID value are both left out.
                 if (Desc != ":") { oPrinter.DrawString(Desc, _labelFont, PaintBrush, x3, _segmentHeight);
-                    oPrinter.DrawString(claimItem.Value(20, 4).StringValue, _dataFont, _blackBrush, DefineRefPosition(Desc, x3, x4), _segmentHeight); }
+                    oPrinter.DrawString(claimItem.Value((int)HipaaRecordCS.PayerInfo, 4).StringValue, _dataFont, _blackBrush, DefineRefPosition(Desc, x3, x4), _segmentHeight); }
                 _segmentHeight += 5;
                 // The contact block appears when either the name (15) or the communication
                 // qualifiers (16) are present.
-                if (claimItem.Field(15).StringValue != "" || claimItem.Field(16).StringValue != "") {
+                if (claimItem.Field((int)HipaaRecordCS.PayerContactName).StringValue != "" || claimItem.Field((int)HipaaRecordCS.PayerCommunicationNumberQualifier).StringValue != "") {
                     var x2 = 32f;
                     oPrinter.DrawString("Payer Contact:", _labelFont, PaintBrush, x1, _segmentHeight);
-                    oPrinter.DrawString(claimItem.Field(15).StringValue, _dataFont, _blackBrush, x2, _segmentHeight);
+                    oPrinter.DrawString(claimItem.Field((int)HipaaRecordCS.PayerContactName).StringValue, _dataFont, _blackBrush, x2, _segmentHeight);
                     // Locate finds the qualifier's position in field 16, and that position indexes
                     // the matching number in field 17, which runs parallel to it.
-                    if (claimItem.Field(16).Locate("ED", out contactPos, "AL")) {
+                    if (claimItem.Field((int)HipaaRecordCS.PayerCommunicationNumberQualifier).Locate("ED", out contactPos, "AL")) {
                         oPrinter.DrawString("EDI Access No:", _labelFont, PaintBrush, x4, _segmentHeight);
-                        oPrinter.DrawString(claimItem.Value(17, contactPos).StringValue, _dataFont, _blackBrush, 155, _segmentHeight); }
+                        oPrinter.DrawString(claimItem.Value((int)HipaaRecordCS.PayerCommunicationNumber, contactPos).StringValue, _dataFont, _blackBrush, 155, _segmentHeight); }
                     _segmentHeight += 5;
                     var Phone = "";
-                    if (claimItem.Field(16).Locate("TE", out contactPos, "AL")) { Phone = StringFunc.Phone(claimItem.Value(17, contactPos).StringValue); }
+                    if (claimItem.Field((int)HipaaRecordCS.PayerCommunicationNumberQualifier).Locate("TE", out contactPos, "AL")) { Phone = StringFunc.Phone(claimItem.Value((int)HipaaRecordCS.PayerCommunicationNumber, contactPos).StringValue); }
                     // The extension is appended even when no "TE" number was found, giving " Ext.
                     // 123" on its own.
-                    if (claimItem.Field(16).Locate("EX", out contactPos, "AL")) {  Phone += " Ext. " + claimItem.Value(17, contactPos).StringValue; }
+                    if (claimItem.Field((int)HipaaRecordCS.PayerCommunicationNumberQualifier).Locate("EX", out contactPos, "AL")) {  Phone += " Ext. " + claimItem.Value((int)HipaaRecordCS.PayerCommunicationNumber, contactPos).StringValue; }
                     oPrinter.DrawString("Tel:", _labelFont, PaintBrush, x1, _segmentHeight);
                     if (Phone != "") { oPrinter.DrawString(Phone, _dataFont, _blackBrush, 17, _segmentHeight); }
                     Phone = "";
-                    if (claimItem.Field(16).Locate("FX", out contactPos, "AL")) {  Phone = StringFunc.Phone(claimItem.Value(17, contactPos).StringValue); }
+                    if (claimItem.Field((int)HipaaRecordCS.PayerCommunicationNumberQualifier).Locate("FX", out contactPos, "AL")) {  Phone = StringFunc.Phone(claimItem.Value((int)HipaaRecordCS.PayerCommunicationNumber, contactPos).StringValue); }
                     oPrinter.DrawString("Fax:", _labelFont, PaintBrush, 60, _segmentHeight);
                     if (Phone != "") {   oPrinter.DrawString(Phone, _dataFont, _blackBrush, 70, _segmentHeight);  }
                       oPrinter.DrawString("Email:", _labelFont, PaintBrush, 100, _segmentHeight);
-                   if (claimItem.Field(16).Locate("EM", out contactPos, "AL")) {   
-                        oPrinter.DrawString(claimItem.Value(17, contactPos).StringValue, _dataFont, _blackBrush, 132, _segmentHeight);    }
+                   if (claimItem.Field((int)HipaaRecordCS.PayerCommunicationNumberQualifier).Locate("EM", out contactPos, "AL")) {   
+                        oPrinter.DrawString(claimItem.Value((int)HipaaRecordCS.PayerCommunicationNumber, contactPos).StringValue, _dataFont, _blackBrush, 132, _segmentHeight);    }
                     _segmentHeight += 5;
                 }
 
@@ -185,14 +185,14 @@ namespace HIPAAClaimStatus.Classes
 
                     // Name order is first, middle, suffix, then last. Trim removes the padding
                     // when parts are empty.
-                    var Name = claimItem.Value(25,4).StringValue + " " + claimItem.Value(25,5).StringValue + " " +
-                        claimItem.Value(25,7).StringValue + " " + claimItem.Value(25,3).StringValue;
+                    var Name = claimItem.Value((int)HipaaRecordCS.ICR_Info,4).StringValue + " " + claimItem.Value((int)HipaaRecordCS.ICR_Info,5).StringValue + " " +
+                        claimItem.Value((int)HipaaRecordCS.ICR_Info,7).StringValue + " " + claimItem.Value((int)HipaaRecordCS.ICR_Info,3).StringValue;
                     Name = Name.Trim();
                     oPrinter.DrawString(Name, _dataFont, _blackBrush, x1 + 20, _segmentHeight);
 
-                    string Desc = DictionariesMethods.RefLookUpInDict(DictionariesCS.IDCode, claimItem.Value(25,8).StringValue) + ":";
+                    string Desc = DictionariesMethods.RefLookUpInDict(DictionariesCS.IDCode, claimItem.Value((int)HipaaRecordCS.ICR_Info,8).StringValue) + ":";
                     if (Desc != ":") { oPrinter.DrawString(Desc, _labelFont, PaintBrush, x3, _segmentHeight);
-                        oPrinter.DrawString(claimItem.Value(25,9).StringValue, _dataFont, _blackBrush, DefineRefPosition(Desc, x3, x4), _segmentHeight); }
+                        oPrinter.DrawString(claimItem.Value((int)HipaaRecordCS.ICR_Info,9).StringValue, _dataFont, _blackBrush, DefineRefPosition(Desc, x3, x4), _segmentHeight); }
                     _segmentHeight += 5;
                     PaintTRN(claimItem.Field(26).StringValue);
                     if (_isCA)
@@ -294,14 +294,14 @@ namespace HIPAAClaimStatus.Classes
                 _segmentHeight += 1;
                 oPrinter.DrawString("Provider Name:", _labelFont, PaintBrush, x1, _segmentHeight);
 
-                var Name = claimItem.Value(30, 4).StringValue + " " + claimItem.Value(30, 5).StringValue + " " +
-                    claimItem.Value(30, 7).StringValue + " " + claimItem.Value(30, 3).StringValue;
+                var Name = claimItem.Value((int)HipaaRecordCS.IPR_Info, 4).StringValue + " " + claimItem.Value((int)HipaaRecordCS.IPR_Info, 5).StringValue + " " +
+                    claimItem.Value((int)HipaaRecordCS.IPR_Info, 7).StringValue + " " + claimItem.Value((int)HipaaRecordCS.IPR_Info, 3).StringValue;
                 Name = Name.Trim();
                 oPrinter.DrawString(Name, _dataFont, _blackBrush, x2, _segmentHeight);
 
-                string Desc = DictionariesMethods.RefLookUpInDict(DictionariesCS.IDCode, claimItem.Value(30, 8).StringValue) + ":";
+                string Desc = DictionariesMethods.RefLookUpInDict(DictionariesCS.IDCode, claimItem.Value((int)HipaaRecordCS.IPR_Info, 8).StringValue) + ":";
                 if (Desc != ":") { oPrinter.DrawString(Desc, _labelFont, PaintBrush, x3, _segmentHeight);
-                    oPrinter.DrawString(claimItem.Value(30, 9).StringValue, 
+                    oPrinter.DrawString(claimItem.Value((int)HipaaRecordCS.IPR_Info, 9).StringValue, 
                         _dataFont, _blackBrush, DefineRefPosition(Desc, x3, x4), _segmentHeight); }
                 _segmentHeight += 5;
                 // The trace number shares the row already advanced above, so no extra line is
@@ -356,8 +356,8 @@ namespace HIPAAClaimStatus.Classes
         private bool PaintPatient(DynamicArrayNamespace.DynamicArray claimItem)
         {
             float y1 = _segmentHeight - 1;
-            var x1 = 10f;  var x3 = 110f;  var DOB = claimItem.Oconv("D4/", 58);
-            var patName = claimItem.Field(75).StringValue; var pDOB = claimItem.Oconv("D4/", 90);
+            var x1 = 10f;  var x3 = 110f;  var DOB = claimItem.Oconv("D4/", (int)HipaaRecordCS.SubDob);
+            var patName = claimItem.Field((int)HipaaRecordCS.DepLastName).StringValue; var pDOB = claimItem.Oconv("D4/", (int)HipaaRecordCS.DepDob);
             // Height is 8, plus 5 for DOB, plus 5 for a separate patient name, plus 5 more if that
             // patient has a DOB. All four together give 23.
             var boxHeight = 8 + (DOB != "" ? 5 : 0) + (patName != "" ? 5 + (pDOB != "" ? 5 : 0) : 0);  
@@ -367,21 +367,21 @@ namespace HIPAAClaimStatus.Classes
             if (CheckForNewPage(boxHeight))  {  return false;  }
             oPrinter.DrawString(personLabel + " Name:", _labelFont, PaintBrush, x1, _segmentHeight);
 
-            var Name = claimItem.Field(44).StringValue +" "+ claimItem.Field(45).StringValue +" "+ 
-                claimItem.Field(46).StringValue +" "+ claimItem.Field(43).StringValue;
+            var Name = claimItem.Field((int)HipaaRecordCS.SubFirstName).StringValue +" "+ claimItem.Field((int)HipaaRecordCS.SubMiddleName).StringValue +" "+ 
+                claimItem.Field((int)HipaaRecordCS.SubSuffix).StringValue +" "+ claimItem.Field((int)HipaaRecordCS.SubLastName).StringValue;
             Name = Name.Trim();
             oPrinter.DrawString(Name, _dataFont, _blackBrush, x1 + 32, _segmentHeight);
 
-            Name = DictionariesMethods.RefLookUpInDict(DictionariesCS.IDCode, claimItem.Field(47).StringValue) + ":";
+            Name = DictionariesMethods.RefLookUpInDict(DictionariesCS.IDCode, claimItem.Field((int)HipaaRecordCS.SubIDCodeQualifier).StringValue) + ":";
             if (Name != ":") { oPrinter.DrawString(Name, _labelFont, PaintBrush, x3, _segmentHeight);
-                oPrinter.DrawString(claimItem.Field(48).StringValue, _dataFont, _blackBrush, DefineRefPosition(Name,x3, 42), _segmentHeight); }
+                oPrinter.DrawString(claimItem.Field((int)HipaaRecordCS.SubID).StringValue, _dataFont, _blackBrush, DefineRefPosition(Name,x3, 42), _segmentHeight); }
 
             _segmentHeight += 5;
             if (DOB != "")
              {  oPrinter.DrawString(personLabel + " DOB:", _labelFont, PaintBrush, x1, _segmentHeight);
                 oPrinter.DrawString(DOB, _dataFont, _blackBrush, 42, _segmentHeight);
                 oPrinter.DrawString(personLabel + " Sex:", _labelFont, PaintBrush, x3, _segmentHeight);
-                oPrinter.DrawString(DictionariesMethods.RefLookUpInDict(DictionariesCS.GenderCode, claimItem.Field(59).StringValue), 
+                oPrinter.DrawString(DictionariesMethods.RefLookUpInDict(DictionariesCS.GenderCode, claimItem.Field((int)HipaaRecordCS.SubSex).StringValue), 
                     _dataFont, _blackBrush, 145, _segmentHeight); _segmentHeight += 5;
             }
             // A separate patient block prints only when field 75 (the patient last name) is
@@ -389,14 +389,14 @@ namespace HIPAAClaimStatus.Classes
             if (patName != "")
             {
                 oPrinter.DrawString("Patient Name:", _labelFont, PaintBrush, x1, _segmentHeight);
-                Name = claimItem.Field(76).StringValue + " " + claimItem.Field(77).StringValue + " " +
-                    claimItem.Field(78).StringValue + " " + patName;
+                Name = claimItem.Field((int)HipaaRecordCS.DepFirstName).StringValue + " " + claimItem.Field((int)HipaaRecordCS.DepMiddleName).StringValue + " " +
+                    claimItem.Field((int)HipaaRecordCS.DepSuffix).StringValue + " " + patName;
                 Name = Name.Trim();
                 oPrinter.DrawString(Name, _dataFont, _blackBrush, 42, _segmentHeight);
 
-                Name = DictionariesMethods.RefLookUpInDict(DictionariesCS.IDCode, claimItem.Field(79).StringValue) + ":";
+                Name = DictionariesMethods.RefLookUpInDict(DictionariesCS.IDCode, claimItem.Field((int)HipaaRecordCS.DepIDCodeQualifier).StringValue) + ":";
                 if (Name != ":") { oPrinter.DrawString(Name, _labelFont, PaintBrush, x3, _segmentHeight);
-                    oPrinter.DrawString(claimItem.Field(80).StringValue, _dataFont, _blackBrush, DefineRefPosition(Name, x3, 42), _segmentHeight); }
+                    oPrinter.DrawString(claimItem.Field((int)HipaaRecordCS.DepID).StringValue, _dataFont, _blackBrush, DefineRefPosition(Name, x3, 42), _segmentHeight); }
 
                 _segmentHeight += 5;
                 if (pDOB != "") {
@@ -404,7 +404,7 @@ namespace HIPAAClaimStatus.Classes
                     oPrinter.DrawString(pDOB, _dataFont, _blackBrush, 42, _segmentHeight);
                     oPrinter.DrawString("Patient Sex:", _labelFont, PaintBrush, x3, _segmentHeight);
                     oPrinter.DrawString(DictionariesMethods.RefLookUpInDict(DictionariesCS.GenderCode,
-                        claimItem.Field(91).StringValue), _dataFont, _blackBrush, 145, _segmentHeight); _segmentHeight += 5;
+                        claimItem.Field((int)HipaaRecordCS.DepSex).StringValue), _dataFont, _blackBrush, 145, _segmentHeight); _segmentHeight += 5;
                 }
             }
 
@@ -429,9 +429,9 @@ namespace HIPAAClaimStatus.Classes
             for (int i = _claimPos; i <= claimItem.Field(100).count; i++) {
                 if (!_claimHeaderPrinted) {
                     int j, refCount;
-                    refCount = claimItem.Value(38, i).count;
+                    refCount = claimItem.Value((int)HipaaRecordCS.DetailInfoQual, i).count;
 
-                    var DOS = claimItem.Oconv("D4/", 63, i);
+                    var DOS = claimItem.Oconv("D4/", (int)HipaaRecordCS.ClaimServiceDateFrom, i);
                     // The title and the trace number take 11 units and reference pairs print two
                     // per row of 5, so 5 reference values need ceil(5/2) = 3 rows, 15 units, plus
                     // 5 when a service date exists.
@@ -443,15 +443,15 @@ namespace HIPAAClaimStatus.Classes
 
                     _segmentHeight += 1;
                     oPrinter.DrawString("Trace Number:", _labelFont, PaintBrush, x1, _segmentHeight);
-                    oPrinter.DrawString(claimItem.Value(40, i).StringValue, _dataFont, _blackBrush, x12, _segmentHeight);
+                    oPrinter.DrawString(claimItem.Value((int)HipaaRecordCS.TraceNumber, i).StringValue, _dataFont, _blackBrush, x12, _segmentHeight);
                     _headerIsPrinted = true;
 
                     for (j = 1; j <= refCount; j++) { var spot = (j - 1) % 2;
                         if (spot == 0) { _segmentHeight += 5; }
-                        var Desc = DictionariesMethods.RefLookUpInDict(DictionariesCS.REFCode, claimItem.SubValue(38, i, j).StringValue) + ":";
+                        var Desc = DictionariesMethods.RefLookUpInDict(DictionariesCS.REFCode, claimItem.SubValue((int)HipaaRecordCS.DetailInfoQual, i, j).StringValue) + ":";
 
                         oPrinter.DrawString(Desc, _labelFont, PaintBrush, (spot * x21) + x1, _segmentHeight);
-                        oPrinter.DrawString(claimItem.SubValue(39, i, j).StringValue, _dataFont, 
+                        oPrinter.DrawString(claimItem.SubValue((int)HipaaRecordCS.DetailInfoValue, i, j).StringValue, _dataFont, 
                             _blackBrush, DefineRefPosition(Desc, (spot * x21) + x1, (spot * x21) + x12), _segmentHeight);
                     }  _segmentHeight += 5;
 
@@ -459,7 +459,7 @@ namespace HIPAAClaimStatus.Classes
                         oPrinter.DrawString("Service Date:", _labelFont, PaintBrush, x1, _segmentHeight);
                         // A service end date extends the display to a range such as "01/02/2020 -
                         // 01/05/2020".
-                        if (claimItem.Value(64, i).StringValue != "") { DOS += " - " + claimItem.Oconv("D4/", 64, i); }
+                        if (claimItem.Value((int)HipaaRecordCS.ClaimServiceDateTo, i).StringValue != "") { DOS += " - " + claimItem.Oconv("D4/", (int)HipaaRecordCS.ClaimServiceDateTo, i); }
                         oPrinter.DrawString(DOS, _dataFont, _blackBrush, x12, _segmentHeight);  _segmentHeight += 5;
                     }                        
                     oPrinter.DrawRectangle(DrawPen, x1-2, y1, x3 + 90, _segmentHeight - y1);  _segmentHeight += 5;
@@ -562,7 +562,7 @@ namespace HIPAAClaimStatus.Classes
         private bool PaintLineResponse(DynamicArrayNamespace.DynamicArray claimItem, int claimIndex)
         {
             // Claims without procedure entries in field 66 skip the line section entirely.
-            if (claimItem.Value(66, claimIndex).count == 0) return true;
+            if (claimItem.Value((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex).count == 0) return true;
             var frameLeft = 8f;
             var lineBoxLeft = 13f;
             var lineNumberX = 9f;
@@ -595,7 +595,7 @@ namespace HIPAAClaimStatus.Classes
 			}
 			
             // _currentPosition holds the service line that a previous page stopped on.
-            for (int lPos = _currentPosition; lPos <= claimItem.Value(66, claimIndex).count; lPos++)
+            for (int lPos = _currentPosition; lPos <= claimItem.Value((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex).count; lPos++)
             {
                 var y1 = _segmentHeight; _segmentHeight += 1;
                 // _lineHeaderIsPrinted keeps the line summary from repeating when only its status
@@ -607,40 +607,40 @@ namespace HIPAAClaimStatus.Classes
                     oPrinter.DrawString(lPos.ToString(), _dataFont, _blackBrush, lineNumberX, _segmentHeight);
                     oPrinter.DrawString("Proc.:", _labelFont, PaintBrush, labelX, _segmentHeight);
                     // The component separator inside the procedure code is shown as ":".
-                    oPrinter.DrawString(claimItem.SubValue(66, claimIndex, lPos).StringValue.Replace(Unidata.TM, ":"), 
+                    oPrinter.DrawString(claimItem.SubValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, lPos).StringValue.Replace(Unidata.TM, ":"), 
                         _dataFont, _blackBrush, procedureX, _segmentHeight);
                     oPrinter.DrawRectangle(DrawPen, lineBoxLeft, _segmentHeight - 1, 37, 6);
 
                     oPrinter.DrawString("Charge:", _labelFont, PaintBrush, chargeLabelX, _segmentHeight);
-                    oPrinter.DrawString(StringFunc.FormatC(claimItem.Oconv("MR2", 67, claimIndex, lPos)), 
+                    oPrinter.DrawString(StringFunc.FormatC(claimItem.Oconv("MR2", (int)HipaaRecordCS.LineAmountTotal, claimIndex, lPos)), 
                         _dataFont, _blackBrush, chargeX, _segmentHeight);
                     oPrinter.DrawRectangle(DrawPen, chargeBoxLeft, _segmentHeight - 1, 38, 6);
 
                     oPrinter.DrawString("Rev Code:", _labelFont, PaintBrush, revCodeLabelX, _segmentHeight);
-                    oPrinter.DrawString(claimItem.SubValue(68, claimIndex, lPos).StringValue, _dataFont, _blackBrush, revCodeX, _segmentHeight);
+                    oPrinter.DrawString(claimItem.SubValue((int)HipaaRecordCS.LineRevenueCode, claimIndex, lPos).StringValue, _dataFont, _blackBrush, revCodeX, _segmentHeight);
                     oPrinter.DrawRectangle(DrawPen, revCodeBoxLeft, _segmentHeight - 1, 37, 6);
 
                     oPrinter.DrawString("Units:", _labelFont, PaintBrush, unitsLabelX, _segmentHeight);
-                    oPrinter.DrawString(claimItem.SubValue(69, claimIndex, lPos).StringValue, _dataFont, _blackBrush, unitsX, _segmentHeight);
+                    oPrinter.DrawString(claimItem.SubValue((int)HipaaRecordCS.LineUnitCount, claimIndex, lPos).StringValue, _dataFont, _blackBrush, unitsX, _segmentHeight);
                     oPrinter.DrawRectangle(DrawPen, lineBoxLeft, _segmentHeight - 1, 195, 6);  
                     
-                    if (claimItem.SubValue(71, claimIndex, lPos).StringValue != "")  {  _segmentHeight += 6;
+                    if (claimItem.SubValue((int)HipaaRecordCS.ServiceDateFrom, claimIndex, lPos).StringValue != "")  {  _segmentHeight += 6;
                         oPrinter.DrawString("Line Statement From:", _labelFont, PaintBrush, labelX, _segmentHeight);
-                        oPrinter.DrawString(claimItem.Oconv("D4/", 71, claimIndex, lPos), _dataFont, _blackBrush, statementFromX, _segmentHeight);
+                        oPrinter.DrawString(claimItem.Oconv("D4/", (int)HipaaRecordCS.ServiceDateFrom, claimIndex, lPos), _dataFont, _blackBrush, statementFromX, _segmentHeight);
 
-                        if (claimItem.SubValue(72, claimIndex, lPos).StringValue != "") {
+                        if (claimItem.SubValue((int)HipaaRecordCS.ServiceDateTo, claimIndex, lPos).StringValue != "") {
                             oPrinter.DrawString("Line Statement To:", _labelFont, PaintBrush, middleLabelX, _segmentHeight);
-                            oPrinter.DrawString(claimItem.Oconv("D4/", 72, claimIndex, lPos), _dataFont, _blackBrush, statementToX, _segmentHeight);
+                            oPrinter.DrawString(claimItem.Oconv("D4/", (int)HipaaRecordCS.ServiceDateTo, claimIndex, lPos), _dataFont, _blackBrush, statementToX, _segmentHeight);
                         }
                         oPrinter.DrawRectangle(DrawPen, lineBoxLeft, _segmentHeight - 1, 195, 6);
                     }
 
                     // The prescription number is indexed by line only, not by claim, unlike the
                     // neighbouring fields.
-                    var prescriptionNo = claimItem.Value(73, lPos).StringValue;
-                    if (claimItem.SubValue(70, claimIndex, lPos).StringValue != "" || prescriptionNo != "") {  _segmentHeight += 6;
+                    var prescriptionNo = claimItem.Value((int)HipaaRecordCS.PharmacyPrescriptionNumber, lPos).StringValue;
+                    if (claimItem.SubValue((int)HipaaRecordCS.LineItemControlNumber, claimIndex, lPos).StringValue != "" || prescriptionNo != "") {  _segmentHeight += 6;
                         oPrinter.DrawString("Provider's Line Item Control No:", _labelFont, PaintBrush, labelX, _segmentHeight);
-                        oPrinter.DrawString(claimItem.SubValue(70, claimIndex, lPos).StringValue, _dataFont, _blackBrush, controlNumberX, _segmentHeight);
+                        oPrinter.DrawString(claimItem.SubValue((int)HipaaRecordCS.LineItemControlNumber, claimIndex, lPos).StringValue, _dataFont, _blackBrush, controlNumberX, _segmentHeight);
 
                         oPrinter.DrawRectangle(DrawPen, prescriptionBoxLeft, _segmentHeight - 1, 98, 6);
                         oPrinter.DrawRectangle(DrawPen, lineBoxLeft, _segmentHeight - 1, 195, 6);
