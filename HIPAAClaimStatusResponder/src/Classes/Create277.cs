@@ -163,7 +163,7 @@ namespace HIPAAClaimStatusResponder.Classes
         public void Auto_Create_277_Body(DynamicArray InquiryRec, DataTable requests)
         {
             mitemInquiry.StringValue = InquiryRec.StringValue;
-            mbolSubEqPatient = (mitemInquiry.Field(60).StringValue == "Y");
+            mbolSubEqPatient = (mitemInquiry.Field((int)HipaaRecordCS.SubscriberIsPatient).StringValue == "Y");
             DataTable claims = _sql.FindClaims(InquiryRec);
             if (claims?.Rows?.Count > 0)
             {
@@ -175,14 +175,14 @@ namespace HIPAAClaimStatusResponder.Classes
                     i++;
                     ClaimID = dataRow.ItemArray[0].ToString();
                     _sql.LoadStatus(mitemInquiry, dataRow, dataRow.ItemArray[0].ToString(), i);
-                    requests.Rows.Add(mitemInquiry.Field(40).StringValue, ClaimID);
+                    requests.Rows.Add(mitemInquiry.Field((int)HipaaRecordCS.TraceNumber).StringValue, ClaimID);
                 }
             }
             else
             {
                 LogCS.Instance.LogEvent("Claim not found.");
                 LogCS.Instance.LogSummaryMessage("Claim not found.");
-                string chargeAmount = mitemInquiry.Oconv("MR2-EDI", 65);
+                string chargeAmount = mitemInquiry.Oconv("MR2-EDI", (int)HipaaRecordCS.ClaimChargeAmount);
                 string paidAmount = "";
                 double sum = 0;
 
@@ -191,9 +191,9 @@ namespace HIPAAClaimStatusResponder.Classes
                 // 14.75.
                 if (chargeAmount == "")
                 {
-                    for (int x = 1; x <= mitemInquiry.Field(67).count; x++)
+                    for (int x = 1; x <= mitemInquiry.Field((int)HipaaRecordCS.LineAmountTotal).count; x++)
                     {
-                        if (double.TryParse(mitemInquiry.Value(67, x).StringValue, out double d))
+                        if (double.TryParse(mitemInquiry.Value((int)HipaaRecordCS.LineAmountTotal, x).StringValue, out double d))
                             sum = sum + d;
                     }
                     chargeAmount = DynamicArray.OconvStr(sum.ToString(), "MR2-EDI");
@@ -213,7 +213,7 @@ namespace HIPAAClaimStatusResponder.Classes
                 mitemInquiry.Iconv(chargeAmount, "MR2", 104, 1, 1);
                 mitemInquiry.Iconv(paidAmount, "MR2", 105, 1, 1);
 
-                requests.Rows.Add(mitemInquiry.Field(40).StringValue, "Not Found");
+                requests.Rows.Add(mitemInquiry.Field((int)HipaaRecordCS.TraceNumber).StringValue, "Not Found");
                 // The not-found reply is counted once, by Loop2200D_2200E, as its A4 entry.
             }
             Loop2000B();
@@ -230,7 +230,7 @@ namespace HIPAAClaimStatusResponder.Classes
         public void Create_277_Body(DynamicArray InquiryRec)
         {
             mitemInquiry.StringValue = InquiryRec.StringValue;
-            mbolSubEqPatient = (mitemInquiry.Field(60).StringValue == "Y");
+            mbolSubEqPatient = (mitemInquiry.Field((int)HipaaRecordCS.SubscriberIsPatient).StringValue == "Y");
             if (mitemInquiry.Field(100).StringValue == "")
             {
                 try
@@ -241,12 +241,12 @@ namespace HIPAAClaimStatusResponder.Classes
                         mitemInquiry.SubValue(101, 1, 1).StringValue = _reg["StatusDefault"].ToString();
                         if (mitemInquiry.Field(100).StringValue == "")
                         {
-                            LogCS.Instance.ErrorMessage("No Status defaults are set up. Cannot process Response for claim no. " + mitemInquiry.Field(39).StringValue + ". Record omitted", Application.ProductName);
+                            LogCS.Instance.ErrorMessage("No Status defaults are set up. Cannot process Response for claim no. " + mitemInquiry.Field((int)HipaaRecordCS.DetailInfoValue).StringValue + ". Record omitted", Application.ProductName);
                             return;
                         }
                         if (mitemInquiry.Field(101).StringValue == "")
                         {
-                            LogCS.Instance.ErrorMessage("No Status defaults are set up. Cannot process Response for claim no. " + mitemInquiry.Field(39).StringValue + ". Record omitted", Application.ProductName);
+                            LogCS.Instance.ErrorMessage("No Status defaults are set up. Cannot process Response for claim no. " + mitemInquiry.Field((int)HipaaRecordCS.DetailInfoValue).StringValue + ". Record omitted", Application.ProductName);
                             return;
                         }
                         mitemInquiry.Iconv(DateTime.Today.Date.ToString(), "D", 103, 1);
@@ -256,7 +256,7 @@ namespace HIPAAClaimStatusResponder.Classes
                 }
                 catch
                 {
-                    LogCS.Instance.ErrorMessage("No Status defaults are set up. Cannot process Response for claim no. " + mitemInquiry.Field(39).StringValue + ". Record omitted", Application.ProductName);
+                    LogCS.Instance.ErrorMessage("No Status defaults are set up. Cannot process Response for claim no. " + mitemInquiry.Field((int)HipaaRecordCS.DetailInfoValue).StringValue + ". Record omitted", Application.ProductName);
                     return;
                 }
             }
@@ -280,7 +280,7 @@ namespace HIPAAClaimStatusResponder.Classes
         /// </summary>
         private void Loop2000B()
         {
-            if ((InfoReceiver == "") || (InfoReceiver != mitemInquiry.Value(25, 9).StringValue))
+            if ((InfoReceiver == "") || (InfoReceiver != mitemInquiry.Value((int)HipaaRecordCS.ICR_Info, 9).StringValue))
             {
                 mlng_HL_Receiver = mlng_HL_Counter;
                 TransactionSet.Append(HL_277("1", "21", "1"));
@@ -321,7 +321,7 @@ namespace HIPAAClaimStatusResponder.Classes
         /// </summary>
         private void Loop2000D_2000E()
         {
-            if ((Subscriber == "") || (Subscriber != mitemInquiry.Field(48).StringValue))
+            if ((Subscriber == "") || (Subscriber != mitemInquiry.Field((int)HipaaRecordCS.SubID).StringValue))
             {
                 if (mbolSubEqPatient)
                 {
@@ -395,7 +395,7 @@ namespace HIPAAClaimStatusResponder.Classes
             if (EdiExchange.EdiExchangeIsUsed)
             {
                 var exch = new SqlToArrayExchange();
-                _tradingPartner = exch.ReadTradingPartnerSQLEx(mitemInquiry.Field(2).StringValue, mitemInquiry.Field(1).StringValue, mitemInquiry.Field(5).StringValue);
+                _tradingPartner = exch.ReadTradingPartnerSQLEx(mitemInquiry.Field((int)HipaaRecordCS.HI_ISA06).StringValue, mitemInquiry.Field((int)HipaaRecordCS.HI_ISA05).StringValue, mitemInquiry.Field((int)HipaaRecordCS.HI_GS02).StringValue);
                 exch.CloseConnection();
             }
 
@@ -403,8 +403,8 @@ namespace HIPAAClaimStatusResponder.Classes
                 mitemCompany, _tradingPartner,
                 HandlerCS.version.Contains("5010"),
                 DateTime.Now, mstrInterchangeID,
-                mitemInquiry.Field(1).StringValue,
-                mitemInquiry.Field(2).StringValue);
+                mitemInquiry.Field((int)HipaaRecordCS.HI_ISA05).StringValue,
+                mitemInquiry.Field((int)HipaaRecordCS.HI_ISA06).StringValue);
         }
 
         /// <summary>
@@ -412,8 +412,8 @@ namespace HIPAAClaimStatusResponder.Classes
         /// </summary>
         private string GS_277()
         {
-            TradingPartnerID = mitemInquiry.Field(2).StringValue;
-            string GSegment = "GS" + ES + "HN" + ES + mitemCompany.EDINO + ES + mitemInquiry.Field(2).StringValue + ES;
+            TradingPartnerID = mitemInquiry.Field((int)HipaaRecordCS.HI_ISA06).StringValue;
+            string GSegment = "GS" + ES + "HN" + ES + mitemCompany.EDINO + ES + mitemInquiry.Field((int)HipaaRecordCS.HI_ISA06).StringValue + ES;
             GSegment = GSegment + String.Format("{0:yyyyMMdd}", DateTime.Today) + ES + String.Format("{0:HHmmss}", DateTime.Now) + ES;
             return HandlerCS.version.Contains("5010")
                 ? GSegment + mstrInterchangeID?.TrimStart('0') + ES + "X" + ES + "005010X212" + ST
@@ -434,7 +434,7 @@ namespace HIPAAClaimStatusResponder.Classes
         }
         private string BHT_277()
         {
-            string sn_3 = mitemInquiry.Field(12).StringValue;
+            string sn_3 = mitemInquiry.Field((int)HipaaRecordCS.BHT03).StringValue;
             string BHTSegment = HandlerCS.version.Contains("5010")
                 ? "BHT" + ES + "0010" + ES + "08" + ES + sn_3 + ES + string.Format("{0:yyyyMMdd}", DateTime.Today) + ES + string.Format("{0:HHmm}", DateTime.Now) + ES + "DG" + ST
                 : "BHT" + ES + "0010" + ES + "08" + ES + sn_3 + ES + string.Format("{0:yyyyMMdd}", DateTime.Today) + ES + ES + "DG" + ST;
@@ -497,20 +497,20 @@ namespace HIPAAClaimStatusResponder.Classes
             string NM1Segment;
             // An empty first name (value 25.4) marks a non-person entity (qualifier 2), so only
             // the last or organization name is sent.
-            if (mitemInquiry.Value(25, 4).StringValue == "")
-                NM1Segment = "NM1" + ES + "41" + ES + "2" + ES + mitemInquiry.Value(25, 3).StringValue + MES(5);
+            if (mitemInquiry.Value((int)HipaaRecordCS.ICR_Info, 4).StringValue == "")
+                NM1Segment = "NM1" + ES + "41" + ES + "2" + ES + mitemInquiry.Value((int)HipaaRecordCS.ICR_Info, 3).StringValue + MES(5);
             else
             {
-                NM1Segment = "NM1" + ES + "41" + ES + "1" + ES + mitemInquiry.Value(25, 3).StringValue + ES + mitemInquiry.Value(25, 4).StringValue + ES + mitemInquiry.Value(25, 5).StringValue + ES + ES;
+                NM1Segment = "NM1" + ES + "41" + ES + "1" + ES + mitemInquiry.Value((int)HipaaRecordCS.ICR_Info, 3).StringValue + ES + mitemInquiry.Value((int)HipaaRecordCS.ICR_Info, 4).StringValue + ES + mitemInquiry.Value((int)HipaaRecordCS.ICR_Info, 5).StringValue + ES + ES;
                 if (HandlerCS.version.Contains("4010"))
-                    NM1Segment = NM1Segment + mitemInquiry.Value(25, 7).StringValue + ES;
+                    NM1Segment = NM1Segment + mitemInquiry.Value((int)HipaaRecordCS.ICR_Info, 7).StringValue + ES;
                 else
                     NM1Segment = NM1Segment + ES;
             }
-            NM1Segment = NM1Segment + mitemInquiry.Value(25, 8).StringValue + ES + mitemInquiry.Value(25, 9).StringValue;
+            NM1Segment = NM1Segment + mitemInquiry.Value((int)HipaaRecordCS.ICR_Info, 8).StringValue + ES + mitemInquiry.Value((int)HipaaRecordCS.ICR_Info, 9).StringValue;
             // Caches the receiver id that Loop2000B compares against, so the next inquiry can tell
             // whether it needs a new receiver loop.
-            InfoReceiver = mitemInquiry.Value(25, 9).StringValue;
+            InfoReceiver = mitemInquiry.Value((int)HipaaRecordCS.ICR_Info, 9).StringValue;
             return TrimSegment(ref NM1Segment, 6);
         }
         private string NM1_277_Provider()
@@ -544,13 +544,13 @@ namespace HIPAAClaimStatusResponder.Classes
                 NM1Segment += "IL" + ES;
             }
 
-            if (mitemInquiry.Field(44).StringValue == "")
-                NM1Segment = NM1Segment + "2" + ES + mitemInquiry.Field(43).StringValue + MES(5);
+            if (mitemInquiry.Field((int)HipaaRecordCS.SubFirstName).StringValue == "")
+                NM1Segment = NM1Segment + "2" + ES + mitemInquiry.Field((int)HipaaRecordCS.SubLastName).StringValue + MES(5);
             else
-                NM1Segment = NM1Segment + "1" + ES + mitemInquiry.Field(43).StringValue + ES + mitemInquiry.Field(44).StringValue + ES + mitemInquiry.Field(45).StringValue + ES + ES + mitemInquiry.Field(46).StringValue + ES;
-            NM1Segment = NM1Segment + mitemInquiry.Field(47).StringValue + ES + mitemInquiry.Field(48).StringValue + ST;
+                NM1Segment = NM1Segment + "1" + ES + mitemInquiry.Field((int)HipaaRecordCS.SubLastName).StringValue + ES + mitemInquiry.Field((int)HipaaRecordCS.SubFirstName).StringValue + ES + mitemInquiry.Field((int)HipaaRecordCS.SubMiddleName).StringValue + ES + ES + mitemInquiry.Field((int)HipaaRecordCS.SubSuffix).StringValue + ES;
+            NM1Segment = NM1Segment + mitemInquiry.Field((int)HipaaRecordCS.SubIDCodeQualifier).StringValue + ES + mitemInquiry.Field((int)HipaaRecordCS.SubID).StringValue + ST;
             // Caches the subscriber id that Loop2000D_2000E compares against.
-            Subscriber = mitemInquiry.Field(48).StringValue;
+            Subscriber = mitemInquiry.Field((int)HipaaRecordCS.SubID).StringValue;
             mlngSegmentCounter++;
             return NM1Segment;
         }
@@ -560,22 +560,22 @@ namespace HIPAAClaimStatusResponder.Classes
             string DTPSegment = string.Empty;
             // With no begin date in field 63, no claim-level DTP is written. With an end date in
             // field 64, a range (RD8) is written; otherwise the single date in field 63.
-            if (string.IsNullOrWhiteSpace(mitemInquiry.Value(63, claimIndex).StringValue)) return DTPSegment;
+            if (string.IsNullOrWhiteSpace(mitemInquiry.Value((int)HipaaRecordCS.ClaimServiceDateFrom, claimIndex).StringValue)) return DTPSegment;
             string qualifierCode = HandlerCS.version.Contains("5010")
                 ? "472"
                 : "232";
-            if (!string.IsNullOrWhiteSpace(mitemInquiry.Value(64, claimIndex).StringValue))
+            if (!string.IsNullOrWhiteSpace(mitemInquiry.Value((int)HipaaRecordCS.ClaimServiceDateTo, claimIndex).StringValue))
             {
                 DTPSegment = "DTP" + ES + qualifierCode + ES + "RD8" + ES +
-                             mitemInquiry.Oconv("YYYYMMDD", 63, claimIndex) + "-" +
-                             mitemInquiry.Oconv("YYYYMMDD", 64, claimIndex);
+                             mitemInquiry.Oconv("YYYYMMDD", (int)HipaaRecordCS.ClaimServiceDateFrom, claimIndex) + "-" +
+                             mitemInquiry.Oconv("YYYYMMDD", (int)HipaaRecordCS.ClaimServiceDateTo, claimIndex);
                 DTPSegment = TrimSegment(ref DTPSegment, 12);
             }
             else
             {
-                if (!string.IsNullOrWhiteSpace(mitemInquiry.Value(63, claimIndex).StringValue))
+                if (!string.IsNullOrWhiteSpace(mitemInquiry.Value((int)HipaaRecordCS.ClaimServiceDateFrom, claimIndex).StringValue))
                 {
-                    DTPSegment = "DTP" + ES + qualifierCode + ES + "D8" + ES + mitemInquiry.Oconv("YYYYMMDD", 63, claimIndex);
+                    DTPSegment = "DTP" + ES + qualifierCode + ES + "D8" + ES + mitemInquiry.Oconv("YYYYMMDD", (int)HipaaRecordCS.ClaimServiceDateFrom, claimIndex);
                 }
                 DTPSegment = TrimSegment(ref DTPSegment, 11);
             }
@@ -585,17 +585,17 @@ namespace HIPAAClaimStatusResponder.Classes
         private string DTP_277_LineLevel(int claimIndex, int claimLineIndex)
         {
             string DTPSegment = string.Empty;
-            if (string.IsNullOrWhiteSpace(mitemInquiry.SubValue(71, claimIndex, claimLineIndex).StringValue)) return DTPSegment;
-            if (string.IsNullOrWhiteSpace(mitemInquiry.SubValue(72, claimIndex, claimLineIndex).StringValue))
+            if (string.IsNullOrWhiteSpace(mitemInquiry.SubValue((int)HipaaRecordCS.ServiceDateFrom, claimIndex, claimLineIndex).StringValue)) return DTPSegment;
+            if (string.IsNullOrWhiteSpace(mitemInquiry.SubValue((int)HipaaRecordCS.ServiceDateTo, claimIndex, claimLineIndex).StringValue))
             {
-                DTPSegment = "DTP" + ES + "472" + ES + "D8" + ES + mitemInquiry.Oconv("YYYYMMDD", 71, claimIndex, claimLineIndex);
+                DTPSegment = "DTP" + ES + "472" + ES + "D8" + ES + mitemInquiry.Oconv("YYYYMMDD", (int)HipaaRecordCS.ServiceDateFrom, claimIndex, claimLineIndex);
                 DTPSegment = TrimSegment(ref DTPSegment, 11);
             }
             else
             {
                 DTPSegment = "DTP" + ES + "472" + ES + "RD8" + ES +
-                             mitemInquiry.Oconv("YYYYMMDD", 71, claimIndex, claimLineIndex) + "-" +
-                             mitemInquiry.Oconv("YYYYMMDD", 72, claimIndex, claimLineIndex);
+                             mitemInquiry.Oconv("YYYYMMDD", (int)HipaaRecordCS.ServiceDateFrom, claimIndex, claimLineIndex) + "-" +
+                             mitemInquiry.Oconv("YYYYMMDD", (int)HipaaRecordCS.ServiceDateTo, claimIndex, claimLineIndex);
                 DTPSegment = TrimSegment(ref DTPSegment, 12);
             }
             return DTPSegment;
@@ -604,28 +604,28 @@ namespace HIPAAClaimStatusResponder.Classes
         private string SVC_277(int claimIndex, int claimLineIndex)
         {
             string SVCSegment = "SVC" + ES;
-            if (mitemInquiry.SubValue(66, claimIndex, claimLineIndex).count > 0)
-                SVCSegment = SVCSegment + mitemInquiry.SubValue(66, claimIndex, claimLineIndex).StringValue.Replace(Unidata.TM, SS) + ES;
+            if (mitemInquiry.SubValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, claimLineIndex).count > 0)
+                SVCSegment = SVCSegment + mitemInquiry.SubValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, claimLineIndex).StringValue.Replace(Unidata.TM, SS) + ES;
             else
             {
                 SVCSegment = SVCSegment + "NU" + SS;
-                SVCSegment = SVCSegment + (string)mitemInquiry.SubValue(68, claimIndex, claimLineIndex) + ES;
+                SVCSegment = SVCSegment + (string)mitemInquiry.SubValue((int)HipaaRecordCS.LineRevenueCode, claimIndex, claimLineIndex) + ES;
             }
-            SVCSegment = SVCSegment + mitemInquiry.Oconv("MR2-EDI", 67, claimIndex, claimLineIndex) + ES;
+            SVCSegment = SVCSegment + mitemInquiry.Oconv("MR2-EDI", (int)HipaaRecordCS.LineAmountTotal, claimIndex, claimLineIndex) + ES;
             SVCSegment = SVCSegment + mitemInquiry.Oconv("MR2-EDI", 124, claimIndex, claimLineIndex) + ES;
-            SVCSegment = SVCSegment + mitemInquiry.SubValue(68, claimIndex, claimLineIndex).StringValue + MES(3);
-            SVCSegment = SVCSegment + mitemInquiry.SubValue(69, claimIndex, claimLineIndex).StringValue + ES;
+            SVCSegment = SVCSegment + mitemInquiry.SubValue((int)HipaaRecordCS.LineRevenueCode, claimIndex, claimLineIndex).StringValue + MES(3);
+            SVCSegment = SVCSegment + mitemInquiry.SubValue((int)HipaaRecordCS.LineUnitCount, claimIndex, claimLineIndex).StringValue + ES;
             return TrimSegment(ref SVCSegment, 4);
         }
 
         private string NM1_277_Patient()
         {
-            string NM1Segment = "NM1" + ES + "QC" + ES + "1" + ES + mitemInquiry.Field(75).StringValue + ES;
-            NM1Segment = NM1Segment + mitemInquiry.Field(76).StringValue + ES;
-            NM1Segment = NM1Segment + mitemInquiry.Field(77).StringValue + ES;
-            NM1Segment = NM1Segment + mitemInquiry.Field(78).StringValue + ES + ES;
-            NM1Segment = NM1Segment + mitemInquiry.Field(79).StringValue + ES;
-            NM1Segment = NM1Segment + mitemInquiry.Field(80).StringValue;
+            string NM1Segment = "NM1" + ES + "QC" + ES + "1" + ES + mitemInquiry.Field((int)HipaaRecordCS.DepLastName).StringValue + ES;
+            NM1Segment = NM1Segment + mitemInquiry.Field((int)HipaaRecordCS.DepFirstName).StringValue + ES;
+            NM1Segment = NM1Segment + mitemInquiry.Field((int)HipaaRecordCS.DepMiddleName).StringValue + ES;
+            NM1Segment = NM1Segment + mitemInquiry.Field((int)HipaaRecordCS.DepSuffix).StringValue + ES + ES;
+            NM1Segment = NM1Segment + mitemInquiry.Field((int)HipaaRecordCS.DepIDCodeQualifier).StringValue + ES;
+            NM1Segment = NM1Segment + mitemInquiry.Field((int)HipaaRecordCS.DepID).StringValue;
             // Trims trailing separators by hand before TrimSegment, which tests the segment length
             // against 9.
             while (NM1Segment.EndsWith(ES))
@@ -636,20 +636,20 @@ namespace HIPAAClaimStatusResponder.Classes
         {
             // Convert.ToDateTime throws on an empty or bad date, and nothing in this method
             // catches it.
-            string DMGSegment = "DMG" + ES + "D8" + ES + String.Format("{0:yyyyMMdd}", Convert.ToDateTime(mitemInquiry.Oconv("D4/", 58))) + ES;
-            DMGSegment = DMGSegment + mitemInquiry.Field(59).StringValue;
+            string DMGSegment = "DMG" + ES + "D8" + ES + String.Format("{0:yyyyMMdd}", Convert.ToDateTime(mitemInquiry.Oconv("D4/", (int)HipaaRecordCS.SubDob))) + ES;
+            DMGSegment = DMGSegment + mitemInquiry.Field((int)HipaaRecordCS.SubSex).StringValue;
             return TrimSegment(ref DMGSegment, 7);
         }
         private string DMG_277_Patient()
         {
-            string DMGSegment = "DMG" + ES + "D8" + ES + String.Format("{0:yyyyMMdd}", Convert.ToDateTime(mitemInquiry.Oconv("D4/", 90))) + ES;
-            DMGSegment = DMGSegment + mitemInquiry.Field(91).StringValue;
+            string DMGSegment = "DMG" + ES + "D8" + ES + String.Format("{0:yyyyMMdd}", Convert.ToDateTime(mitemInquiry.Oconv("D4/", (int)HipaaRecordCS.DepDob))) + ES;
+            DMGSegment = DMGSegment + mitemInquiry.Field((int)HipaaRecordCS.DepSex).StringValue;
             return TrimSegment(ref DMGSegment, 7);
         }
 
         private string TRN_277(string traceTypeCode = "2")
         {
-            string Segment = "TRN" + ES + traceTypeCode + ES + mitemInquiry.Field(40).StringValue;
+            string Segment = "TRN" + ES + traceTypeCode + ES + mitemInquiry.Field((int)HipaaRecordCS.TraceNumber).StringValue;
             return TrimSegment(ref Segment, 6);
         }
         /// <summary>
@@ -828,14 +828,14 @@ namespace HIPAAClaimStatusResponder.Classes
         private string REF_277(string ID, int claimIndex)
         {
             int refIdX;
-            bool bolRefLocate = mitemInquiry.Value(38, claimIndex).Locate(ID, out refIdX, "AL");
+            bool bolRefLocate = mitemInquiry.Value((int)HipaaRecordCS.DetailInfoQual, claimIndex).Locate(ID, out refIdX, "AL");
             if (!bolRefLocate) return "";
-            string Segment = "REF" + ES + ID + ES + mitemInquiry.SubValue(39, claimIndex, refIdX).StringValue;
+            string Segment = "REF" + ES + ID + ES + mitemInquiry.SubValue((int)HipaaRecordCS.DetailInfoValue, claimIndex, refIdX).StringValue;
             return TrimSegment(ref Segment, 7);
         }
         private string REF_277_LineLevel(int claimIndex, int claimLineIndex)
         {
-            string Segment = "REF" + ES + "FJ" + ES + mitemInquiry.SubValue(70, claimIndex, claimLineIndex).StringValue;
+            string Segment = "REF" + ES + "FJ" + ES + mitemInquiry.SubValue((int)HipaaRecordCS.LineItemControlNumber, claimIndex, claimLineIndex).StringValue;
             return TrimSegment(ref Segment, 7);
         }
 
@@ -962,7 +962,7 @@ namespace HIPAAClaimStatusResponder.Classes
 
                 var fileText = TransactionSet == null ? "" : TransactionSet.ToString();
 
-                return SendFile.SendFileResponse(TradingPartnerID, FILE_TYPE, fileName, ref fileText, mitemInquiry.Field(1).StringValue, mitemInquiry.Field(5).StringValue, null);
+                return SendFile.SendFileResponse(TradingPartnerID, FILE_TYPE, fileName, ref fileText, mitemInquiry.Field((int)HipaaRecordCS.HI_ISA05).StringValue, mitemInquiry.Field((int)HipaaRecordCS.HI_GS02).StringValue, null);
             }
             catch (Exception ex)
             {
