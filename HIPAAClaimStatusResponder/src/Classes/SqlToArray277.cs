@@ -340,18 +340,18 @@ namespace HIPAAClaimStatusResponder.Classes
                 claimNo = null;
                 // Look for the claim number under qualifier D9 in field 38 and take the matching
                 // value from field 39.
-                if (StatusRequest.Value(38, 1).Locate("D9", out I, "AL"))
+                if (StatusRequest.Value((int)HipaaRecordCS.DetailInfoQual, 1).Locate("D9", out I, "AL"))
                 {
-                    claimNo = StatusRequest.SubValue(39, 1, I).StringValue;
+                    claimNo = StatusRequest.SubValue((int)HipaaRecordCS.DetailInfoValue, 1, I).StringValue;
                 }
 
                 // Only claim-master tables fall back to the EJ reference as the claim number.
                 // Source tables use EJ as a separate patient-control-number filter instead.
                 if (_useCMTables && string.IsNullOrWhiteSpace(claimNo))
                 {
-                    if (StatusRequest.Value(38, 1).Locate("EJ", out I, "AL"))
+                    if (StatusRequest.Value((int)HipaaRecordCS.DetailInfoQual, 1).Locate("EJ", out I, "AL"))
                     {
-                        claimNo = StatusRequest.SubValue(39, 1, I).StringValue;
+                        claimNo = StatusRequest.SubValue((int)HipaaRecordCS.DetailInfoValue, 1, I).StringValue;
                     }
                 }
 
@@ -367,7 +367,7 @@ namespace HIPAAClaimStatusResponder.Classes
             {
                 // The subscriber search depends on the ID in field 48. Without it, no query is
                 // built.
-                subscriberIdNumber = StatusRequest.Field(48).StringValue;
+                subscriberIdNumber = StatusRequest.Field((int)HipaaRecordCS.SubID).StringValue;
                 if (string.IsNullOrWhiteSpace(subscriberIdNumber))
                 {
                     LogCS.Instance.LogEvent("No Subscriber found in Request");
@@ -381,9 +381,9 @@ namespace HIPAAClaimStatusResponder.Classes
             var providerIdKey = _useCMTables ? "BillProvID" : "ProviderID";
             stringBuilder.Append(" AND " + mDictResponseHeaderTable[providerIdKey] + " = " + AddParameter("@ProviderID", providerId));
 
-            if (StatusRequest.Value(38, 1).Locate("EA", out I, "AL"))
+            if (StatusRequest.Value((int)HipaaRecordCS.DetailInfoQual, 1).Locate("EA", out I, "AL"))
             {
-                var med_record_No = StatusRequest.SubValue(39, 1, I).StringValue;
+                var med_record_No = StatusRequest.SubValue((int)HipaaRecordCS.DetailInfoValue, 1, I).StringValue;
                 if (!string.IsNullOrWhiteSpace(med_record_No))
                 {
                     var key = _useCMTables ? "MedicalRecordNumber" : "MedicalRecordNo";
@@ -391,9 +391,9 @@ namespace HIPAAClaimStatusResponder.Classes
                 }
             }
 
-            if (StatusRequest.Value(38, 1).Locate("BLT", out I, "AL"))
+            if (StatusRequest.Value((int)HipaaRecordCS.DetailInfoQual, 1).Locate("BLT", out I, "AL"))
             {
-                var type_of_bill = StatusRequest.SubValue(39, 1, I).StringValue;
+                var type_of_bill = StatusRequest.SubValue((int)HipaaRecordCS.DetailInfoValue, 1, I).StringValue;
                 if (!string.IsNullOrWhiteSpace(type_of_bill))
                 {
                     var key = _useCMTables ? "TypeOfBill" : "BillType";
@@ -403,9 +403,9 @@ namespace HIPAAClaimStatusResponder.Classes
 
             if (_useSourceTables)
             {
-                if (StatusRequest.Value(38, 1).Locate("EJ", out I, "AL"))
+                if (StatusRequest.Value((int)HipaaRecordCS.DetailInfoQual, 1).Locate("EJ", out I, "AL"))
                 {
-                    var pat_account_No = StatusRequest.SubValue(39, 1, I).StringValue;
+                    var pat_account_No = StatusRequest.SubValue((int)HipaaRecordCS.DetailInfoValue, 1, I).StringValue;
                     if (!string.IsNullOrWhiteSpace(pat_account_No))
                     {
                         stringBuilder.Append(" AND " + mDictResponseHeaderTable["PatientControlNo"] + " = " + AddParameter("@PatientControlNo", pat_account_No));
@@ -413,31 +413,31 @@ namespace HIPAAClaimStatusResponder.Classes
                 }
             }
 
-            var field65 = StatusRequest.Field(65).StringValue;
+            var field65 = StatusRequest.Field((int)HipaaRecordCS.ClaimChargeAmount).StringValue;
             if (!string.IsNullOrWhiteSpace(field65))
             {
                 var key = _useCMTables ? "Amount" : "ClaimCharges";
                 // The amount is passed after an MR2 output conversion rather than as the raw field
                 // text.
-                stringBuilder.Append(" AND " + mDictResponseHeaderTable[key] + "  = " + AddParameter("@ClaimAmount", StatusRequest.Oconv("MR2", 65)));
+                stringBuilder.Append(" AND " + mDictResponseHeaderTable[key] + "  = " + AddParameter("@ClaimAmount", StatusRequest.Oconv("MR2", (int)HipaaRecordCS.ClaimChargeAmount)));
             }
 
-            var claim_from = StatusRequest.Field(63).StringValue;
+            var claim_from = StatusRequest.Field((int)HipaaRecordCS.ClaimServiceDateFrom).StringValue;
             if (!string.IsNullOrWhiteSpace(claim_from))
             {
                 // Service dates are passed after a D4/ output conversion, and each one is added
                 // only when the request supplies it.
-                stringBuilder.Append(" AND  " + mDictResponseHeaderTable["ServiceDateFrom"] + " = " + AddParameter("@ServiceDateFrom", StatusRequest.Oconv("D4/", 63)));
+                stringBuilder.Append(" AND  " + mDictResponseHeaderTable["ServiceDateFrom"] + " = " + AddParameter("@ServiceDateFrom", StatusRequest.Oconv("D4/", (int)HipaaRecordCS.ClaimServiceDateFrom)));
             }
-            var claim_to = StatusRequest.Field(64).StringValue;
+            var claim_to = StatusRequest.Field((int)HipaaRecordCS.ClaimServiceDateTo).StringValue;
             if (!string.IsNullOrWhiteSpace(claim_to))
             {
-                stringBuilder.Append(" AND " + mDictResponseHeaderTable["ServiceDateTo"] + " = " + AddParameter("@ServiceDateTo", StatusRequest.Oconv("D4/", 64)));
+                stringBuilder.Append(" AND " + mDictResponseHeaderTable["ServiceDateTo"] + " = " + AddParameter("@ServiceDateTo", StatusRequest.Oconv("D4/", (int)HipaaRecordCS.ClaimServiceDateTo)));
             }
 
             if (_useSourceTables)
             {
-                var dependent_id = StatusRequest.Field(80).StringValue;
+                var dependent_id = StatusRequest.Field((int)HipaaRecordCS.DepID).StringValue;
                 if (!string.IsNullOrWhiteSpace(dependent_id))
                 {
                     stringBuilder.Append(" AND " + mDictResponseHeaderTable["DependentID"] + " =  " + AddParameter("@DependentID", dependent_id));
@@ -650,9 +650,9 @@ namespace HIPAAClaimStatusResponder.Classes
                         StatusRequest.Iconv(row[mDictResponseDetailTable["EffectiveDate"]].ToString(), "D", 123, headerRowIndex, serviceLine);
                         StatusRequest.Iconv(row[mDictResponseDetailTable["PaidAmount"]].ToString(), "MR2", 125, headerRowIndex, serviceLine);
                         var procQualKey = _useCMTables ? "ProcedureQual" : "ProcedureIDQual";
-                        StatusRequest.TextValue(66, headerRowIndex, serviceLine, 1).StringValue = row[mDictResponseDetailTable[procQualKey]].ToString();
+                        StatusRequest.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, headerRowIndex, serviceLine, 1).StringValue = row[mDictResponseDetailTable[procQualKey]].ToString();
                         var procCodeKey = _useCMTables ? "ProcedureCode" : "ProcedureId";
-                        StatusRequest.TextValue(66, headerRowIndex, serviceLine, 2).StringValue = row[mDictResponseDetailTable[procCodeKey]].ToString();
+                        StatusRequest.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, headerRowIndex, serviceLine, 2).StringValue = row[mDictResponseDetailTable[procCodeKey]].ToString();
                         // Modifiers 1 to 4 go into subvalues 3 to 6, after the qualifier (1) and
                         // the code (2). Blank modifiers are skipped, so their slots stay as they
                         // were.
@@ -660,21 +660,21 @@ namespace HIPAAClaimStatusResponder.Classes
                         {
                             if (!string.IsNullOrEmpty(row[mDictResponseDetailTable["Modifier" + i]].ToString()))
                             {
-                                StatusRequest.TextValue(66, headerRowIndex, serviceLine, i + 2).StringValue = row[mDictResponseDetailTable["Modifier" + i]].ToString().TrimEnd();
+                                StatusRequest.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, headerRowIndex, serviceLine, i + 2).StringValue = row[mDictResponseDetailTable["Modifier" + i]].ToString().TrimEnd();
                             }
                         }
                         var amountKey = _useCMTables ? "Amount" : "LineCharge";
                         // The same line amount is written both as the line charge (67) and into
                         // the status block (124).
-                        StatusRequest.Iconv(row[mDictResponseDetailTable[amountKey]].ToString(), "MR2", 67, headerRowIndex, serviceLine);
+                        StatusRequest.Iconv(row[mDictResponseDetailTable[amountKey]].ToString(), "MR2", (int)HipaaRecordCS.LineAmountTotal, headerRowIndex, serviceLine);
                         StatusRequest.Iconv(row[mDictResponseDetailTable[amountKey]].ToString(), "MR2", 124, headerRowIndex, serviceLine);
-                        StatusRequest.SubValue(68, headerRowIndex, serviceLine).StringValue = row[mDictResponseDetailTable["RevenueCode"]].ToString();
+                        StatusRequest.SubValue((int)HipaaRecordCS.LineRevenueCode, headerRowIndex, serviceLine).StringValue = row[mDictResponseDetailTable["RevenueCode"]].ToString();
                         var quantityKey = _useCMTables ? "Quantity" : "QuantityOfUnits";
-                        StatusRequest.SubValue(69, headerRowIndex, serviceLine).StringValue = row[mDictResponseDetailTable[quantityKey]].ToString();
+                        StatusRequest.SubValue((int)HipaaRecordCS.LineUnitCount, headerRowIndex, serviceLine).StringValue = row[mDictResponseDetailTable[quantityKey]].ToString();
                         var lineKey = _useCMTables ? "LineID" : "LineItemControlNo";
-                        StatusRequest.SubValue(70, headerRowIndex, serviceLine).StringValue = row[mDictResponseDetailTable[lineKey]].ToString();
-                        StatusRequest.Iconv(row[mDictResponseDetailTable["ServiceDateFrom"]].ToString(), "D", 71, headerRowIndex, serviceLine);
-                        StatusRequest.Iconv(row[mDictResponseDetailTable["ServiceDateTo"]].ToString(), "D", 72, headerRowIndex, serviceLine);
+                        StatusRequest.SubValue((int)HipaaRecordCS.LineItemControlNumber, headerRowIndex, serviceLine).StringValue = row[mDictResponseDetailTable[lineKey]].ToString();
+                        StatusRequest.Iconv(row[mDictResponseDetailTable["ServiceDateFrom"]].ToString(), "D", (int)HipaaRecordCS.ServiceDateFrom, headerRowIndex, serviceLine);
+                        StatusRequest.Iconv(row[mDictResponseDetailTable["ServiceDateTo"]].ToString(), "D", (int)HipaaRecordCS.ServiceDateTo, headerRowIndex, serviceLine);
                     }
                     responseDetailDataTable.Dispose();
                 }
@@ -752,12 +752,12 @@ namespace HIPAAClaimStatusResponder.Classes
                     {
                         if (mDictResponseHeaderTable.TryGetValue("ServiceDateFrom", out string claimServiceDateFrom) && !string.IsNullOrWhiteSpace(headerRow[claimServiceDateFrom].ToString()))
                         {
-                            StatusRequest.Iconv(headerRow[claimServiceDateFrom].ToString(), "D", 63, headerRowIndex);
+                            StatusRequest.Iconv(headerRow[claimServiceDateFrom].ToString(), "D", (int)HipaaRecordCS.ClaimServiceDateFrom, headerRowIndex);
                         }
 
                         if (mDictResponseHeaderTable.TryGetValue("ServiceDateTo", out string claimServiceDateTo) && !string.IsNullOrWhiteSpace(headerRow[claimServiceDateTo].ToString()))
                         {
-                            StatusRequest.Iconv(headerRow[claimServiceDateTo].ToString(), "D", 64, headerRowIndex);
+                            StatusRequest.Iconv(headerRow[claimServiceDateTo].ToString(), "D", (int)HipaaRecordCS.ClaimServiceDateTo, headerRowIndex);
                         }
                     }
                 }
@@ -790,45 +790,45 @@ namespace HIPAAClaimStatusResponder.Classes
 
                 if (ReplaceSubscriberAndPatientInfo)
                 {
-                    FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "SubscriberLast" : "SubscriberName", StatusRequest.Field(43));
-                    FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "SubscriberFirst" : "SubscriberFirstName", StatusRequest.Field(44));
-                    FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "SubscriberMiddle" : "SubscriberMiddleName", StatusRequest.Field(45));
-                    FieldStringInArrayIfDataExists(headerRow, "SubscriberSuffix", StatusRequest.Field(46));
+                    FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "SubscriberLast" : "SubscriberName", StatusRequest.Field((int)HipaaRecordCS.SubLastName));
+                    FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "SubscriberFirst" : "SubscriberFirstName", StatusRequest.Field((int)HipaaRecordCS.SubFirstName));
+                    FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "SubscriberMiddle" : "SubscriberMiddleName", StatusRequest.Field((int)HipaaRecordCS.SubMiddleName));
+                    FieldStringInArrayIfDataExists(headerRow, "SubscriberSuffix", StatusRequest.Field((int)HipaaRecordCS.SubSuffix));
                     // The subscriber ID is copied only when its qualifier was written, so an ID
                     // never appears without its type.
-                    if (FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "SubscriberIDType" : "SubscriberIDQual", StatusRequest.Field(47)))
+                    if (FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "SubscriberIDType" : "SubscriberIDQual", StatusRequest.Field((int)HipaaRecordCS.SubIDCodeQualifier)))
                     {
-                        FieldStringInArrayIfDataExists(headerRow, "SubscriberID", StatusRequest.Field(48));
+                        FieldStringInArrayIfDataExists(headerRow, "SubscriberID", StatusRequest.Field((int)HipaaRecordCS.SubID));
                     }
-                    FieldStringInArrayIfDataExists(headerRow, "SubscriberSex", StatusRequest.Field(59));
+                    FieldStringInArrayIfDataExists(headerRow, "SubscriberSex", StatusRequest.Field((int)HipaaRecordCS.SubSex));
 
                     var subscriberDobKey = _useCMTables ? "SubscriberDOB" : "SubscriberBirthDate";
                     var birthDate = headerRow[mDictResponseHeaderTable[subscriberDobKey]].ToString();
                     if (!string.IsNullOrWhiteSpace(birthDate))
                     {
-                        StatusRequest.Iconv(birthDate, "D", 58);
+                        StatusRequest.Iconv(birthDate, "D", (int)HipaaRecordCS.SubDob);
                     }
 
                     // Dependent details are filled only when field 60 is not "Y".
-                    if (StatusRequest.Field(60).StringValue != "Y")
+                    if (StatusRequest.Field((int)HipaaRecordCS.SubscriberIsPatient).StringValue != "Y")
                     {
-                        FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientLast" : "DependentName", StatusRequest.Field(75));
-                        FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientFirst" : "DependentFirstName", StatusRequest.Field(76));
-                        FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientMiddle" : "DependentMiddleName", StatusRequest.Field(77));
-                        FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientSuffix" : "DependentSuffix", StatusRequest.Field(78));
-                        if (FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientIDType" : "DependentIDQual", StatusRequest.Field(79)))
+                        FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientLast" : "DependentName", StatusRequest.Field((int)HipaaRecordCS.DepLastName));
+                        FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientFirst" : "DependentFirstName", StatusRequest.Field((int)HipaaRecordCS.DepFirstName));
+                        FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientMiddle" : "DependentMiddleName", StatusRequest.Field((int)HipaaRecordCS.DepMiddleName));
+                        FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientSuffix" : "DependentSuffix", StatusRequest.Field((int)HipaaRecordCS.DepSuffix));
+                        if (FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientIDType" : "DependentIDQual", StatusRequest.Field((int)HipaaRecordCS.DepIDCodeQualifier)))
                         {
-                            FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientID" : "DependentID", StatusRequest.Field(80));
+                            FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientID" : "DependentID", StatusRequest.Field((int)HipaaRecordCS.DepID));
                         }
 
                         var patientDobKey = _useCMTables ? "PatientDOB" : "DependentBirthDate";
                         var patientBirthDate = headerRow[mDictResponseHeaderTable[patientDobKey]].ToString();
                         if (!string.IsNullOrWhiteSpace(patientBirthDate))
                         {
-                            StatusRequest.Iconv(patientBirthDate, "D", 90);
+                            StatusRequest.Iconv(patientBirthDate, "D", (int)HipaaRecordCS.DepDob);
                         }
 
-                        FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientSex" : "DependentSex", StatusRequest.Field(91));
+                        FieldStringInArrayIfDataExists(headerRow, _useCMTables ? "PatientSex" : "DependentSex", StatusRequest.Field((int)HipaaRecordCS.DepSex));
                     }
                 }
 
@@ -855,8 +855,8 @@ namespace HIPAAClaimStatusResponder.Classes
             {
                 StatusRequest.Field(j).StringValue = string.Empty;
             }
-            StatusRequest.Field(38).StringValue = string.Empty;
-            StatusRequest.Field(39).StringValue = string.Empty;
+            StatusRequest.Field((int)HipaaRecordCS.DetailInfoQual).StringValue = string.Empty;
+            StatusRequest.Field((int)HipaaRecordCS.DetailInfoValue).StringValue = string.Empty;
         }
 
         /// <summary>
@@ -902,14 +902,14 @@ namespace HIPAAClaimStatusResponder.Classes
             if (!string.IsNullOrWhiteSpace(fieldValue))
             {
                 int i;
-                if (claim.Value(38, claimIndex).Locate(qual, out i, "AL"))
+                if (claim.Value((int)HipaaRecordCS.DetailInfoQual, claimIndex).Locate(qual, out i, "AL"))
                 {
-                    claim.SubValue(39, claimIndex, i).StringValue = fieldValue;
+                    claim.SubValue((int)HipaaRecordCS.DetailInfoValue, claimIndex, i).StringValue = fieldValue;
                 }
                 else
                 {
-                    claim.SubValue(38, claimIndex, -1).StringValue = qual;
-                    claim.SubValue(39, claimIndex, -1).StringValue = fieldValue;
+                    claim.SubValue((int)HipaaRecordCS.DetailInfoQual, claimIndex, -1).StringValue = qual;
+                    claim.SubValue((int)HipaaRecordCS.DetailInfoValue, claimIndex, -1).StringValue = fieldValue;
                 }
             }
         }
