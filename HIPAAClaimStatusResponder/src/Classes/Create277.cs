@@ -301,7 +301,7 @@ namespace HIPAAClaimStatusResponder.Classes
         /// </summary>
         private void Loop2000C()
         {
-            if ((BillProvider == "") || (BillProvider != mitemInquiry.Value(30, 9).StringValue))
+            if ((BillProvider == "") || (BillProvider != mitemInquiry.Value((int)HipaaRecordCS.IPR_Info, 9).StringValue))
             {
                 mlng_HL_BillProv = mlng_HL_Counter;
                 TransactionSet.Append(HL_277(mlng_HL_Receiver.ToString(), "19", "1"));
@@ -516,13 +516,13 @@ namespace HIPAAClaimStatusResponder.Classes
         private string NM1_277_Provider()
         {
             string NM1Segment;
-            if (mitemInquiry.Value(30, 4).StringValue == "")
-                NM1Segment = "NM1" + ES + "1P" + ES + "2" + ES + mitemInquiry.Value(30, 3).StringValue + MES(5);
+            if (mitemInquiry.Value((int)HipaaRecordCS.IPR_Info, 4).StringValue == "")
+                NM1Segment = "NM1" + ES + "1P" + ES + "2" + ES + mitemInquiry.Value((int)HipaaRecordCS.IPR_Info, 3).StringValue + MES(5);
             else
-                NM1Segment = "NM1" + ES + "1P" + ES + "1" + ES + mitemInquiry.Value(30, 3).StringValue + ES + mitemInquiry.Value(30, 4).StringValue + ES + mitemInquiry.Value(30, 5).StringValue + ES + ES + mitemInquiry.Value(30, 7).StringValue + ES;
-            NM1Segment = NM1Segment + mitemInquiry.Value(30, 8).StringValue + ES + mitemInquiry.Value(30, 9).StringValue;
+                NM1Segment = "NM1" + ES + "1P" + ES + "1" + ES + mitemInquiry.Value((int)HipaaRecordCS.IPR_Info, 3).StringValue + ES + mitemInquiry.Value((int)HipaaRecordCS.IPR_Info, 4).StringValue + ES + mitemInquiry.Value((int)HipaaRecordCS.IPR_Info, 5).StringValue + ES + ES + mitemInquiry.Value((int)HipaaRecordCS.IPR_Info, 7).StringValue + ES;
+            NM1Segment = NM1Segment + mitemInquiry.Value((int)HipaaRecordCS.IPR_Info, 8).StringValue + ES + mitemInquiry.Value((int)HipaaRecordCS.IPR_Info, 9).StringValue;
             // Caches the provider id that Loop2000C compares against.
-            BillProvider = mitemInquiry.Value(30, 9).StringValue;
+            BillProvider = mitemInquiry.Value((int)HipaaRecordCS.IPR_Info, 9).StringValue;
             return TrimSegment(ref NM1Segment, 6);
         }
 

@@ -322,7 +322,7 @@ namespace HIPAAClaimStatusResponder.Classes
         {
             var subscriberIdNumber = string.Empty;
             var claimNo = string.Empty;
-            var providerId = StatusRequest.Value(30, 9).StringValue;
+            var providerId = StatusRequest.Value((int)HipaaRecordCS.IPR_Info, 9).StringValue;
             if (string.IsNullOrWhiteSpace(providerId))
             {
                 LogCS.Instance.LogEvent("No ProviderId found in Request");
