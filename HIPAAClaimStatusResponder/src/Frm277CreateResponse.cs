@@ -23,7 +23,7 @@ namespace HIPAAClaimStatusResponder
     public partial class Frm277CreateResponse : Form
     {
         /// <summary>The service line fields: procedure, charge, revenue code, units, control number, dates.</summary>
-        private static readonly int[] LineFields = { 66, 67, 68, 69, 70, 71, 72 };
+        private static readonly int[] LineFields = { (int)HipaaRecordCS.ClaimServiceProcEditCode, (int)HipaaRecordCS.LineAmountTotal, (int)HipaaRecordCS.LineRevenueCode, (int)HipaaRecordCS.LineUnitCount, (int)HipaaRecordCS.LineItemControlNumber, (int)HipaaRecordCS.ServiceDateFrom, (int)HipaaRecordCS.ServiceDateTo };
 
         private readonly bool _showAutoresponse;
         private readonly bool _workWithDataFromDb;
@@ -124,7 +124,7 @@ namespace HIPAAClaimStatusResponder
 
         private int LineCount(int claim)
         {
-            return new[] { 66, 67, 120 }.Max(f => _response.Value(f, claim).count);
+            return new[] { (int)HipaaRecordCS.ClaimServiceProcEditCode, (int)HipaaRecordCS.LineAmountTotal, 120 }.Max(f => _response.Value(f, claim).count);
         }
 
         /// <summary>
@@ -139,15 +139,15 @@ namespace HIPAAClaimStatusResponder
                 int lines = LineCount(_claim);
                 if (_response.SubValue(104, _claim, 1).StringValue == "")
                 {
-                    string charge = _claim == 1 ? _response.Field(65).StringValue : "";
+                    string charge = _claim == 1 ? _response.Field((int)HipaaRecordCS.ClaimChargeAmount).StringValue : "";
                     if (charge == "")
-                        charge = Enumerable.Range(1, lines).Sum(l => long.TryParse(_response.SubValue(67, _claim, l).StringValue, out long c) ? c : 0).ToString();
+                        charge = Enumerable.Range(1, lines).Sum(l => long.TryParse(_response.SubValue((int)HipaaRecordCS.LineAmountTotal, _claim, l).StringValue, out long c) ? c : 0).ToString();
                     _response.SubValue(104, _claim, 1).StringValue = charge;
                 }
                 for (int l = 1; l <= lines; l++)
                 {
                     if (_response.TextValue(124, _claim, l, 1).StringValue == "")
-                        _response.TextValue(124, _claim, l, 1).StringValue = _response.SubValue(67, _claim, l).StringValue;
+                        _response.TextValue(124, _claim, l, 1).StringValue = _response.SubValue((int)HipaaRecordCS.LineAmountTotal, _claim, l).StringValue;
                 }
 
                 txtRequest.Text = RequestText();
@@ -189,34 +189,34 @@ namespace HIPAAClaimStatusResponder
             }
             string Name(string last, string first) => first == "" ? last : last + ", " + first;
 
-            Line("Payer", r.Value(20, 2).StringValue, r.Value(20, 3).StringValue + " " + r.Value(20, 4).StringValue);
-            Line("Receiver", Name(r.Value(25, 3).StringValue, r.Value(25, 4).StringValue), r.Value(25, 8).StringValue + " " + r.Value(25, 9).StringValue);
-            Line("Provider", Name(r.Value(30, 3).StringValue, r.Value(30, 4).StringValue), r.Value(30, 8).StringValue + " " + r.Value(30, 9).StringValue);
-            Line("Subscriber", Name(r.Field(43).StringValue, r.Field(44).StringValue), r.Field(47).StringValue + " " + r.Field(48).StringValue, r.Oconv("D4/", 58));
-            if (r.Field(60).StringValue != "Y")
-                Line("Patient", Name(r.Field(75).StringValue, r.Field(76).StringValue), r.Field(79).StringValue + " " + r.Field(80).StringValue, r.Oconv("D4/", 90));
-            Line("Trace Number", r.Field(40).StringValue);
-            for (int i = 1; i <= r.Value(38, _claim).count; i++)
+            Line("Payer", r.Value((int)HipaaRecordCS.PayerInfo, 2).StringValue, r.Value((int)HipaaRecordCS.PayerInfo, 3).StringValue + " " + r.Value((int)HipaaRecordCS.PayerInfo, 4).StringValue);
+            Line("Receiver", Name(r.Value((int)HipaaRecordCS.ICR_Info, 3).StringValue, r.Value((int)HipaaRecordCS.ICR_Info, 4).StringValue), r.Value((int)HipaaRecordCS.ICR_Info, 8).StringValue + " " + r.Value((int)HipaaRecordCS.ICR_Info, 9).StringValue);
+            Line("Provider", Name(r.Value((int)HipaaRecordCS.IPR_Info, 3).StringValue, r.Value((int)HipaaRecordCS.IPR_Info, 4).StringValue), r.Value((int)HipaaRecordCS.IPR_Info, 8).StringValue + " " + r.Value((int)HipaaRecordCS.IPR_Info, 9).StringValue);
+            Line("Subscriber", Name(r.Field((int)HipaaRecordCS.SubLastName).StringValue, r.Field((int)HipaaRecordCS.SubFirstName).StringValue), r.Field((int)HipaaRecordCS.SubIDCodeQualifier).StringValue + " " + r.Field((int)HipaaRecordCS.SubID).StringValue, r.Oconv("D4/", (int)HipaaRecordCS.SubDob));
+            if (r.Field((int)HipaaRecordCS.SubscriberIsPatient).StringValue != "Y")
+                Line("Patient", Name(r.Field((int)HipaaRecordCS.DepLastName).StringValue, r.Field((int)HipaaRecordCS.DepFirstName).StringValue), r.Field((int)HipaaRecordCS.DepIDCodeQualifier).StringValue + " " + r.Field((int)HipaaRecordCS.DepID).StringValue, r.Oconv("D4/", (int)HipaaRecordCS.DepDob));
+            Line("Trace Number", r.Field((int)HipaaRecordCS.TraceNumber).StringValue);
+            for (int i = 1; i <= r.Value((int)HipaaRecordCS.DetailInfoQual, _claim).count; i++)
             {
-                string qualifier = r.SubValue(38, _claim, i).StringValue;
+                string qualifier = r.SubValue((int)HipaaRecordCS.DetailInfoQual, _claim, i).StringValue;
                 string description = DictionariesMethods.RefLookUpInDict(DictionariesCS.REFCode, qualifier);
-                Line(description == "" ? qualifier : description, r.SubValue(39, _claim, i).StringValue);
+                Line(description == "" ? qualifier : description, r.SubValue((int)HipaaRecordCS.DetailInfoValue, _claim, i).StringValue);
             }
             if (_claim == 1)
-                Line("Claim Amount", r.Oconv("MR2", 65));
-            string to = r.Oconv("D4/", 64, _claim);
-            Line("Service Date", r.Oconv("D4/", 63, _claim) + (to == "" ? "" : " - " + to));
+                Line("Claim Amount", r.Oconv("MR2", (int)HipaaRecordCS.ClaimChargeAmount));
+            string to = r.Oconv("D4/", (int)HipaaRecordCS.ClaimServiceDateTo, _claim);
+            Line("Service Date", r.Oconv("D4/", (int)HipaaRecordCS.ClaimServiceDateFrom, _claim) + (to == "" ? "" : " - " + to));
             return text.ToString();
         }
 
         private void FillLineRow(int line)
         {
             var cells = dgvLines.Rows[line - 1].Cells;
-            string to = _response.Oconv("D4/", 72, _claim, line);
+            string to = _response.Oconv("D4/", (int)HipaaRecordCS.ServiceDateTo, _claim, line);
             cells["colLine"].Value = line;
-            cells["colProcedure"].Value = _response.SubValue(66, _claim, line).StringValue.Replace(Unidata.TM, ":");
-            cells["colCharge"].Value = _response.Oconv("MR2", 67, _claim, line);
-            cells["colServiceDate"].Value = _response.Oconv("D4/", 71, _claim, line) + (to == "" ? "" : " - " + to);
+            cells["colProcedure"].Value = _response.SubValue((int)HipaaRecordCS.ClaimServiceProcEditCode, _claim, line).StringValue.Replace(Unidata.TM, ":");
+            cells["colCharge"].Value = _response.Oconv("MR2", (int)HipaaRecordCS.LineAmountTotal, _claim, line);
+            cells["colServiceDate"].Value = _response.Oconv("D4/", (int)HipaaRecordCS.ServiceDateFrom, _claim, line) + (to == "" ? "" : " - " + to);
             cells["colStatus"].Value = string.Join(":", new[] { 120, 121, 122 }.Select(f => _response.TextValue(f, _claim, line, 1).StringValue)).TrimEnd(':');
             cells["colEffective"].Value = _response.Oconv("D4/", 123, _claim, line, 1);
             cells["colPaid"].Value = _response.Oconv("MR2", 125, _claim, line, 1);
@@ -289,11 +289,11 @@ namespace HIPAAClaimStatusResponder
             var export = new SqlExportCS(true);
             if (!export.Initialize(""))
                 return false;
-            _response.Field(11).StringValue = "08";
-            _response.Field(12).StringValue = _request.Field(12).StringValue = Guid.NewGuid().ToString().ToUpper();
+            _response.Field((int)HipaaRecordCS.BHT02).StringValue = "08";
+            _response.Field((int)HipaaRecordCS.BHT03).StringValue = _request.Field((int)HipaaRecordCS.BHT03).StringValue = Guid.NewGuid().ToString().ToUpper();
             export.UpdateSQLCSRecord(_request, _request.ItemID);
             export.WriteSQLClaimRecord(_response, "", HandlerCS.version, EdiExchange.EdiExchangeIsUsed);
-            export.UpdateResponseInfoInRequest((string)_request.Field(12), RequestStatus.ResponseReceived, export.ClaimID);
+            export.UpdateResponseInfoInRequest((string)_request.Field((int)HipaaRecordCS.BHT03), RequestStatus.ResponseReceived, export.ClaimID);
             return export.WriteResponseInClaimRecord(_response, _request.ItemID, 1);
         }
 
