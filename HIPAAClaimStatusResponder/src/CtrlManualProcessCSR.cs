@@ -330,19 +330,19 @@ namespace HIPAAClaimStatusResponder
         {
             var split = FrmDelimiters.GetSS();
             dgvResults.Rows[i - 1].Cells["Receiver"].Value =
-                item.Value( 25, 3).StringValue;
+                item.Value( (int)HipaaRecordCS.ICR_Info, 3).StringValue;
             dgvResults.Rows[i - 1].Cells["Payer"].Value =
-                item.Value( 20, 2).StringValue;
+                item.Value( (int)HipaaRecordCS.PayerInfo, 2).StringValue;
             dgvResults.Rows[i - 1].Cells["Provider"].Value =
-                item.Value( 30, 3).StringValue;
+                item.Value( (int)HipaaRecordCS.IPR_Info, 3).StringValue;
             dgvResults.Rows[i - 1].Cells["TradingPartnerID"].Value =
-                (item.Field(2).StringValue);
+                (item.Field((int)HipaaRecordCS.HI_ISA06).StringValue);
             // Field 40 feeds both ProviderClaimID and TransactionID.
             dgvResults.Rows[i - 1].Cells["ProviderClaimID"].Value =
-                item.Field(40).StringValue;
+                item.Field((int)HipaaRecordCS.TraceNumber).StringValue;
             //Pmid
             dgvResults.Rows[i - 1].Cells["Insured"].Value =
-                item.Field( 43).StringValue;
+                item.Field( (int)HipaaRecordCS.SubLastName).StringValue;
             dgvResults.Rows[i - 1].Cells["TransactionID"].Value =
                 item.Field( 40).StringValue;
             //Status
@@ -372,18 +372,18 @@ namespace HIPAAClaimStatusResponder
                 btnReport.Enabled = true;
             }
             //Amount
-            if (item.Field(65).StringValue != "")
+            if (item.Field((int)HipaaRecordCS.ClaimChargeAmount).StringValue != "")
                 dgvResults.Rows[i - 1].Cells["Amount"].Value =
-                    item.Oconv("MR2", new[] { 65 });
+                    item.Oconv("MR2", new[] { (int)HipaaRecordCS.ClaimChargeAmount });
             else
             {
                 // Without field 65, all values and subvalues of field 67 are summed. Entries that
                 // do not parse as numbers are skipped.
                 double amount = 0;
-                for (int x = 1; x <= item.Field(67).count; x++)
-                for (int y = 1; y <= item.Value(67, x).count; y++)
+                for (int x = 1; x <= item.Field((int)HipaaRecordCS.LineAmountTotal).count; x++)
+                for (int y = 1; y <= item.Value((int)HipaaRecordCS.LineAmountTotal, x).count; y++)
                 {
-                    if (double.TryParse(item.Oconv("MR2", new[] { 67, x, y }), out double entryAmount))
+                    if (double.TryParse(item.Oconv("MR2", new[] { (int)HipaaRecordCS.LineAmountTotal, x, y }), out double entryAmount))
                         amount = amount + entryAmount;
                 }
                 // This format drops a zero integer part: 1234.5 shows as "1,234.50", but 0 shows
@@ -858,15 +858,15 @@ namespace HIPAAClaimStatusResponder
                     if (!export.Initialize(""))
                         return; //WriteToLog was written in method Initialize
                    
-                    newResponseItem.Field(11).StringValue = "08";
+                    newResponseItem.Field((int)HipaaRecordCS.BHT02).StringValue = "08";
                     // The same new uppercase GUID goes into field 12 of both the request and the
                     // response.
-                    newResponseItem.Field(12).StringValue = item.Field(12).StringValue = Guid.NewGuid().ToString().ToUpper();
+                    newResponseItem.Field((int)HipaaRecordCS.BHT03).StringValue = item.Field((int)HipaaRecordCS.BHT03).StringValue = Guid.NewGuid().ToString().ToUpper();
                     //Save information in ClaimHeader if ClaimHeader table is used
                     export.UpdateSQLCSRecord(item, item.ItemID);
                     export.WriteSQLClaimRecord(newResponseItem, "", HandlerCS.version, EDI_Exchange.Classes.EdiExchange.EdiExchangeIsUsed);
                     //manual response, without EDI
-                    export.UpdateResponseInfoInRequest((string)item.Field(12), RequestStatus.ResponseReceived, export.ClaimID);
+                    export.UpdateResponseInfoInRequest((string)item.Field((int)HipaaRecordCS.BHT03), RequestStatus.ResponseReceived, export.ClaimID);
                     export.WriteResponseInClaimRecord(newResponseItem, item.ItemID, 1);
                 }
                 else //update data in array
