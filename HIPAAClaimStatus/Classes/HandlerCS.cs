@@ -635,7 +635,7 @@ namespace HIPAAClaimStatus.Classes
 
 				// Composite separators are replaced with the sub-value mark so the composite's
 				// parts stay separate within one value.
-				gitemCSI.Value( (int) HipaaRecordCS.ClaimServiceProcEditCode, LineCounter ).StringValue = (Elements[ 0 ].DataAsString).Replace( ChParserSubElementSeparator, Convert.ToChar( Unidata.SVM ) );
+				gitemCSI.Value( (int) HipaaRecordCS.LineProcedureCode, LineCounter ).StringValue = (Elements[ 0 ].DataAsString).Replace( ChParserSubElementSeparator, Convert.ToChar( Unidata.SVM ) );
 				gitemCSI.Iconv( Elements[ 1 ].DataAsString, "MR2", (int) HipaaRecordCS.LineAmountTotal, LineCounter );
 
 				if ( Elements.Count > 3 )

@@ -1,8 +1,9 @@
 namespace HIPAAClaimStatus.Classes
 {
     /// <summary>
-    /// Field numbers of the claim status record (DynamicArray) that HandlerCS fills; the same
-    /// numbers are read directly by the export, print and response code.
+    /// Field numbers of the claim status record (DynamicArray) that HandlerCS fills and the
+    /// export, print and response code read. Fields without a name here (21, 22, 26-29, 31-35,
+    /// and the response fields from 100) are read by their numbers.
     /// </summary>
     public enum HipaaRecordCS
     {
@@ -44,7 +45,7 @@ namespace HIPAAClaimStatus.Classes
         ClaimServiceDateFrom = 63,
         ClaimServiceDateTo = 64,
         ClaimChargeAmount = 65,
-        ClaimServiceProcEditCode = 66,
+        LineProcedureCode = 66,
         LineAmountTotal = 67,
         LineRevenueCode = 68,
         LineUnitCount = 69,

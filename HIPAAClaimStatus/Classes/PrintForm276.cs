@@ -329,7 +329,7 @@ namespace HIPAAClaimStatus.Classes
     protected Boolean PaintLineRequest(DynamicArray claimItem)
     {
       // A claim with no service lines counts as complete.
-      if (claimItem.Field((int)HipaaRecordCS.ClaimServiceProcEditCode).count == 0)
+      if (claimItem.Field((int)HipaaRecordCS.LineProcedureCode).count == 0)
         return true;
 
       // The section title is printed once, not repeated on continuation pages.
@@ -339,7 +339,7 @@ namespace HIPAAClaimStatus.Classes
         _segmentHeight += 5;
       }
 
-      for (Int32 i = _currentPosition; i <= claimItem.Field((int)HipaaRecordCS.ClaimServiceProcEditCode).count; i++)
+      for (Int32 i = _currentPosition; i <= claimItem.Field((int)HipaaRecordCS.LineProcedureCode).count; i++)
       {
         // Each line needs up to 12 units (6 for the main row, 6 for the optional control-number
         // row); a line is never split across pages.
@@ -354,7 +354,7 @@ namespace HIPAAClaimStatus.Classes
         oPrinter.DrawString(i.ToString(), _dataFont, _blackBrush, 8, _segmentHeight);
         oPrinter.DrawString("Proc.:", _labelFont, PaintBrush, 14, _segmentHeight);
         // Sub-value marks in the procedure composite are shown as colons.
-        oPrinter.DrawString(claimItem.Value((int)HipaaRecordCS.ClaimServiceProcEditCode, i).StringValue.Replace(Unidata.SVM, ":"), _dataFont, _blackBrush, 23, _segmentHeight);
+        oPrinter.DrawString(claimItem.Value((int)HipaaRecordCS.LineProcedureCode, i).StringValue.Replace(Unidata.SVM, ":"), _dataFont, _blackBrush, 23, _segmentHeight);
         oPrinter.DrawRectangle(DrawPen, 13, _segmentHeight - 1, 49, 6);
         oPrinter.DrawString("Charge:", _labelFont, PaintBrush, 63, _segmentHeight);
         oPrinter.DrawString(StringFunc.FormatC(claimItem.Oconv("MR2", new Int32[] { (int)HipaaRecordCS.LineAmountTotal, i })), _dataFont, _blackBrush, 78, _segmentHeight);

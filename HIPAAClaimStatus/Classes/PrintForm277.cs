@@ -562,7 +562,7 @@ namespace HIPAAClaimStatus.Classes
         private bool PaintLineResponse(DynamicArrayNamespace.DynamicArray claimItem, int claimIndex)
         {
             // Claims without procedure entries in field 66 skip the line section entirely.
-            if (claimItem.Value((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex).count == 0) return true;
+            if (claimItem.Value((int)HipaaRecordCS.LineProcedureCode, claimIndex).count == 0) return true;
             var frameLeft = 8f;
             var lineBoxLeft = 13f;
             var lineNumberX = 9f;
@@ -595,7 +595,7 @@ namespace HIPAAClaimStatus.Classes
 			}
 			
             // _currentPosition holds the service line that a previous page stopped on.
-            for (int lPos = _currentPosition; lPos <= claimItem.Value((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex).count; lPos++)
+            for (int lPos = _currentPosition; lPos <= claimItem.Value((int)HipaaRecordCS.LineProcedureCode, claimIndex).count; lPos++)
             {
                 var y1 = _segmentHeight; _segmentHeight += 1;
                 // _lineHeaderIsPrinted keeps the line summary from repeating when only its status
@@ -607,7 +607,7 @@ namespace HIPAAClaimStatus.Classes
                     oPrinter.DrawString(lPos.ToString(), _dataFont, _blackBrush, lineNumberX, _segmentHeight);
                     oPrinter.DrawString("Proc.:", _labelFont, PaintBrush, labelX, _segmentHeight);
                     // The component separator inside the procedure code is shown as ":".
-                    oPrinter.DrawString(claimItem.SubValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, lPos).StringValue.Replace(Unidata.TM, ":"), 
+                    oPrinter.DrawString(claimItem.SubValue((int)HipaaRecordCS.LineProcedureCode, claimIndex, lPos).StringValue.Replace(Unidata.TM, ":"), 
                         _dataFont, _blackBrush, procedureX, _segmentHeight);
                     oPrinter.DrawRectangle(DrawPen, lineBoxLeft, _segmentHeight - 1, 37, 6);
 

@@ -1006,7 +1006,7 @@ namespace HIPAAClaimStatus.Classes
         private void WriteDetails(DynamicArray Claim, int claimIndex = 1)
         {
             // The line count comes from the procedures (field 66) at this claim index.
-            for (int lineNo = 1; lineNo <= Claim.Value((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex).count; lineNo++)
+            for (int lineNo = 1; lineNo <= Claim.Value((int)HipaaRecordCS.LineProcedureCode, claimIndex).count; lineNo++)
             {
                 DataRow row;
                 bool needAddRow;
@@ -1025,8 +1025,8 @@ namespace HIPAAClaimStatus.Classes
 
                 // Links the line to the header row written by the preceding WriteHeader call.
                 WriteInLineRow(row, lineNo, "ClaimID", _claimId);
-                WriteInLineRow(row, lineNo, "ProcedureIDQual", Claim.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, lineNo, 1).StringValue);
-                WriteInLineRow(row, lineNo, "ProcedureID", Claim.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, lineNo, 2).StringValue);
+                WriteInLineRow(row, lineNo, "ProcedureIDQual", Claim.TextValue((int)HipaaRecordCS.LineProcedureCode, claimIndex, lineNo, 1).StringValue);
+                WriteInLineRow(row, lineNo, "ProcedureID", Claim.TextValue((int)HipaaRecordCS.LineProcedureCode, claimIndex, lineNo, 2).StringValue);
                 WriteInLineRow(row, lineNo, "LineCharge", Claim.Oconv("MR2", (int)HipaaRecordCS.LineAmountTotal, claimIndex, lineNo));
                 WriteInLineRow(row, lineNo, "RevenueCode", Claim.SubValue((int)HipaaRecordCS.LineRevenueCode, claimIndex, lineNo).StringValue);
                 WriteInLineRow(row, lineNo, "QuantityOfUnits", Claim.SubValue((int)HipaaRecordCS.LineUnitCount, claimIndex, lineNo).StringValue);

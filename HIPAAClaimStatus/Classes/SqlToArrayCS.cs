@@ -722,8 +722,8 @@ namespace HIPAAClaimStatus.Classes
                 // Info is spread in WriteInLineRow methods for better readability
                 DataRow lineRow = claimDetailsTable.Rows[line - 1];
 
-                WriteInLineRow(lineRow, "ProcedureIDQual", Claim.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, line, 1));
-                WriteInLineRow(lineRow, "ProcedureID", Claim.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, line, 2));
+                WriteInLineRow(lineRow, "ProcedureIDQual", Claim.TextValue((int)HipaaRecordCS.LineProcedureCode, claimIndex, line, 1));
+                WriteInLineRow(lineRow, "ProcedureID", Claim.TextValue((int)HipaaRecordCS.LineProcedureCode, claimIndex, line, 2));
                 IconvLine(lineRow, "LineCharge", Claim, "MR2", (int)HipaaRecordCS.LineAmountTotal, claimIndex, line);
                 WriteInLineRow(lineRow, "RevenueCode", Claim.SubValue((int)HipaaRecordCS.LineRevenueCode, claimIndex, line));
                 WriteInLineRow(lineRow, "QuantityOfUnits", Claim.SubValue((int)HipaaRecordCS.LineUnitCount, claimIndex, line));

@@ -23,7 +23,7 @@ namespace HIPAAClaimStatusResponder
     public partial class Frm277CreateResponse : Form
     {
         /// <summary>The service line fields: procedure, charge, revenue code, units, control number, dates.</summary>
-        private static readonly int[] LineFields = { (int)HipaaRecordCS.ClaimServiceProcEditCode, (int)HipaaRecordCS.LineAmountTotal, (int)HipaaRecordCS.LineRevenueCode, (int)HipaaRecordCS.LineUnitCount, (int)HipaaRecordCS.LineItemControlNumber, (int)HipaaRecordCS.ServiceDateFrom, (int)HipaaRecordCS.ServiceDateTo };
+        private static readonly int[] LineFields = { (int)HipaaRecordCS.LineProcedureCode, (int)HipaaRecordCS.LineAmountTotal, (int)HipaaRecordCS.LineRevenueCode, (int)HipaaRecordCS.LineUnitCount, (int)HipaaRecordCS.LineItemControlNumber, (int)HipaaRecordCS.ServiceDateFrom, (int)HipaaRecordCS.ServiceDateTo };
 
         private readonly bool _showAutoresponse;
         private readonly bool _workWithDataFromDb;
@@ -124,7 +124,7 @@ namespace HIPAAClaimStatusResponder
 
         private int LineCount(int claim)
         {
-            return new[] { (int)HipaaRecordCS.ClaimServiceProcEditCode, (int)HipaaRecordCS.LineAmountTotal, 120 }.Max(f => _response.Value(f, claim).count);
+            return new[] { (int)HipaaRecordCS.LineProcedureCode, (int)HipaaRecordCS.LineAmountTotal, 120 }.Max(f => _response.Value(f, claim).count);
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace HIPAAClaimStatusResponder
             var cells = dgvLines.Rows[line - 1].Cells;
             string to = _response.Oconv("D4/", (int)HipaaRecordCS.ServiceDateTo, _claim, line);
             cells["colLine"].Value = line;
-            cells["colProcedure"].Value = _response.SubValue((int)HipaaRecordCS.ClaimServiceProcEditCode, _claim, line).StringValue.Replace(Unidata.TM, ":");
+            cells["colProcedure"].Value = _response.SubValue((int)HipaaRecordCS.LineProcedureCode, _claim, line).StringValue.Replace(Unidata.TM, ":");
             cells["colCharge"].Value = _response.Oconv("MR2", (int)HipaaRecordCS.LineAmountTotal, _claim, line);
             cells["colServiceDate"].Value = _response.Oconv("D4/", (int)HipaaRecordCS.ServiceDateFrom, _claim, line) + (to == "" ? "" : " - " + to);
             cells["colStatus"].Value = string.Join(":", new[] { 120, 121, 122 }.Select(f => _response.TextValue(f, _claim, line, 1).StringValue)).TrimEnd(':');

@@ -116,7 +116,7 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.Equal("150.50", r.Oconv("MR2", (int)HipaaRecordCS.ClaimChargeAmount));
             Assert.Equal("01/01/2024-01/05/2024", Date(r, HipaaRecordCS.ClaimServiceDateFrom) + "-" + Date(r, HipaaRecordCS.ClaimServiceDateTo));
             // Service lines: one value per line, the composite's parts as sub-values.
-            Assert.Equal("HC" + Unidata.SVM + "87070", F(r, HipaaRecordCS.ClaimServiceProcEditCode, 2));
+            Assert.Equal("HC" + Unidata.SVM + "87070", F(r, HipaaRecordCS.LineProcedureCode, 2));
             Assert.Equal("100.00|50.50", r.Oconv("MR2", (int)HipaaRecordCS.LineAmountTotal, 1) + "|" + r.Oconv("MR2", (int)HipaaRecordCS.LineAmountTotal, 2));
             Assert.Equal("LINE002", F(r, HipaaRecordCS.LineItemControlNumber, 2));
             Assert.Equal("01/05/2024", Date(r, HipaaRecordCS.ServiceDateFrom, 2));
@@ -126,7 +126,7 @@ namespace HIPAAClaimStatusResponder.Tests
             r = Record(2);
             Assert.Equal("CLAIM002|SMITH|75.00", F(r, HipaaRecordCS.TraceNumber) + "|" + F(r, HipaaRecordCS.SubLastName) + "|" + r.Oconv("MR2", (int)HipaaRecordCS.ClaimChargeAmount));
             Assert.Equal("EJ", r.Field((int)HipaaRecordCS.DetailInfoQual).StringValue);
-            Assert.Equal("", r.Field((int)HipaaRecordCS.ClaimServiceProcEditCode).StringValue);
+            Assert.Equal("", r.Field((int)HipaaRecordCS.LineProcedureCode).StringValue);
             Assert.Equal("02/03/2024", Date(r, HipaaRecordCS.ClaimServiceDateTo));
 
             r = Record(3);
@@ -167,7 +167,7 @@ namespace HIPAAClaimStatusResponder.Tests
             Assert.Equal("004010X093A1|TRACE4010|DOE|PCN4", string.Join("|", F(r, HipaaRecordCS.Version), F(r, HipaaRecordCS.TraceNumber),
                 F(r, HipaaRecordCS.SubLastName), F(r, HipaaRecordCS.DetailInfoValue, 1, 1)));
             Assert.Equal("02/01/2024|02/02/2024", Date(r, HipaaRecordCS.ClaimServiceDateFrom) + "|" + Date(r, HipaaRecordCS.ClaimServiceDateTo));
-            Assert.Equal("HC" + Unidata.SVM + "99214", F(r, HipaaRecordCS.ClaimServiceProcEditCode));
+            Assert.Equal("HC" + Unidata.SVM + "99214", F(r, HipaaRecordCS.LineProcedureCode));
         }
 
         [Theory]

@@ -109,7 +109,7 @@ namespace HIPAAClaimStatusResponder.Tests
             r.Iconv("150.00", "MR2", (int)HipaaRecordCS.ClaimChargeAmount);
             for (int i = 1; i <= lines; i++)
             {
-                r.Value((int)HipaaRecordCS.ClaimServiceProcEditCode, i).StringValue = "HC" + DynamicArray.SubValueMark + (99200 + i);
+                r.Value((int)HipaaRecordCS.LineProcedureCode, i).StringValue = "HC" + DynamicArray.SubValueMark + (99200 + i);
                 r.Iconv("50.00", "MR2", (int)HipaaRecordCS.LineAmountTotal, i);
                 r.Value((int)HipaaRecordCS.LineUnitCount, i).StringValue = "1";
             }

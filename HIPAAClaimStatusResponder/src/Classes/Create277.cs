@@ -604,8 +604,8 @@ namespace HIPAAClaimStatusResponder.Classes
         private string SVC_277(int claimIndex, int claimLineIndex)
         {
             string SVCSegment = "SVC" + ES;
-            if (mitemInquiry.SubValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, claimLineIndex).count > 0)
-                SVCSegment = SVCSegment + mitemInquiry.SubValue((int)HipaaRecordCS.ClaimServiceProcEditCode, claimIndex, claimLineIndex).StringValue.Replace(Unidata.TM, SS) + ES;
+            if (mitemInquiry.SubValue((int)HipaaRecordCS.LineProcedureCode, claimIndex, claimLineIndex).count > 0)
+                SVCSegment = SVCSegment + mitemInquiry.SubValue((int)HipaaRecordCS.LineProcedureCode, claimIndex, claimLineIndex).StringValue.Replace(Unidata.TM, SS) + ES;
             else
             {
                 SVCSegment = SVCSegment + "NU" + SS;

@@ -650,9 +650,9 @@ namespace HIPAAClaimStatusResponder.Classes
                         StatusRequest.Iconv(row[mDictResponseDetailTable["EffectiveDate"]].ToString(), "D", 123, headerRowIndex, serviceLine);
                         StatusRequest.Iconv(row[mDictResponseDetailTable["PaidAmount"]].ToString(), "MR2", 125, headerRowIndex, serviceLine);
                         var procQualKey = _useCMTables ? "ProcedureQual" : "ProcedureIDQual";
-                        StatusRequest.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, headerRowIndex, serviceLine, 1).StringValue = row[mDictResponseDetailTable[procQualKey]].ToString();
+                        StatusRequest.TextValue((int)HipaaRecordCS.LineProcedureCode, headerRowIndex, serviceLine, 1).StringValue = row[mDictResponseDetailTable[procQualKey]].ToString();
                         var procCodeKey = _useCMTables ? "ProcedureCode" : "ProcedureId";
-                        StatusRequest.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, headerRowIndex, serviceLine, 2).StringValue = row[mDictResponseDetailTable[procCodeKey]].ToString();
+                        StatusRequest.TextValue((int)HipaaRecordCS.LineProcedureCode, headerRowIndex, serviceLine, 2).StringValue = row[mDictResponseDetailTable[procCodeKey]].ToString();
                         // Modifiers 1 to 4 go into subvalues 3 to 6, after the qualifier (1) and
                         // the code (2). Blank modifiers are skipped, so their slots stay as they
                         // were.
@@ -660,7 +660,7 @@ namespace HIPAAClaimStatusResponder.Classes
                         {
                             if (!string.IsNullOrEmpty(row[mDictResponseDetailTable["Modifier" + i]].ToString()))
                             {
-                                StatusRequest.TextValue((int)HipaaRecordCS.ClaimServiceProcEditCode, headerRowIndex, serviceLine, i + 2).StringValue = row[mDictResponseDetailTable["Modifier" + i]].ToString().TrimEnd();
+                                StatusRequest.TextValue((int)HipaaRecordCS.LineProcedureCode, headerRowIndex, serviceLine, i + 2).StringValue = row[mDictResponseDetailTable["Modifier" + i]].ToString().TrimEnd();
                             }
                         }
                         var amountKey = _useCMTables ? "Amount" : "LineCharge";
