@@ -87,7 +87,7 @@ namespace HIPAAClaimStatusResponder
         public GroupBox Frame3;
         private PictureBox pictureBox1;
         private Button btnWizard;
-        private bool _openEDIExchange;
+        private bool _closeWithOk;
         private FrmSQLWizard _wizard;
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace HIPAAClaimStatusResponder
                 cboDatabaseType.SelectedIndex = 0;
             }
 
-            _openEDIExchange = false;
+            _closeWithOk = false;
         }
 
         /// <summary>
@@ -786,7 +786,7 @@ namespace HIPAAClaimStatusResponder
         {
             SaveFields();
 
-            _openEDIExchange = true;
+            _closeWithOk = true;
         }
 
         private void ShowHelp()
@@ -810,7 +810,7 @@ namespace HIPAAClaimStatusResponder
         /// </summary>
         private void FrmSQLSetup_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (_openEDIExchange)
+            if (_closeWithOk)
             {
                 DialogResult = DialogResult.OK;
             }
@@ -1020,7 +1020,7 @@ namespace HIPAAClaimStatusResponder
                 // reloads from the registry. Closing it still returns OK.
                 if (result == DialogResult.OK)
                 {
-                    _openEDIExchange = true;
+                    _closeWithOk = true;
                     cmdSaveExport.Enabled = false;
                     Close();
                 }
@@ -1028,7 +1028,7 @@ namespace HIPAAClaimStatusResponder
                 {
                     LoadSettingsFromReg();
                     FillTreeViewAndCheck();
-                    _openEDIExchange = true;
+                    _closeWithOk = true;
                 }
 
                 // The field is cleared because AfterCheckOptions reads _wizard and is only valid
