@@ -599,9 +599,9 @@ namespace HIPAAClaimStatusResponder
                     _create277.Create_277_Body(responses[x]);
                 }
 
-                // Stops before the trailer when no status was given, unless the registry allows a
-                // default response.
-                if (Create277.ResponseCount == 0 && _reg["UseDefault"].ToString() != "Yes")
+                // Stops before the trailer when no selected row had a response, and when no status
+                // was given unless the registry allows a default response.
+                if (responses.Count == 0 || (Create277.ResponseCount == 0 && _reg["UseDefault"].ToString() != "Yes"))
                 {
                     HIPAAMessageBox.ShowWarning("No Status was given, no Response was created",Application.ProductName);
                     return;

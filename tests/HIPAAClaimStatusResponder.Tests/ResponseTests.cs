@@ -165,6 +165,13 @@ namespace HIPAAClaimStatusResponder.Tests
                 TestSupport.WhenWindowShown<FrmEdiEditor>(viewer => viewer.Close());
                 TestSupport.ControlNamed<Button>(main, "btnCrtRepFile").PerformClick();
                 Assert.Equal(new[] { "STC", "A2:1:PR", DateTime.Today.ToString("yyyyMMdd"), "", "150", "0" }, TestSupport.X12Segment(TestSupport.X12Segments(response), "STC"));
+
+                // A second Create Response File with no row selected builds no response: the warning, and no new file.
+                grid.ClearSelection();
+                Func<string> log = TestSupport.WatchLog();
+                Assert.False(TestSupport.WhileDialog<FrmEdiEditor>(TestSupport.ControlNamed<Button>(main, "btnCrtRepFile").PerformClick, viewer => { }));
+                Assert.Contains("No Status was given, no Response was created", log());
+                Assert.Equal(new[] { response }, Directory.GetFiles(Path.Combine(dir, "outbox")));
             }
         }
 
