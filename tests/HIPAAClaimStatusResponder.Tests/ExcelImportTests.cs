@@ -17,8 +17,8 @@ namespace HIPAAClaimStatusResponder.Tests
     /// <summary>Requests from a spreadsheet or CSV: the import setup and its templates, the import into the test database.</summary>
     public class ExcelImportTests
     {
-        private static readonly string[] HeaderFields = { "PayerName", "SubscriberName", "TraceNumber", "ClaimCharges", "ProcessDate" };
-        private static readonly string[] DetailFields = { "ProcedureID", "LineCharge" };
+        private static readonly string[] HeaderFields = { "PayerName", "SubscriberName", "TraceNumber", "ClaimCharges", "ProcessDate", "ServiceDateTo" };
+        private static readonly string[] DetailFields = { "ProcedureID", "LineCharge", "ServiceDateTo" };
 
         private static Dictionary<string, string> Row(params string[] fieldsAndValues)
         {
@@ -120,7 +120,6 @@ namespace HIPAAClaimStatusResponder.Tests
             string dir = TestSupport.NewFolder();
             TestSupport.SetUpImport(dir, HeaderFields, DetailFields);
             string file = Path.Combine(dir, template);
-            // Id 0 lets MariaDB give the key: strict mode refuses an empty cell.
             string today = DateTime.Today.ToString("yyyy-MM-dd");
             TestSupport.FillTemplate(file,
                 new[]
@@ -144,9 +143,11 @@ namespace HIPAAClaimStatusResponder.Tests
 
             // A header or a line the table refuses takes its whole claim out.
             Assert.Equal(new[] { "CLM-0:Failed", "CLM-1:Success", "CLM-2:Success", "CLM-3:Failed" }, shown[0].Rows.Cast<DataRow>().Select(r => r["ClaimNo"] + ":" + r["Status"]));
-            DataTable header = TestSupport.Query("SELECT ID, SubscriberName, ClaimCharges, ProcessDate FROM EDI_ClaimStatusHeader ORDER BY ID");
+            DataTable header = TestSupport.Query("SELECT ID, SubscriberName, ClaimCharges, ProcessDate, ServiceDateTo FROM EDI_ClaimStatusHeader ORDER BY ID");
             Assert.Equal(new[] { "1 O'NEIL 150.50", "2 SMITH 75.00" }, header.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2]));
             Assert.Equal(DateTime.Today, header.Rows[0]["ProcessDate"]);
+            // An empty date cell, here ServiceDateTo of every header and line, is stored as no date.
+            Assert.Equal(DBNull.Value, header.Rows[0]["ServiceDateTo"]);
             DataTable lines = TestSupport.Query("SELECT ClaimID, ProcedureID, LineCharge FROM EDI_ClaimStatusDetail ORDER BY ID");
             Assert.Equal(new[] { "1 99213 100.00", "1 99214 50.50", "2 99215 75.00" }, lines.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2]));
 

@@ -205,7 +205,7 @@ namespace HIPAAClaimStatusResponder.DataImport
                     foreach (var column in columnNames)
                     {
                         if (column == ID_COLUMN) continue;
-                        values += string.Format("'{0}',", EscapeQuotes(row[column]));
+                        values += Convert.ToString(row[column]) == "" ? "NULL," : string.Format("'{0}',", EscapeQuotes(row[column]));
                         columns.Add(column);
                     }
                     values = values.TrimEnd(',');
@@ -271,7 +271,7 @@ namespace HIPAAClaimStatusResponder.DataImport
                         }
                         else
                         {
-                            values += string.Format("'{0}',", EscapeQuotes(row[column]));
+                            values += Convert.ToString(row[column]) == "" ? "NULL," : string.Format("'{0}',", EscapeQuotes(row[column]));
                         };
                     }
                     values = values.TrimEnd(',');
